@@ -1,0 +1,25 @@
+/// <summary>
+/// All-or-nothing: reports 100 once add-on level slot 6 is completed, otherwise 0.
+/// </summary>
+public class AchievementNomadDLC : Achievement
+{
+	public AchievementNomadDLC ()
+	{
+		ID = AchievementID.NomadDLC;
+	}
+	
+	public override void ReportProgress ()
+	{
+       if(SaveGameGlobals.Instance.CurrentProfile.Episodes.ContainsKey(ConfigSwitcher.BuildConfig.NileChaosProductIdentifier))
+       {
+		    int[] levelCompleted = SaveGameGlobals.Instance.CurrentProfile.Episodes[ConfigSwitcher.BuildConfig.NileChaosProductIdentifier].LevelCompleted;
+		
+		    float count = 0;
+		
+		    if(levelCompleted[6] == 1 )
+			    count = 100;
+		
+		    AchievementManager.Instance().ReportAchievement(AchievementID.NomadDLC, count);
+       }
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DontDestroyOnLoadBehavior : MonoBehaviour {
+	void Awake()
+	{
+ 		DontDestroyOnLoad( this.gameObject );
+	}
+}
