@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Utils;
 
 [RequireComponent(typeof(Button))]
 public class EpisodeButtoniOS : MonoBehaviour, EpisodeButton
@@ -198,7 +197,7 @@ public class EpisodeButtoniOS : MonoBehaviour, EpisodeButton
          public override void OnButtonClicked(EpisodeButtoniOS eb)
          {
             EpisodesManager.Instance.SelectContent(eb.gamecontent);
-            Utils.ProgressManager.SetCurrentEpisode(eb.gamecontent.ProductIdentifier);
+            ProgressManager.SetCurrentEpisode(eb.gamecontent.ProductIdentifier);
             LoadLevelHelper.LoadWorldMap();
          }
      }

@@ -401,7 +401,7 @@ public static class ProgressManager
     {
         // Review builds cut the default episode to the first chapter's 12 levels.
         int maxLevel = 40;
-        if (ConfigSwitcher.IsBigFishReviewBuild)
+        if (ConfigSwitcher.IsPellaRaReviewBuild)
         {
             maxLevel = 12;
         }

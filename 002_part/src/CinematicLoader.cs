@@ -1,0 +1,13 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CinematicLoader
+{
+    public static bool FirstTime;
+    public class LoadWorldMap
+    {
+    }
+}

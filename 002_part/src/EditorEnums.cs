@@ -1,0 +1,21 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class EditorEnums
+{
+    public enum AndroidSdkVersions
+    {
+        
+    }
+    public enum AndroidTargetDevice
+    {
+        
+    }
+    public enum AndroidTargetGraphics
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public interface ILocalization
+{
+}

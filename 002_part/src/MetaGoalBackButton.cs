@@ -1,0 +1,10 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MetaGoalBackButton : MonoBehaviour
+{
+    public void OnButtonClicked() { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,11 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ResourcePopup : MonoBehaviour
+{
+    public void Init() { throw new System.NotImplementedException(); }
+    public void ShowPopup(bool show) { throw new System.NotImplementedException(); }
+}

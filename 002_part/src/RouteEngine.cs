@@ -1,0 +1,29 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RouteEngine
+{
+    public static List<RouteEngine.Connection> Connections;
+    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
+    public static void Add(RouteEngine.Location location) { throw new System.NotImplementedException(); }
+    public static void Add(RouteEngine.Connection connection) { throw new System.NotImplementedException(); }
+    public static RouteEngine.Location FindLocation(string identifier) { throw new System.NotImplementedException(); }
+    public class Connection
+    {
+        public Connection(RouteEngine.Location a, RouteEngine.Location b, int cost) { throw new System.NotImplementedException(); }
+        public RouteEngine.Location A;
+        public RouteEngine.Location B;
+    }
+    public class Location
+    {
+        public Location(string id, Vector2 position) { throw new System.NotImplementedException(); }
+        public string Identifier;
+        public Vector2 Position;
+        public int GridPosX;
+        public int GridPosY;
+        public Vector2 GridCoord;
+    }
+}

@@ -1,0 +1,11 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SpriteInfo
+{
+    public SpriteAnimInfo DefaultAnim;
+    public SpriteManagerInfo ManagerInfo;
+}

@@ -1,0 +1,5 @@
+// The player: to be written.
+public static class Program
+{
+    public static void Main(string[] args) { }
+}

@@ -1,0 +1,12 @@
+// SKELETON (generated, to be replaced)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class GUIContent
+    {
+        public GUIContent(string text) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,7 @@
+using Xunit;
+
+public class StartupTests
+{
+    [Fact]
+    public void Placeholder() { }
+}
