@@ -1,5 +1,94 @@
-// The player: to be written.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+/// <summary>
+/// The player: starts the first scene, then reads commands from standard input, one a line, until `quit` or the
+/// end of the input; each command that fails prints one short line.
+/// </summary>
 public static class Program
 {
-    public static void Main(string[] args) { }
+    public static void Main(string[] args)
+    {
+        Scenes.Install();
+        EngineHost.LoadScene(Scenes.Names[0]);
+        string line;
+        while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                continue;
+            }
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space);
+            string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+            if (command == "quit")
+            {
+                break;
+            }
+            string failure = Run(command, rest);
+            if (failure != null)
+            {
+                Console.WriteLine(failure);
+            }
+        }
+        EngineHost.Quit();
+    }
+
+    static string Run(string command, string rest)
+    {
+        string[] words = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        switch (command)
+        {
+            case "frames":
+                if (!int.TryParse(rest, out int n) || n < 0)
+                {
+                    return "not a number of frames: \"" + rest + "\"";
+                }
+                EngineHost.RunFrames(n);
+                return null;
+            case "click":
+                if (words.Length == 2 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                    && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+                {
+                    EngineHost.Click(x, y);
+                    return null;
+                }
+                return EngineHost.ClickText(rest) ? null : "no visible object \"" + rest + "\"";
+            case "press":
+                return EngineHost.Press(rest) ? null : "no button \"" + rest + "\"";
+            case "type":
+                return EngineHost.Type(rest) ? null : "no text field took \"" + rest + "\"";
+            case "key":
+                if (!Enum.TryParse(rest, true, out KeyCode key))
+                {
+                    return "no key \"" + rest + "\"";
+                }
+                EngineHost.Key(key);
+                return null;
+            case "spawn":
+                return EngineHost.Spawn(rest) != null ? null : "no component or prefab \"" + rest + "\"";
+            case "scene":
+                if (!EngineHost.SceneNames.Contains(rest))
+                {
+                    return "no scene \"" + rest + "\"";
+                }
+                Application.LoadLevel(rest);
+                EngineHost.RunFrame();
+                return null;
+            case "send":
+                if (words.Length < 2)
+                {
+                    return "send needs an object and a method";
+                }
+                string text = rest.Substring(rest.IndexOf(words[1], words[0].Length, StringComparison.Ordinal) + words[1].Length).Trim();
+                return EngineHost.Send(words[0], words[1], text.Replace("\\n", "\n")) ? null : "no object \"" + words[0] + "\"";
+            case "screen":
+                EngineHost.Screen().ForEach(Console.WriteLine);
+                return null;
+            default:
+                return "unknown command \"" + command + "\"";
+        }
+    }
 }

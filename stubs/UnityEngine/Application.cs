@@ -1,20 +1,108 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the Unity engine: Application (an Android player whose data is the repository's Assets folder).
 using System;
-using System.Collections;
-using System.Collections.Generic;
+using System.IO;
 
 namespace UnityEngine
 {
     public sealed class Application
     {
-        public static RuntimePlatform platform { get { throw new System.NotImplementedException(); } }
-        public static bool isEditor { get { throw new System.NotImplementedException(); } }
-        public static string dataPath { get { throw new System.NotImplementedException(); } }
-        public static NetworkReachability internetReachability { get { throw new System.NotImplementedException(); } }
-        public static void LoadLevel(int index) { throw new System.NotImplementedException(); }
-        public static void LoadLevel(string name) { throw new System.NotImplementedException(); }
-        public static void OpenURL(string url) { throw new System.NotImplementedException(); }
-        public static void RegisterLogCallback(Application.LogCallback handler) { throw new System.NotImplementedException(); }
+        static string assets;
+        internal static LogCallback logCallback;
+
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isEditor { get { return false; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+
+        /// <summary>The Assets folder beside Assembly-CSharp.csproj, found upward from the program's folder.</summary>
+        public static string dataPath
+        {
+            get
+            {
+                if (assets == null)
+                {
+                    DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+                    while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Assembly-CSharp.csproj")))
+                    {
+                        dir = dir.Parent;
+                    }
+                    assets = Path.Combine(dir == null ? Directory.GetCurrentDirectory() : dir.FullName, "Assets");
+                }
+                return assets;
+            }
+        }
+
+        /// <summary>The folder named by GAME_SAVE_DIR (read on each access), else Saves under the working folder.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_SAVE_DIR");
+                dir = Path.GetFullPath(string.IsNullOrEmpty(dir) ? "Saves" : dir);
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get
+            {
+                return Environment.GetEnvironmentVariable("GAME_OFFLINE") != null
+                    ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+        }
+
+        public static string loadedLevelName { get { return EngineHost.levelName; } }
+        public static int loadedLevel { get { return EngineHost.levelIndex; } }
+
+        public static void LoadLevel(int index)
+        {
+            if (index < 0 || index >= EngineHost.SceneNames.Count)
+            {
+                Debug.LogError("Level " + index + " couldn't be loaded: the player has no such scene.");
+                return;
+            }
+            EngineHost.pendingLevel = EngineHost.SceneNames[index];
+        }
+
+        /// <summary>The scene is built at the start of the next frame, after this frame's objects are destroyed.</summary>
+        public static void LoadLevel(string name)
+        {
+            EngineHost.pendingLevel = name;
+        }
+
+        public static void OpenURL(string url)
+        {
+            EngineHost.Print("[OpenURL] " + url);
+        }
+
+        public static void Quit()
+        {
+            EngineHost.QuitRequested = true;
+        }
+
+        public static void RegisterLogCallback(LogCallback handler)
+        {
+            logCallback = handler;
+        }
+
+        internal static void Notify(string condition, string stackTrace, LogType type)
+        {
+            LogCallback callback = logCallback;
+            if (callback != null)
+            {
+                logCallback = null;
+                try
+                {
+                    callback(condition, stackTrace ?? "", type);
+                }
+                finally
+                {
+                    logCallback = callback;
+                }
+            }
+        }
     }
 }

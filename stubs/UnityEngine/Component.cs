@@ -1,4 +1,4 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the Unity engine: Component and Behaviour.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,15 +7,81 @@ namespace UnityEngine
 {
     public class Component : Object
     {
-        public Transform transform { get { throw new System.NotImplementedException(); } }
-        public GameObject gameObject { get { throw new System.NotImplementedException(); } }
-        public Renderer renderer { get { throw new System.NotImplementedException(); } }
-        public AudioSource audio { get { throw new System.NotImplementedException(); } }
-        public Collider collider { get { throw new System.NotImplementedException(); } }
-        public Camera camera { get { throw new System.NotImplementedException(); } }
-        public GUIText guiText { get { throw new System.NotImplementedException(); } }
-        public T GetComponent<T>() where T : Component { throw new System.NotImplementedException(); }
-        public T[] GetComponents<T>() where T : Component { throw new System.NotImplementedException(); }
-        public void SendMessage(string methodName) { throw new System.NotImplementedException(); }
+        internal GameObject owner;
+        internal bool awoken;
+        internal bool started;
+
+        public override string name
+        {
+            get { return owner.name; }
+            set { owner.name = value; }
+        }
+
+        public Transform transform { get { return owner.transform; } }
+        public GameObject gameObject { get { return owner; } }
+        public Renderer renderer { get { return owner.renderer; } }
+        public AudioSource audio { get { return owner.audio; } }
+        public Collider collider { get { return owner.collider; } }
+        public Camera camera { get { return owner.camera; } }
+        public GUIText guiText { get { return owner.guiText; } }
+
+        public T GetComponent<T>() where T : Component
+        {
+            return owner.GetComponent<T>();
+        }
+
+        public T[] GetComponents<T>() where T : Component
+        {
+            return owner.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>() where T : Component
+        {
+            return owner.GetComponentInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>() where T : Component
+        {
+            return owner.GetComponentsInChildren<T>();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            owner.SendMessage(methodName);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            owner.SendMessage(methodName, value);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (value == isEnabled)
+                {
+                    return;
+                }
+                isEnabled = value;
+                if (awoken && !destroyed && gameObject.activeInHierarchy)
+                {
+                    if (value)
+                    {
+                        Engine.Enabled(this);
+                    }
+                    else
+                    {
+                        Engine.Send(this, "OnDisable");
+                    }
+                }
+            }
+        }
     }
 }

@@ -1,24 +1,60 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the Unity engine: Mathf and Random (seeded the same on each reset, so runs repeat).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public struct Mathf
     {
-        public static float Acos(float f) { throw new System.NotImplementedException(); }
-        public static int Abs(int value) { throw new System.NotImplementedException(); }
-        public static float Min(float a, float b) { throw new System.NotImplementedException(); }
-        public static int Min(int a, int b) { throw new System.NotImplementedException(); }
-        public static float Max(float a, float b) { throw new System.NotImplementedException(); }
-        public static float Floor(float f) { throw new System.NotImplementedException(); }
-        public static float Ceil(float f) { throw new System.NotImplementedException(); }
-        public static int CeilToInt(float f) { throw new System.NotImplementedException(); }
-        public static int RoundToInt(float f) { throw new System.NotImplementedException(); }
-        public static float Clamp(float value, float min, float max) { throw new System.NotImplementedException(); }
-        public static float Clamp01(float value) { throw new System.NotImplementedException(); }
-        public static float Lerp(float from, float to, float t) { throw new System.NotImplementedException(); }
-        public static bool Approximately(float a, float b) { throw new System.NotImplementedException(); }
+        public const float PI = (float)Math.PI;
+        public const float Deg2Rad = PI / 180f;
+        public const float Rad2Deg = 180f / PI;
+
+        public static float Acos(float f) { return (float)Math.Acos(f); }
+        public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static float Cos(float f) { return (float)Math.Cos(f); }
+        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+        public static float Abs(float f) { return Math.Abs(f); }
+        public static int Abs(int value) { return Math.Abs(value); }
+        public static float Min(float a, float b) { return a < b ? a : b; }
+        public static int Min(int a, int b) { return a < b ? a : b; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
+        public static int Max(int a, int b) { return a > b ? a : b; }
+        public static float Floor(float f) { return (float)Math.Floor(f); }
+        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+        public static float Round(float f) { return (float)Math.Round(f); }
+        public static int RoundToInt(float f) { return (int)Math.Round(f); }
+        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
+        public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+        public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
+
+        public static bool Approximately(float a, float b)
+        {
+            return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
+        }
+    }
+
+    public sealed class Random
+    {
+        static System.Random random = new System.Random(0);
+
+        internal static void Reset()
+        {
+            random = new System.Random(0);
+        }
+
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : random.Next(min, max);
+        }
+
+        public static float Range(float min, float max)
+        {
+            return min + (float)random.NextDouble() * (max - min);
+        }
+
+        public static float value { get { return (float)random.NextDouble(); } }
     }
 }

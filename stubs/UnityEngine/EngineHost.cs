@@ -1,0 +1,325 @@
+// Stand-in for the Unity engine: the host side (scene loading, the frame loop, injected input), driven by the player and the tests.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static Func<string, bool> SceneBuilder;
+        public static List<string> SceneNames = new List<string>();
+        public static List<Exception> Exceptions = new List<Exception>();
+        public static Action<string> Output = Console.WriteLine;
+        public static List<NativeDialog> Dialogs = new List<NativeDialog>();
+        public static bool QuitRequested;
+
+        internal static string levelName = "";
+        internal static int levelIndex = -1;
+        internal static string pendingLevel;
+        static readonly List<Action> posted = new List<Action>();
+
+        public static void Reset()
+        {
+            Engine.Reset();
+            Time.Reset();
+            Input.Reset();
+            GUI.Reset();
+            Resources.Reset();
+            PlayerPrefs.Reset();
+            Application.logCallback = null;
+            AudioListener.volume = 1f;
+            Random.Reset();
+            AndroidJavaObject.Reset();
+            Dialogs.Clear();
+            Exceptions.Clear();
+            posted.Clear();
+            levelName = "";
+            levelIndex = -1;
+            pendingLevel = null;
+            QuitRequested = false;
+        }
+
+        public static void LoadScene(string name)
+        {
+            LoadNow(name, false);
+        }
+
+        internal static void LoadNow(string name, bool sendLoaded)
+        {
+            foreach (GameObject root in Engine.Objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList())
+            {
+                Engine.DestroyNow(root);
+            }
+            levelName = name;
+            levelIndex = SceneNames == null ? -1 : SceneNames.IndexOf(name);
+            Time.levelLoadTime = Time.time;
+            Engine.deferAwake = true;
+            bool known;
+            try
+            {
+                known = SceneBuilder != null && SceneBuilder(name);
+            }
+            finally
+            {
+                Engine.FlushDeferred();
+            }
+            if (!known)
+            {
+                Debug.LogError("Level '" + name + "' couldn't be loaded: the player has no such scene.");
+            }
+            if (sendLoaded)
+            {
+                Engine.Broadcast("OnLevelWasLoaded", levelIndex);
+            }
+        }
+
+        public static void RunFrame()
+        {
+            List<Action> actions = posted.ToList();
+            posted.Clear();
+            foreach (Action action in actions)
+            {
+                Engine.Guard(action);
+            }
+            if (pendingLevel != null)
+            {
+                string level = pendingLevel;
+                pendingLevel = null;
+                LoadNow(level, true);
+            }
+            Engine.StartNew();
+            if (Time.fixedDeltaTime > 0f)
+            {
+                while (Time.fixedTime <= Time.time)
+                {
+                    Engine.Broadcast("FixedUpdate");
+                    Time.fixedTime += Time.fixedDeltaTime;
+                }
+            }
+            Engine.Broadcast("Update");
+            Engine.StepCoroutines(false);
+            Engine.Broadcast("LateUpdate");
+            GUI.BeginFrame();
+            Engine.Broadcast("OnGUI");
+            GUI.EndFrame();
+            Engine.StepCoroutines(true);
+            Engine.DestroyMarked();
+            AudioSource.AdvanceAll(Time.deltaTime);
+            Input.EndFrame();
+            Time.Advance();
+        }
+
+        public static void RunFrames(int n)
+        {
+            for (int i = 0; i < n && !QuitRequested; i++)
+            {
+                RunFrame();
+            }
+        }
+
+        public static void Click(float x, float y)
+        {
+            Input.Press(new Vector3(x, y, 0f), true);
+            RunFrame();
+            Input.Press(new Vector3(x, y, 0f), false);
+            RunFrame();
+        }
+
+        public static bool ClickText(string text)
+        {
+            List<Shown> shown = Visible();
+            Shown target = shown.FirstOrDefault(s => s.text == text) ?? shown.FirstOrDefault(s => s.obj.name == text);
+            if (target == null)
+            {
+                return false;
+            }
+            Click(target.screen.x, target.screen.y);
+            return true;
+        }
+
+        /// <summary>Returns false when neither a dialog nor a GUI button drawn in the frame took the press.</summary>
+        public static bool Press(string text)
+        {
+            NativeDialog dialog = Dialogs.FirstOrDefault(d => d.Buttons != null && d.Buttons.Contains(text));
+            if (dialog != null)
+            {
+                Dialogs.Remove(dialog);
+                if (dialog.OnButton != null)
+                {
+                    Engine.Guard(() => dialog.OnButton(text, dialog.Text));
+                }
+                return true;
+            }
+            GUI.pendingPress = text;
+            RunFrame();
+            bool taken = GUI.pendingPress == null;
+            GUI.pendingPress = null;
+            return taken;
+        }
+
+        /// <summary>Returns false when no dialog, touch keyboard or GUI text field took the text.</summary>
+        public static bool Type(string text)
+        {
+            NativeDialog dialog = Dialogs.FirstOrDefault(d => d.HasTextField);
+            if (dialog != null)
+            {
+                dialog.Text = text;
+                return true;
+            }
+            TouchScreenKeyboard keyboard = TouchScreenKeyboard.open;
+            if (keyboard != null && keyboard.active)
+            {
+                keyboard.text = text;
+                RunFrame();
+                return true;
+            }
+            GUI.pendingType = text;
+            RunFrame();
+            bool taken = GUI.pendingType == null;
+            GUI.pendingType = null;
+            return taken;
+        }
+
+        public static void Key(KeyCode key)
+        {
+            Input.keys.Add(key);
+            RunFrame();
+        }
+
+        public static bool Send(string objectName, string method, string text)
+        {
+            GameObject go = GameObject.Find(objectName);
+            if (go == null)
+            {
+                return false;
+            }
+            go.SendMessage(method, text);
+            return true;
+        }
+
+        public static GameObject Spawn(string name)
+        {
+            Type type = Engine.FindType(name);
+            if (type != null && typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = new GameObject(name);
+                go.AddComponent(type);
+                return go;
+            }
+            GameObject prefab = Resources.Load(name, typeof(GameObject)) as GameObject;
+            return prefab == null ? null : (GameObject)Object.Instantiate(prefab);
+        }
+
+        /// <summary>Sends OnApplicationQuit to every behaviour and saves PlayerPrefs, as the end of a run does.</summary>
+        public static void Quit()
+        {
+            Engine.Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
+        public static List<string> Screen()
+        {
+            List<string> lines = new List<string> { "scene " + levelName };
+            foreach (NativeDialog d in Dialogs)
+            {
+                string line = "dialog " + Quote(d.Title) + " " + Quote(d.Message);
+                foreach (string b in d.Buttons ?? new string[0])
+                {
+                    line += " [" + b + "]";
+                }
+                lines.Add(d.HasTextField ? line + " text " + Quote(d.Text) : line);
+            }
+            if (TouchScreenKeyboard.open != null && TouchScreenKeyboard.open.active)
+            {
+                lines.Add("keyboard " + Quote(TouchScreenKeyboard.open.text));
+            }
+            foreach (Shown s in Visible())
+            {
+                string line = s.obj.name + " (" + Num(s.screen.x) + ", " + Num(s.screen.y) + ")";
+                lines.Add(s.text == null ? line : line + " " + Quote(s.text));
+            }
+            lines.AddRange(GUI.drawn);
+            return lines;
+        }
+
+        public static void ShowDialog(NativeDialog dialog)
+        {
+            Dialogs.Add(dialog);
+        }
+
+        public static void Post(Action action)
+        {
+            posted.Add(action);
+        }
+
+        internal static void Print(string line)
+        {
+            Output?.Invoke(line);
+        }
+
+        internal static string Quote(string s)
+        {
+            return "\"" + (s ?? "").Replace("\n", "\\n") + "\"";
+        }
+
+        static string Num(float f)
+        {
+            return Mathf.RoundToInt(f).ToString(CultureInfo.InvariantCulture);
+        }
+
+        sealed class Shown
+        {
+            public GameObject obj;
+            public Vector3 screen;
+            public string text;
+        }
+
+        /// <summary>Active objects that show something, with their screen position through the first camera that sees them.</summary>
+        static List<Shown> Visible()
+        {
+            List<Shown> result = new List<Shown>();
+            Camera[] cameras = Camera.allCameras;
+            foreach (GameObject go in Engine.Objects.ToList())
+            {
+                if (go.destroyed || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                GUIText guiText = go.GetComponent<GUIText>();
+                if (guiText != null && guiText.enabled && !string.IsNullOrEmpty(guiText.text))
+                {
+                    Vector3 p = go.transform.position;
+                    result.Add(new Shown { obj = go, screen = new Vector3(p.x * UnityEngine.Screen.width, p.y * UnityEngine.Screen.height, 0f), text = guiText.text });
+                    continue;
+                }
+                Renderer renderer = go.GetComponent<Renderer>();
+                if (renderer == null || !renderer.enabled)
+                {
+                    continue;
+                }
+                Vector3 center = renderer.bounds.center;
+                Camera camera = cameras.FirstOrDefault(c => c.Sees(center));
+                if (camera == null)
+                {
+                    continue;
+                }
+                TextMesh mesh = go.GetComponent<TextMesh>();
+                string text = mesh != null && !string.IsNullOrEmpty(mesh.text) ? mesh.text : null;
+                result.Add(new Shown { obj = go, screen = camera.WorldToScreenPoint(center), text = text });
+            }
+            return result;
+        }
+    }
+
+    /// <summary>An SDK stand-in's alert, prompt or store sheet: listed by `screen`, answered by `press`/`type`.</summary>
+    public class NativeDialog
+    {
+        public string Title, Message;
+        public string[] Buttons;
+        public bool HasTextField;
+        public string Text = "";
+        public Action<string, string> OnButton;
+    }
+}
