@@ -118,7 +118,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsNotSerialized && (engine || (f.IsPublic && !f.IsInitOnly && Serializable(f.FieldType))))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (engine || (f.IsPublic && !f.IsInitOnly && Serializable(f.FieldType))))
                     {
                         f.SetValue(to, CloneValue(f.GetValue(from), map));
                     }
