@@ -194,14 +194,24 @@ namespace UnityEngine
             Deliver(methodName, new[] { value });
         }
 
-        void Deliver(string methodName, object[] args)
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            Deliver(methodName, new object[0], options);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            Deliver(methodName, new[] { value }, options);
+        }
+
+        void Deliver(string methodName, object[] args, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
             {
                 received |= Engine.Send(mb, methodName, args);
             }
-            if (!received)
+            if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
