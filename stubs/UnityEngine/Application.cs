@@ -70,6 +70,11 @@ namespace UnityEngine
         /// <summary>The scene is built at the start of the next frame, after this frame's objects are destroyed.</summary>
         public static void LoadLevel(string name)
         {
+            if (!EngineHost.Known(name))
+            {
+                Debug.LogError("Level '" + name + "' couldn't be loaded: the player has no such scene.");
+                return;
+            }
             EngineHost.pendingLevel = name;
         }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> marked = new List<Object>();
         static readonly List<KeyValuePair<Object, float>> timed = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
         internal static void Reset()
@@ -124,7 +124,7 @@ namespace UnityEngine
 
         static MethodInfo Method(Type type, string name, int argc)
         {
-            string key = type.AssemblyQualifiedName + "/" + name + "/" + argc;
+            (Type, string, int) key = (type, name, argc);
             if (!methods.TryGetValue(key, out MethodInfo found))
             {
                 for (Type t = type; found == null && t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)

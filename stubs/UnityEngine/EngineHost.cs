@@ -31,6 +31,7 @@ namespace UnityEngine
             Application.logCallback = null;
             AudioListener.volume = 1f;
             Random.Reset();
+            LayerMask.Reset();
             AndroidJavaObject.Reset();
             Dialogs.Clear();
             Exceptions.Clear();
@@ -46,8 +47,18 @@ namespace UnityEngine
             LoadNow(name, false);
         }
 
+        internal static bool Known(string name)
+        {
+            return SceneNames == null || SceneNames.Count == 0 || SceneNames.Contains(name);
+        }
+
         internal static void LoadNow(string name, bool sendLoaded)
         {
+            if (!Known(name))
+            {
+                Debug.LogError("Level '" + name + "' couldn't be loaded: the player has no such scene.");
+                return;
+            }
             foreach (GameObject root in Engine.Objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList())
             {
                 Engine.DestroyNow(root);

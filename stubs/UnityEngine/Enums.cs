@@ -40,10 +40,14 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>
+        static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water" };
+        static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>(builtIn);
+
+        internal static void Reset()
         {
-            "Default", "TransparentFX", "Ignore Raycast", "", "Water"
-        };
+            names.Clear();
+            names.AddRange(builtIn);
+        }
 
         /// <summary>Unity's built-in layers; any other name gets the next free user layer (8 on) the first time it is asked for.</summary>
         public static int NameToLayer(string layerName)

@@ -18,7 +18,13 @@ public sealed class GameRun
     public readonly List<string> Lines = new List<string>();
     public readonly string SaveDir;
 
-    public GameRun(string untilScene = "Menu", int maxFrames = 600, string saveDir = null)
+    /// <summary>Starts the game and returns once untilScene is loaded; throws with the output if it is not within maxFrames.</summary>
+    public static GameRun Start(string untilScene = "Menu", int maxFrames = 600, string saveDir = null)
+    {
+        return new GameRun(untilScene, maxFrames, saveDir);
+    }
+
+    GameRun(string untilScene, int maxFrames, string saveDir)
     {
         SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(SaveDir);
