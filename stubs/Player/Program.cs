@@ -27,7 +27,15 @@ public static class Program
             {
                 break;
             }
-            string failure = Run(command, rest);
+            string failure;
+            try
+            {
+                failure = Run(command, rest);
+            }
+            catch (Exception e)
+            {
+                failure = command + " failed: " + e.GetType().Name + ": " + e.Message;
+            }
             if (failure != null)
             {
                 Console.WriteLine(failure);

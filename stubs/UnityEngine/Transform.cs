@@ -50,6 +50,10 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
+                if (value == parentTransform)
+                {
+                    return;
+                }
                 Vector3 p = position;
                 Quaternion r = rotation;
                 Vector3 s = lossyScale;
