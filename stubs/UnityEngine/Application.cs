@@ -55,7 +55,6 @@ namespace UnityEngine
         }
 
         public static string loadedLevelName { get { return EngineHost.levelName; } }
-        public static int loadedLevel { get { return EngineHost.levelIndex; } }
 
         public static void LoadLevel(int index)
         {

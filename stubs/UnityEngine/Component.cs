@@ -35,16 +35,6 @@ namespace UnityEngine
             return owner.GetComponents<T>();
         }
 
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            return owner.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            return owner.GetComponentsInChildren<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             owner.SendMessage(methodName);

@@ -65,7 +65,6 @@ namespace UnityEngine
             }
             levelName = name;
             levelIndex = SceneNames == null ? -1 : SceneNames.IndexOf(name);
-            Time.levelLoadTime = Time.time;
             Engine.deferAwake = true;
             bool known;
             try

@@ -14,11 +14,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return mouse; } }
         public static Touch[] touches { get { return current.ToArray(); } }
-        public static int touchCount { get { return current.Length; } }
         public static bool anyKeyDown { get { return keys.Count > 0 || down; } }
 
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }

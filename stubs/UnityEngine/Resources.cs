@@ -22,11 +22,6 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
-
         /// <summary>The same asset object for the same path and type, until the engine is reset.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {

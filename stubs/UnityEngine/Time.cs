@@ -6,7 +6,6 @@ namespace UnityEngine
     public sealed class Time
     {
         const float FrameSeconds = 1f / 30f;
-        internal static float levelLoadTime;
         internal static float fixedTime;
 
         public static float time { get; private set; }
@@ -15,7 +14,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return frameCount * FrameSeconds; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 
         internal static void Advance()
         {
@@ -27,7 +25,6 @@ namespace UnityEngine
         {
             time = 0f;
             frameCount = 0;
-            levelLoadTime = 0f;
             fixedTime = 0f;
             fixedDeltaTime = 0.02f;
             timeScale = 1f;

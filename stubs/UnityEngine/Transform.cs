@@ -38,12 +38,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         /// <summary>Setting the parent keeps the world position, rotation and scale, as Unity does.</summary>
         public Transform parent
         {
