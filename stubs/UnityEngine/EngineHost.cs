@@ -66,15 +66,9 @@ namespace UnityEngine
             levelName = name;
             levelIndex = SceneNames == null ? -1 : SceneNames.IndexOf(name);
             Engine.deferAwake = true;
-            bool known;
-            try
-            {
-                known = SceneBuilder != null && SceneBuilder(name);
-            }
-            finally
-            {
-                Engine.FlushDeferred();
-            }
+            bool known = false;
+            Engine.Guard(() => known = SceneBuilder != null && SceneBuilder(name));
+            Engine.FlushDeferred();
             if (!known)
             {
                 Debug.LogError("Level '" + name + "' couldn't be loaded: the player has no such scene.");
