@@ -1,10 +1,5 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class BCCustomParams
+// Stand-in for the cross-promotion channel's custom parameters: the channel is not enabled.
+public static class BCCustomParams
 {
-    public static bool BlooBuzzChannelEnabled;
+    public static readonly bool BlooBuzzChannelEnabled = false;
 }

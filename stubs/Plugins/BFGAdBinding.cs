@@ -1,10 +1,10 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the publisher's BFG SDK ad binding: there are no ads; the call is logged.
 using UnityEngine;
 
-public class BFGAdBinding
+public static class BFGAdBinding
 {
-    public static void Stop() { throw new System.NotImplementedException(); }
+    public static void Stop()
+    {
+        Debug.Log("BFG: Ad Stop");
+    }
 }

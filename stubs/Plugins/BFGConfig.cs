@@ -1,11 +1,18 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the publisher's BFG SDK configuration: not a demo build; a flag reads what the SDK's own prompts stored (in PlayerPrefs), else the default.
 using UnityEngine;
 
-public class BFGConfig
+public static class BFGConfig
 {
-    public static bool AppleDemoBuild;
-    public static bool GetBool(string key, bool defaultValue) { throw new System.NotImplementedException(); }
+    public static readonly bool AppleDemoBuild = false;
+
+    public static bool GetBool(string key, bool defaultValue)
+    {
+        return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
+    }
+
+    internal static void SetBool(string key, bool value)
+    {
+        PlayerPrefs.SetInt(key, value ? 1 : 0);
+        PlayerPrefs.Save();
+    }
 }

@@ -1,10 +1,10 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the publisher's BFG SDK dashboard binding: the call is logged.
 using UnityEngine;
 
-public class BFGDashboardBinding
+public static class BFGDashboardBinding
 {
-    public static void Init() { throw new System.NotImplementedException(); }
+    public static void Init()
+    {
+        Debug.Log("BFG: Dashboard Init");
+    }
 }

@@ -1,10 +1,10 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the publisher's BFG SDK more-games binding: the call is logged.
 using UnityEngine;
 
-public class BFGMoreGamesBinding
+public static class BFGMoreGamesBinding
 {
-    public static void Init() { throw new System.NotImplementedException(); }
+    public static void Init()
+    {
+        Debug.Log("BFG: MoreGames Init");
+    }
 }

@@ -1,10 +1,10 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the publisher's BFG SDK splash (cross-promotion) binding: nothing is shown; the call is logged.
 using UnityEngine;
 
-public class BFGSplashBinding
+public static class BFGSplashBinding
 {
-    public static void StartSplash() { throw new System.NotImplementedException(); }
+    public static void StartSplash()
+    {
+        Debug.Log("BFG: Splash StartSplash");
+    }
 }

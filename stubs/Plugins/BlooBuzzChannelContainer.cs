@@ -1,10 +1,5 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class BlooBuzzChannelContainer
+// Stand-in for the cross-promotion channel's container: keeps whether it is enabled; nothing is shown.
+public static class BlooBuzzChannelContainer
 {
     public static bool Enabled;
 }

@@ -1,10 +1,8 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for Prime31 Etcetera's Android event manager: the events through which the Etcetera dialogs answer, raised at the start of the next frame as a native callback would be.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EtceteraAndroidManager
+public static class EtceteraAndroidManager
 {
     public static event Action askForReviewWillOpenMarketEvent;
     public static event Action askForReviewRemindMeLaterEvent;
@@ -12,4 +10,34 @@ public class EtceteraAndroidManager
     public static event Action<string> promptFinishedWithTextEvent;
     public static event Action promptCancelledEvent;
     public static event Action<string> alertButtonClickedEvent;
+
+    internal static void PostAskForReviewWillOpenMarket()
+    {
+        EngineHost.Post(() => askForReviewWillOpenMarketEvent?.Invoke());
+    }
+
+    internal static void PostAskForReviewRemindMeLater()
+    {
+        EngineHost.Post(() => askForReviewRemindMeLaterEvent?.Invoke());
+    }
+
+    internal static void PostAskForReviewDontAskAgain()
+    {
+        EngineHost.Post(() => askForReviewDontAskAgainEvent?.Invoke());
+    }
+
+    internal static void PostPromptFinishedWithText(string text)
+    {
+        EngineHost.Post(() => promptFinishedWithTextEvent?.Invoke(text));
+    }
+
+    internal static void PostPromptCancelled()
+    {
+        EngineHost.Post(() => promptCancelledEvent?.Invoke());
+    }
+
+    internal static void PostAlertButtonClicked(string button)
+    {
+        EngineHost.Post(() => alertButtonClickedEvent?.Invoke(button));
+    }
 }

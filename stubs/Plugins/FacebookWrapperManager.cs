@@ -1,10 +1,9 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the Facebook plug-in's event manager: the login and graph answers of the Facebook stand-in, raised at the start of the next frame as a native callback would be.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class FacebookWrapperManager
+public static class FacebookWrapperManager
 {
     public static event Action authDidSucceedEvent;
     public static event Action<string> authDidFailedEvent;
@@ -19,4 +18,24 @@ public class FacebookWrapperManager
     public static event Action<string> imageUploadDidFailEvent;
     public static event Action extendAccessTokenSucceededEvent;
     public static event Action<string> extendAccessTokenFailedEvent;
+
+    internal static void PostAuthDidSucceed()
+    {
+        EngineHost.Post(() => authDidSucceedEvent?.Invoke());
+    }
+
+    internal static void PostAuthDidFail(string error)
+    {
+        EngineHost.Post(() => authDidFailedEvent?.Invoke(error));
+    }
+
+    internal static void PostGraphRequestDidSucceed(object result)
+    {
+        EngineHost.Post(() => graphRequestDidSucceedEvent?.Invoke(result));
+    }
+
+    internal static void PostGraphRequestDidFail(string error)
+    {
+        EngineHost.Post(() => graphRequestDidFailEvent?.Invoke(error));
+    }
 }

@@ -1,14 +1,31 @@
-// SKELETON (generated, to be replaced)
-using System;
+// Stand-in for the Flurry Analytics native binding: each call is logged; nothing is sent.
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class FlurryLibBinding
+public static class FlurryLibBinding
 {
-    public static void Init() { throw new System.NotImplementedException(); }
-    public static void LogEvent(string eventName) { throw new System.NotImplementedException(); }
-    public static void LogEventWithParameters(string eventName, Hashtable parameters) { throw new System.NotImplementedException(); }
-    public static void LogTimedEvent(string eventName) { throw new System.NotImplementedException(); }
-    public static void LogEndTimedEvent(string eventName) { throw new System.NotImplementedException(); }
+    public static void Init()
+    {
+        Debug.Log("Flurry: Init");
+    }
+
+    public static void LogEvent(string eventName)
+    {
+        Debug.Log("Flurry: LogEvent " + eventName);
+    }
+
+    public static void LogEventWithParameters(string eventName, Hashtable parameters)
+    {
+        Debug.Log("Flurry: LogEventWithParameters " + eventName + " " + ResultLogger.Format(parameters));
+    }
+
+    public static void LogTimedEvent(string eventName)
+    {
+        Debug.Log("Flurry: LogTimedEvent " + eventName);
+    }
+
+    public static void LogEndTimedEvent(string eventName)
+    {
+        Debug.Log("Flurry: LogEndTimedEvent " + eventName);
+    }
 }

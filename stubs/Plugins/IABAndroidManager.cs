@@ -1,10 +1,8 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for Prime31 In-App Billing's event manager (a MonoBehaviour, placed by the IABAndroidManager prefab): the billing stand-in's answers, raised at the start of the next frame as a native callback would be.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class IABAndroidManager
+public class IABAndroidManager : MonoBehaviour
 {
     public static event Action<bool> billingSupportedEvent;
     public static event Action<string, string> purchaseSignatureVerifiedEvent;
@@ -14,4 +12,29 @@ public class IABAndroidManager
     public static event Action<string> purchaseFailedEvent;
     public static event Action transactionsRestoredEvent;
     public static event Action<string> transactionRestoreFailedEvent;
+
+    internal static void PostBillingSupported(bool supported)
+    {
+        EngineHost.Post(() => billingSupportedEvent?.Invoke(supported));
+    }
+
+    internal static void PostPurchase(string productId, bool paid)
+    {
+        EngineHost.Post(() =>
+        {
+            if (paid)
+            {
+                purchaseSucceededEvent?.Invoke(productId);
+            }
+            else
+            {
+                purchaseCancelledEvent?.Invoke(productId);
+            }
+        });
+    }
+
+    internal static void PostTransactionsRestored()
+    {
+        EngineHost.Post(() => transactionsRestoredEvent?.Invoke());
+    }
 }

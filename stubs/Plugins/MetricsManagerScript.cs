@@ -1,16 +1,44 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the publisher's analytics and coupon service client: each event is logged (nothing is sent), no coupon is handed out and every redemption is refused.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class MetricsManagerScript
 {
     public static int Version;
+
+    /// <summary>
+    /// Never raised: there is no server to send a client config.
+    /// </summary>
     public static event Action<bool> ClientConfigReceivedEvent;
-    public static Dictionary<string, int> GetCoupons() { throw new System.NotImplementedException(); }
-    public static void RedeemCoupon(string coupon, Action<string, int> onSuccess, Action<string> onError) { throw new System.NotImplementedException(); }
-    public static void Trigger(Metrics.Event e) { throw new System.NotImplementedException(); }
-    public static void Trigger(Metrics.Float e, float value, int level) { throw new System.NotImplementedException(); }
-    public static void Trigger(Metrics.Integer e, int value) { throw new System.NotImplementedException(); }
+
+    public static Dictionary<string, int> GetCoupons()
+    {
+        Debug.Log("Metrics: GetCoupons (none)");
+        return new Dictionary<string, int>();
+    }
+
+    /// <summary>
+    /// The refusal comes back through onError on the next frame, as the server's answer would.
+    /// </summary>
+    public static void RedeemCoupon(string coupon, Action<string, int> onSuccess, Action<string> onError)
+    {
+        Debug.Log("Metrics: RedeemCoupon " + coupon + " (refused)");
+        EngineHost.Post(() => onError("Coupon " + coupon + " refused"));
+    }
+
+    public static void Trigger(Metrics.Event e)
+    {
+        Debug.Log("Metrics: Trigger " + e);
+    }
+
+    public static void Trigger(Metrics.Float e, float value, int level)
+    {
+        Debug.Log("Metrics: Trigger " + e + " " + value + " level " + level);
+    }
+
+    public static void Trigger(Metrics.Integer e, int value)
+    {
+        Debug.Log("Metrics: Trigger " + e + " " + value);
+    }
 }

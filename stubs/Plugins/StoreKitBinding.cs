@@ -1,12 +1,35 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
+// Stand-in for Prime31 StoreKit: payments are allowed; every purchase ends cancelled (unpaid) unless a test called AnswerNextPurchasePaidForTest; there are no saved transactions.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class StoreKitBinding
+public static class StoreKitBinding
 {
-    public static bool canMakePayments() { throw new System.NotImplementedException(); }
-    public static void purchaseProduct(string productIdentifier, int quantity) { throw new System.NotImplementedException(); }
-    public static List<StoreKitTransaction> getAllSavedTransactions() { throw new System.NotImplementedException(); }
+    private static bool nextPurchasePaid;
+
+    public static bool canMakePayments()
+    {
+        return true;
+    }
+
+    public static void purchaseProduct(string productIdentifier, int quantity)
+    {
+        Debug.Log("StoreKit: purchaseProduct " + productIdentifier + " x" + quantity + (nextPurchasePaid ? " (paid, for a test)" : " (cancelled)"));
+        StoreKitManager.PostPurchase(productIdentifier, quantity, nextPurchasePaid);
+        nextPurchasePaid = false;
+    }
+
+    public static List<StoreKitTransaction> getAllSavedTransactions()
+    {
+        Debug.Log("StoreKit: getAllSavedTransactions (none)");
+        return new List<StoreKitTransaction>();
+    }
+
+    /// <summary>
+    /// For tests only: the next purchaseProduct answers purchaseSuccessful instead of
+    /// purchaseCancelled.
+    /// </summary>
+    public static void AnswerNextPurchasePaidForTest()
+    {
+        nextPurchasePaid = true;
+    }
 }

@@ -1,9 +1,4 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Prime31 StoreKit's saved transaction.
 public class StoreKitTransaction
 {
     public string productIdentifier;

@@ -1,9 +1,4 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for the Tapjoy plug-in's banner placements.
 public enum TapjoyAdPlacement
 {
     Right

@@ -1,10 +1,10 @@
-// SKELETON (generated, to be replaced)
+// Stand-in for the Tapjoy plug-in's wrapper: tap points kept in memory (get, award and spend answer through its events); no offers or virtual goods (their walls are NativeDialogs), no banner and no featured app.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class TapjoyWrapper
+public static class TapjoyWrapper
 {
     public static event Action<int> GotPointsCountEvent;
     public static event Action<string> GotPointsCountFailedEvent;
@@ -19,22 +19,105 @@ public class TapjoyWrapper
     public static event Action PurchaseDownloadedEvent;
     public static event Action VideoCompleteEvent;
     public static event Action<string> VideoErrorEvent;
+
     public static int VideoCacheCount;
     public static int TransitionEffect;
     public static Color32 UserDefinedColor;
     public static TapjoyAdContentSize AdContentSize;
     public static TapjoyAdPlacement AdPlacement;
-    public static int Points;
-    public static bool IsFeaturedAppReady;
-    public static void GetTapPoints() { throw new System.NotImplementedException(); }
-    public static void AwardTapPoints(int points) { throw new System.NotImplementedException(); }
-    public static void SpendTapPoints(int points) { throw new System.NotImplementedException(); }
-    public static void ActionComplete(string actionId) { throw new System.NotImplementedException(); }
-    public static void GetPurchasedItems() { throw new System.NotImplementedException(); }
-    public static void ShowVirtualGoods() { throw new System.NotImplementedException(); }
-    public static void ShowOffers() { throw new System.NotImplementedException(); }
-    public static void CreateBanner() { throw new System.NotImplementedException(); }
-    public static void RefreshBanner() { throw new System.NotImplementedException(); }
-    public static void DestroyBanner() { throw new System.NotImplementedException(); }
-    public static void ShowFeaturedApp() { throw new System.NotImplementedException(); }
+
+    public static int Points { get; private set; }
+
+    public static bool IsFeaturedAppReady
+    {
+        get { return false; }
+    }
+
+    public static void GetTapPoints()
+    {
+        Debug.Log("Tapjoy: GetTapPoints");
+        EngineHost.Post(() => GotPointsCountEvent?.Invoke(Points));
+    }
+
+    public static void AwardTapPoints(int points)
+    {
+        Debug.Log("Tapjoy: AwardTapPoints " + points);
+        Points += points;
+        EngineHost.Post(() => PointsAddedEvent?.Invoke(points));
+    }
+
+    /// <summary>
+    /// Answers the new balance, or a failure when the balance is too low.
+    /// </summary>
+    public static void SpendTapPoints(int points)
+    {
+        Debug.Log("Tapjoy: SpendTapPoints " + points);
+        if (points > Points)
+        {
+            EngineHost.Post(() => GotPointsCountFailedEvent?.Invoke("Balance too low"));
+            return;
+        }
+        Points -= points;
+        EngineHost.Post(() => GotPointsCountEvent?.Invoke(Points));
+    }
+
+    public static void ActionComplete(string actionId)
+    {
+        Debug.Log("Tapjoy: ActionComplete " + actionId);
+    }
+
+    public static void GetPurchasedItems()
+    {
+        Debug.Log("Tapjoy: GetPurchasedItems (none)");
+        EngineHost.Post(() => PurchasedItemsListReceivedEvent?.Invoke(new List<KeyValuePair<string, int>>()));
+    }
+
+    public static void ShowVirtualGoods()
+    {
+        Debug.Log("Tapjoy: ShowVirtualGoods");
+        ShowView("Virtual goods", "No virtual goods on offer.");
+    }
+
+    public static void ShowOffers()
+    {
+        Debug.Log("Tapjoy: ShowOffers");
+        ShowView("Offers", "No offers available.");
+    }
+
+    public static void CreateBanner()
+    {
+        Debug.Log("Tapjoy: CreateBanner");
+        EngineHost.Post(() => AdReceivedFailedEvent?.Invoke("No ad available"));
+    }
+
+    public static void RefreshBanner()
+    {
+        Debug.Log("Tapjoy: RefreshBanner");
+        EngineHost.Post(() => AdReceivedFailedEvent?.Invoke("No ad available"));
+    }
+
+    public static void DestroyBanner()
+    {
+        Debug.Log("Tapjoy: DestroyBanner");
+    }
+
+    /// <summary>
+    /// A null table means there is no featured app.
+    /// </summary>
+    public static void ShowFeaturedApp()
+    {
+        Debug.Log("Tapjoy: ShowFeaturedApp");
+        EngineHost.Post(() => FeaturedAppReceivedEvent?.Invoke(null));
+    }
+
+    private static void ShowView(string title, string message)
+    {
+        EngineHost.ShowDialog(new NativeDialog
+        {
+            Title = title,
+            Message = message,
+            Buttons = new[] { "Close" },
+            OnButton = (button, text) => EngineHost.Post(() => ViewClosedEvent?.Invoke())
+        });
+    }
 }
