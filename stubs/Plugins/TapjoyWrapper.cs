@@ -36,7 +36,8 @@ public static class TapjoyWrapper
     public static void GetTapPoints()
     {
         Debug.Log("Tapjoy: GetTapPoints");
-        EngineHost.Post(() => GotPointsCountEvent?.Invoke(Points));
+        int balance = Points;
+        EngineHost.Post(() => GotPointsCountEvent?.Invoke(balance));
     }
 
     public static void AwardTapPoints(int points)
@@ -58,7 +59,8 @@ public static class TapjoyWrapper
             return;
         }
         Points -= points;
-        EngineHost.Post(() => GotPointsCountEvent?.Invoke(Points));
+        int balance = Points;
+        EngineHost.Post(() => GotPointsCountEvent?.Invoke(balance));
     }
 
     public static void ActionComplete(string actionId)
