@@ -1,10 +1,15 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AndroidUtils
 {
-    public static string BundleIdentifier;
+    /// <summary>
+    /// The package name of the game, as given by the build config.
+    /// </summary>
+    public static string BundleIdentifier
+    {
+        get
+        {
+            return ConfigSwitcher.BuildConfig.BundleIdentifier;
+        }
+    }
 }

@@ -1,10 +1,12 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AutoRotateUtils
 {
-    public static void ConfigureLandscapeAutorotate() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Native on iOS only; an Android build takes its landscape orientation from its manifest, so
+    /// nothing is done here.
+    /// </summary>
+    public static void ConfigureLandscapeAutorotate()
+    {
+    }
 }

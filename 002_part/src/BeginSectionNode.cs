@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Start of a section; name is the section's name.
+/// </summary>
 public class BeginSectionNode : Node
 {
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A value written as true or false.
+/// </summary>
 public class BoolNode : ValueNode
 {
     public bool boolValue;

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// End of a section; name is the name of the section it closes.
+/// </summary>
 public class EndSectionNode : Node
 {
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A value written as a number with a decimal point, e.g. 2.5.
+/// </summary>
 public class FloatNode : ValueNode
 {
     public float floatValue;

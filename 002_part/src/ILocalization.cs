@@ -1,9 +1,9 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The texts of one language, looked up by id.
+/// </summary>
 public interface ILocalization
 {
+    StringSizePair TranslateText(string id);
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A value written as a whole number.
+/// </summary>
 public class IntNode : ValueNode
 {
     public int intValue;

@@ -1,10 +1,33 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class LanguageBinding
 {
-    public static Dictionary<string, string> LanguageToCode;
+    /// <summary>
+    /// Folder and file code of each language's locale file, e.g. Locale/en/Localizable-IOS.en.txt.
+    /// </summary>
+    public static readonly Dictionary<string, string> LanguageToCode = new Dictionary<string, string>()
+    {
+        { "English", "en" },
+        { "French", "fr" },
+        { "German", "de" },
+        { "Spanish", "es" },
+        { "Italian", "it" },
+        { "Dutch", "nl" },
+        { "Portuguese", "pt" },
+        { "Swedish", "sv" },
+        { "Danish", "da" },
+        { "Japanese", "ja" },
+    };
+
+    /// <summary>
+    /// The device's language, named as in LanguageToCode; on Android the one the engine reports.
+    /// </summary>
+    public static string SystemLanguage
+    {
+        get
+        {
+            return Application.systemLanguage.ToString();
+        }
+    }
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class MobileSettings
+/// <summary>
+/// Base of the per-platform build settings assets.
+/// </summary>
+public class MobileSettings : ScriptableObject
 {
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One entry of a config read by ConfigManager: a value or the start or end of a section.
+/// </summary>
 public class Node
 {
     public string name;

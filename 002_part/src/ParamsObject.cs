@@ -1,9 +1,9 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Carries the requests of one scene to the next (which level, which menu, how the game is
+/// entered). It lives on the "ParamObject" object, which is kept across scene loads.
+/// </summary>
 public class ParamsObject : MonoBehaviour
 {
     public int mLevelToLoad;
@@ -12,4 +12,9 @@ public class ParamsObject : MonoBehaviour
     public bool mContinueGame;
     public bool mGameFinished;
     public bool mCameFromWorldMap;
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
 }

@@ -1,10 +1,16 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The platforms the game is built for; each has its resource folders in ResourceRootFolders.
+/// </summary>
 public enum Platform
 {
-    None, Mac, PC, WindowsTool, Web, iPhone_HD, iPhone_LD, Android
+    None,
+    Mac,
+    PC,
+    WindowsTool,
+    Web,
+    iPhone_HD,
+    iPhone_LD,
+    Android
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Any other value, or one written in double quotes (the quotes are not kept).
+/// </summary>
 public class StringNode : ValueNode
 {
     public string stringValue;

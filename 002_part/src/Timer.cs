@@ -1,16 +1,50 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A stopwatch in game time: while started, each Update adds the frame's Time.deltaTime.
+/// </summary>
 public class Timer
 {
-    public void Update() { throw new System.NotImplementedException(); }
-    public float getTime() { throw new System.NotImplementedException(); }
-    public float getElapsed() { throw new System.NotImplementedException(); }
-    public void resetTime() { throw new System.NotImplementedException(); }
-    public void startTime() { throw new System.NotImplementedException(); }
-    public void stopTime() { throw new System.NotImplementedException(); }
-    public void forceTime(float time) { throw new System.NotImplementedException(); }
+    private float mTime;
+    private float mElapsed;
+    private bool mRunning;
+
+    public void Update()
+    {
+        mElapsed = mRunning ? Time.deltaTime : 0f;
+        mTime += mElapsed;
+    }
+
+    public float getTime()
+    {
+        return mTime;
+    }
+
+    /// <summary>
+    /// Time added by the last Update.
+    /// </summary>
+    public float getElapsed()
+    {
+        return mElapsed;
+    }
+
+    public void resetTime()
+    {
+        mTime = 0f;
+    }
+
+    public void startTime()
+    {
+        mRunning = true;
+    }
+
+    public void stopTime()
+    {
+        mRunning = false;
+    }
+
+    public void forceTime(float time)
+    {
+        mTime = time;
+    }
 }

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A NAME = value entry. value holds the text as written; the subclass holds it typed.
+/// </summary>
 public class ValueNode : Node
 {
     public string value;

@@ -1,10 +1,11 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class WSMovieBindings
 {
-    public static void PlayMovie(string movie) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// Native on iOS only; the Android build plays no movie.
+    /// </summary>
+    public static void PlayMovie(string movie)
+    {
+    }
 }

@@ -1,10 +1,12 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class WSUtils
 {
-    public static string GetBundleVersion() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// The version of the installed game: the version tag read at start-up.
+    /// </summary>
+    public static string GetBundleVersion()
+    {
+        return AppInit.VersionTag;
+    }
 }

@@ -1,10 +1,12 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class iOSIconsBinding
 {
-    public static bool MustShowNewsletterSubscriptionButton() { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// False on every platform but iOS.
+    /// </summary>
+    public static bool MustShowNewsletterSubscriptionButton()
+    {
+        return false;
+    }
 }
