@@ -74,7 +74,7 @@ public class SavableData
     {
         get
         {
-            return GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(info => !info.IsNotSerialized);
+            return GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(info => !info.IsDefined(typeof(NonSerializedAttribute), false));
         }
     }
 }
