@@ -23,7 +23,7 @@ public static class LanguageBinding
     /// <summary>
     /// The device's language, named as in LanguageToCode; on Android the one the engine reports.
     /// </summary>
-    public static string SystemLanguage
+    public static string DeviceLanguage
     {
         get
         {

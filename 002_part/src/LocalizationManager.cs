@@ -36,7 +36,7 @@ public static class LocalizationManager
         if (SaveGameGlobals.Instance.Language == string.Empty)
         {
             ConfigSwitcher.Locale.Language language;
-            bool supported = Enum.TryParse(LanguageBinding.SystemLanguage, out language) && ConfigSwitcher.Locale.IsLanguageSupported(language);
+            bool supported = Enum.TryParse(LanguageBinding.DeviceLanguage, out language) && ConfigSwitcher.Locale.IsLanguageSupported(language);
             SaveGameGlobals.Instance.Language = supported ? language.ToString() : "English";
         }
         Language = SaveGameGlobals.Instance.Language;
