@@ -1,24 +1,208 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A push button (the GUI/Button prefab). Init builds its sprites, centred on the button's object,
+/// its label and a box collider of its sprite's size. A click that reaches it (OnHitByRayCast,
+/// from RayCasterManager) while it is enabled and visible shows the down sprite until the mouse
+/// button is released, raises OnButtonClicked and sends OnButtonClicked to the scripts on its
+/// object.
+/// </summary>
 public class Button : MonoBehaviour
 {
+    public delegate void ButtonEmptyDelegate(Button sender);
+
+    /// <summary>
+    /// The text-mesh prefab of a label description that names none.
+    /// </summary>
+    private const string DefaultTextMeshPrefab = "Prefabs/ButtonText";
+
     public event Button.ButtonEmptyDelegate OnButtonClicked;
     public global::TextLabel textLabel;
     public int UID;
     public int mSubMenuID;
-    public bool OverEnabled;
-    public Vector2 ScreenPosition;
-    public void Init(string upSprite, string downSprite, string overSprite, string disabledSprite, Vector2 position, string action, int submenuID, bool autoPlay, bool hasResourcePopup, bool hasTextPopup, string tooltipTextID, string tooltipTitleID, Button.TextLabel label) { throw new System.NotImplementedException(); }
-    public void FreeButton() { throw new System.NotImplementedException(); }
-    public void SetEnabled(bool enabled) { throw new System.NotImplementedException(); }
-    public void SetVisible(bool visible) { throw new System.NotImplementedException(); }
-    public void SetColliderResize(Button.ColliderResize resize) { throw new System.NotImplementedException(); }
-    public Vector2 GetCenterPosition() { throw new System.NotImplementedException(); }
-    public delegate void ButtonEmptyDelegate(Button sender);
+
+    /// <summary>
+    /// Whether the over sprite may show. The stand-in's mouse never hovers, so it never does.
+    /// </summary>
+    public bool OverEnabled = true;
+
+    private readonly List<Sprite> mSprites = new List<Sprite>();
+    private Sprite mUpSprite;
+    private Sprite mDownSprite;
+    private Sprite mDisabledSprite;
+    private Button.TextLabel mLabel;
+    private Button.ColliderResize mResize = new Button.ColliderResize();
+    private bool mEnabled = true;
+    private bool mVisible = true;
+    private bool mPressed;
+
+    /// <summary>
+    /// The top-left corner of the button, in screen units with y pointing down.
+    /// </summary>
+    public Vector2 ScreenPosition
+    {
+        get
+        {
+            return GetCenterPosition() - new Vector2(mUpSprite.width / 2, mUpSprite.height / 2);
+        }
+        set
+        {
+            transform.position = new Vector3(value.x + mUpSprite.width / 2, -(value.y + mUpSprite.height / 2), transform.position.z);
+        }
+    }
+
+    /// <summary>
+    /// A sprite name may be empty (no sprite for that state: the up sprite shows) or repeated.
+    /// The action, the auto play, the popups and the tooltips are the concern of the scripts
+    /// added to the button's object.
+    /// </summary>
+    public void Init(string upSprite, string downSprite, string overSprite, string disabledSprite, Vector2 position, string action, int submenuID, bool autoPlay, bool hasResourcePopup, bool hasTextPopup, string tooltipTextID, string tooltipTitleID, Button.TextLabel label)
+    {
+        mSubMenuID = submenuID;
+        mUpSprite = CreateSprite(upSprite);
+        mDownSprite = CreateSprite(downSprite) ?? mUpSprite;
+        mDisabledSprite = CreateSprite(disabledSprite) ?? mUpSprite;
+        ScreenPosition = position;
+        gameObject.AddComponent<BoxCollider>();
+        SetColliderResize(mResize);
+
+        mLabel = label;
+        if (label != null)
+        {
+            GameObject labelObject = new GameObject("Label");
+            labelObject.transform.parent = transform;
+            textLabel = labelObject.AddComponent<global::TextLabel>();
+            textLabel.text = label.text;
+            textLabel.textFromLocal = label.textFromLocal;
+            textLabel.textMeshPrefab = label.textMeshPrefab ?? DefaultTextMeshPrefab;
+            textLabel.characterSize = label.characterSize;
+            textLabel.color = label.color;
+            textLabel.font = label.font;
+            textLabel.material = label.material;
+            textLabel.Recreate();
+        }
+        Refresh();
+        gameObject.SendMessage("OnButtonInit", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>
+    /// Gives the button's sprites back to their sheets; the caller destroys the object.
+    /// </summary>
+    public void FreeButton()
+    {
+        foreach (Sprite sprite in mSprites)
+        {
+            sprite.FreeSprite();
+        }
+        mSprites.Clear();
+    }
+
+    /// <summary>
+    /// A disabled button shows its disabled sprite and ignores clicks.
+    /// </summary>
+    public void SetEnabled(bool enabled)
+    {
+        mEnabled = enabled;
+        Refresh();
+    }
+
+    /// <summary>
+    /// An invisible button shows neither sprite nor label and ignores clicks.
+    /// </summary>
+    public void SetVisible(bool visible)
+    {
+        mVisible = visible;
+        Refresh();
+    }
+
+    /// <summary>
+    /// Trims the collider, from the sprite's size, by these amounts on each side.
+    /// </summary>
+    public void SetColliderResize(Button.ColliderResize resize)
+    {
+        mResize = resize;
+        BoxCollider box = GetComponent<BoxCollider>();
+        box.center = new Vector3((resize.left - resize.right) / 2, (resize.bottom - resize.top) / 2, 0.0f);
+        box.size = new Vector3(mUpSprite.width - resize.left - resize.right, mUpSprite.height - resize.top - resize.bottom, 1.0f);
+    }
+
+    public Vector2 GetCenterPosition()
+    {
+        return new Vector2(transform.position.x, -transform.position.y);
+    }
+
+    private Sprite CreateSprite(string name)
+    {
+        if (name == string.Empty)
+        {
+            return null;
+        }
+        foreach (Sprite made in mSprites)
+        {
+            if (made.Name == name)
+            {
+                return made;
+            }
+        }
+        Sprite sprite = SpriteSet.InstanciateSprite(name);
+        sprite.AttachTo(transform, new Vector2(-sprite.width / 2, -sprite.height / 2));
+        mSprites.Add(sprite);
+        return sprite;
+    }
+
+    /// <summary>
+    /// Shows the sprite of the button's state and places its label, pressed or not.
+    /// </summary>
+    private void Refresh()
+    {
+        Sprite shown = !mEnabled ? mDisabledSprite : (mPressed ? mDownSprite : mUpSprite);
+        foreach (Sprite sprite in mSprites)
+        {
+            sprite.hidden = true;
+        }
+        shown.hidden = !mVisible;
+        foreach (Sprite sprite in mSprites)
+        {
+            sprite.Transform();
+        }
+        if (textLabel != null)
+        {
+            float positionScale = mPressed ? mLabel.pressedPositionScale : 1.0f;
+            float scale = mPressed ? mLabel.pressedScale : 1.0f;
+            textLabel.transform.localPosition = new Vector3(mLabel.position.x * positionScale, -mLabel.position.y * positionScale, -1.0f);
+            textLabel.transform.localScale = new Vector3(scale, scale, 1.0f);
+            textLabel.textMesh.gameObject.active = mVisible;
+        }
+    }
+
+    private void OnHitByRayCast()
+    {
+        if (!mEnabled || !mVisible)
+        {
+            return;
+        }
+        mPressed = true;
+        Refresh();
+        if (OnButtonClicked != null)
+        {
+            OnButtonClicked(this);
+        }
+        gameObject.SendMessage("OnButtonClicked", SendMessageOptions.DontRequireReceiver);
+    }
+
+    private void Update()
+    {
+        if (mPressed && Input.GetMouseButtonUp(0))
+        {
+            mPressed = false;
+            Refresh();
+        }
+    }
+
+    /// <summary>
+    /// Trims the collider on each side (see SetColliderResize).
+    /// </summary>
     public class ColliderResize
     {
         public float top;
@@ -26,6 +210,12 @@ public class Button : MonoBehaviour
         public float left;
         public float right;
     }
+
+    /// <summary>
+    /// The description of a button's label: its text and look, its offset from the button's
+    /// centre (screen units, y pointing down) and, while pressed, the scales of that offset and
+    /// of the label.
+    /// </summary>
     public class TextLabel
     {
         public string text;

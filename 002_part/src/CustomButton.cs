@@ -1,10 +1,19 @@
-// SKELETON (generated, to be replaced)
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A button laid out in a prefab, with its own renderer and collider: raises OnClick when a click
+/// reaches it.
+/// </summary>
 public class CustomButton : MonoBehaviour
 {
     public event Action OnClick;
+
+    private void OnHitByRayCast()
+    {
+        if (OnClick != null)
+        {
+            OnClick();
+        }
+    }
 }

@@ -1,10 +1,13 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// The easing curves of Equations.ChangeFloat and of the tweens.
+/// </summary>
 public enum Ease
 {
-    Linear, EaseInSine, EaseOutSine, EaseInOutSine, EaseInExpo, EaseInBounce, EaseOutBounce
+    Linear,
+    EaseInSine,
+    EaseOutSine,
+    EaseInOutSine,
+    EaseInExpo,
+    EaseInBounce,
+    EaseOutBounce
 }

@@ -1,10 +1,46 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Brings a click to the object under the mouse: when the button goes down, a ray is cast through
+/// each camera in turn, and the first collider hit gets OnHitByRayCast (Button, CustomButton,
+/// RadioButton, MenuManager's name box, the thief). Every scene change through LoadLevelHelper
+/// resets it; the first reset makes the object that casts the rays, kept across scenes.
+/// </summary>
 public static class RayCasterManager
 {
-    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
+    private static GameObject mCaster;
+
+    public static void OnLevelWasLoaded(int level)
+    {
+        if (mCaster == null)
+        {
+            mCaster = new GameObject("RayCasterManager");
+            mCaster.AddComponent<RayCaster>();
+            Object.DontDestroyOnLoad(mCaster);
+        }
+    }
+
+    private static void CastRay()
+    {
+        foreach (Camera camera in Camera.allCameras)
+        {
+            RaycastHit hit;
+            if (Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit))
+            {
+                hit.collider.gameObject.SendMessage("OnHitByRayCast", SendMessageOptions.DontRequireReceiver);
+                return;
+            }
+        }
+    }
+
+    private class RayCaster : MonoBehaviour
+    {
+        private void Update()
+        {
+            if (Input.GetMouseButtonDown(0))
+            {
+                CastRay();
+            }
+        }
+    }
 }

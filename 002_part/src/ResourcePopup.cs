@@ -1,11 +1,20 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The popup of a bottom-menu button that costs resources: a panel, hidden until shown.
+/// </summary>
 public class ResourcePopup : MonoBehaviour
 {
-    public void Init() { throw new System.NotImplementedException(); }
-    public void ShowPopup(bool show) { throw new System.NotImplementedException(); }
+    private Sprite mPanel;
+
+    public void Init()
+    {
+        mPanel = SpriteSet.InstanciateSprite("resource_popup");
+        ShowPopup(false);
+    }
+
+    public void ShowPopup(bool show)
+    {
+        mPanel.hidden = !show;
+    }
 }

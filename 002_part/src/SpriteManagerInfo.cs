@@ -1,12 +1,21 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A sprite sheet: its material, named after the sheet, and the scale from its logical sizes to
+/// screen units.
+/// </summary>
 public class SpriteManagerInfo
 {
-    public float Scale;
     public string materialName;
-    public Material CreateMaterial() { throw new System.NotImplementedException(); }
+    public float Scale = 1.0f;
+
+    public SpriteManagerInfo(string name)
+    {
+        materialName = name;
+    }
+
+    public Material CreateMaterial()
+    {
+        return AssetLoader.Load<Material>(materialName);
+    }
 }

@@ -1,11 +1,20 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The tooltip popup of a bottom-menu button: a panel, hidden until shown.
+/// </summary>
 public class TextPopup : MonoBehaviour
 {
-    public void Init() { throw new System.NotImplementedException(); }
-    public void ShowPopup(bool show) { throw new System.NotImplementedException(); }
+    private Sprite mPanel;
+
+    public void Init()
+    {
+        mPanel = SpriteSet.InstanciateSprite("text_popup");
+        ShowPopup(false);
+    }
+
+    public void ShowPopup(bool show)
+    {
+        mPanel.hidden = !show;
+    }
 }
