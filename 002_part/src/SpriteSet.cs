@@ -6,8 +6,9 @@ using UnityEngine;
 /// <summary>
 /// The game's sprites by name. The sprite-set configs (Configs/SpriteSets, plain text) list each
 /// sheet ("sheet NAME") and under it its sprites, one a line: "name width height", then for an
-/// animated sprite its animations as "Name:seconds". Each sheet gets, in the loaded scene, a
-/// SpriteManager at Configs/SpriteSets/NAME the first time one of its sprites is made.
+/// animated sprite its animations as "Name:seconds". Each sheet is, in the loaded scene, the
+/// SpriteManager at Configs/SpriteSets/NAME, added there unless the scene holds it, the first time
+/// one of its sprites is made.
 /// </summary>
 public static class SpriteSet
 {
@@ -112,9 +113,14 @@ public static class SpriteSet
         {
             return manager;
         }
-        GameObject sheetObject = new GameObject(sheet.materialName);
-        sheetObject.transform.parent = GetSpriteSetsRoot();
-        manager = sheetObject.AddComponent<SpriteManager>();
+        // A scene may hold some of its sheets already; the others are added to it.
+        GameObject sheetObject = GameObject.Find("Configs/SpriteSets/" + sheet.materialName);
+        if (sheetObject == null)
+        {
+            sheetObject = new GameObject(sheet.materialName, typeof(SpriteManager));
+            sheetObject.transform.parent = GetSpriteSetsRoot();
+        }
+        manager = sheetObject.GetComponent<SpriteManager>();
         manager.Init(sheet);
         mManagers[sheet.materialName] = manager;
         return manager;
