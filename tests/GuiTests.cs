@@ -68,6 +68,18 @@ public class ButtonClickTests
     }
 }
 
+public class MenuIntroTests
+{
+    [Fact]
+    public void TheMenuEntersItsFirstScreenOnlyOnceTheIntroHasPlayed()
+    {
+        GameRun run = new GameRun();
+        Assert.DoesNotContain(EngineHost.Screen(), line => line.StartsWith("ENTER_NAME_QUESTION"));
+        run.Frames(60);
+        Assert.Contains(EngineHost.Screen(), line => line.StartsWith("ENTER_NAME_QUESTION"));
+    }
+}
+
 public class UnityTweenTests
 {
     [Fact]
