@@ -14,7 +14,6 @@ public class EquationsTests
     }
 }
 
-#if ENGINE // Needs the engine stand-in's runtime: delete this line and the #endif at the merge.
 public class ButtonClickTests
 {
     /// <summary>
@@ -73,7 +72,7 @@ public class MenuIntroTests
     [Fact]
     public void TheMenuEntersItsFirstScreenOnlyOnceTheIntroHasPlayed()
     {
-        GameRun run = new GameRun();
+        GameRun run = GameRun.Start();
         Assert.DoesNotContain(EngineHost.Screen(), line => line.StartsWith("ENTER_NAME_QUESTION"));
         run.Frames(60);
         Assert.Contains(EngineHost.Screen(), line => line.StartsWith("ENTER_NAME_QUESTION"));
@@ -107,4 +106,3 @@ public class UnityTweenTests
         Assert.Equal(1, completed);
     }
 }
-#endif

@@ -6,8 +6,21 @@ using UnityEngine;
 
 public class BuildingManager
 {
-    public static BuildingManager Instance() { throw new System.NotImplementedException(); }
-    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
+    private static BuildingManager mInstance;
+
+    public static BuildingManager Instance()
+    {
+        if (mInstance == null)
+        {
+            mInstance = new BuildingManager();
+        }
+        return mInstance;
+    }
+
+    public static void OnLevelWasLoaded(int level)
+    {
+        mInstance = null;
+    }
     public List<Building> GetBuildingsOfType(BuildingTypeID type, bool includePending) { throw new System.NotImplementedException(); }
     public Building GetRandomBuildingOfType(string buildingType, bool b) { throw new System.NotImplementedException(); }
 }

@@ -6,8 +6,21 @@ using UnityEngine;
 
 public class CharacterManager
 {
-    public static CharacterManager Instance() { throw new System.NotImplementedException(); }
-    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
+    private static CharacterManager mInstance;
+
+    public static CharacterManager Instance()
+    {
+        if (mInstance == null)
+        {
+            mInstance = new CharacterManager();
+        }
+        return mInstance;
+    }
+
+    public static void OnLevelWasLoaded(int level)
+    {
+        mInstance = null;
+    }
     public CharacterType GetCurrentSpruceType() { throw new System.NotImplementedException(); }
     public bool IsPositionNearAnyCharacter(Vector2 position, float sqrDistance) { throw new System.NotImplementedException(); }
 }

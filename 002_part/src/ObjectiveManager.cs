@@ -1,13 +1,28 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The objectives of the level being played.
+/// </summary>
 public static class ObjectiveManager
 {
     public static bool LevelCompleted;
-    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
-    public static void AddObjective(Objective objective) { throw new System.NotImplementedException(); }
-    public static List<Objective> GetObjectives() { throw new System.NotImplementedException(); }
+
+    private static List<Objective> mObjectives = new List<Objective>();
+
+    public static void OnLevelWasLoaded(int level)
+    {
+        mObjectives.Clear();
+        LevelCompleted = false;
+    }
+
+    public static void AddObjective(Objective objective)
+    {
+        mObjectives.Add(objective);
+    }
+
+    public static List<Objective> GetObjectives()
+    {
+        return mObjectives;
+    }
 }

@@ -6,11 +6,29 @@ using UnityEngine;
 
 public class RouteEngine
 {
-    public static List<RouteEngine.Connection> Connections;
-    public static void OnLevelWasLoaded(int level) { throw new System.NotImplementedException(); }
-    public static void Add(RouteEngine.Location location) { throw new System.NotImplementedException(); }
-    public static void Add(RouteEngine.Connection connection) { throw new System.NotImplementedException(); }
-    public static RouteEngine.Location FindLocation(string identifier) { throw new System.NotImplementedException(); }
+    public static List<RouteEngine.Location> Locations = new List<RouteEngine.Location>();
+    public static List<RouteEngine.Connection> Connections = new List<RouteEngine.Connection>();
+
+    public static void OnLevelWasLoaded(int level)
+    {
+        Locations.Clear();
+        Connections.Clear();
+    }
+
+    public static void Add(RouteEngine.Location location)
+    {
+        Locations.Add(location);
+    }
+
+    public static void Add(RouteEngine.Connection connection)
+    {
+        Connections.Add(connection);
+    }
+
+    public static RouteEngine.Location FindLocation(string identifier)
+    {
+        return Locations.Find(l => l.Identifier == identifier);
+    }
     public class Connection
     {
         public Connection(RouteEngine.Location a, RouteEngine.Location b, int cost) { throw new System.NotImplementedException(); }

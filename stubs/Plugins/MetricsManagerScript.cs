@@ -5,7 +5,13 @@ using UnityEngine;
 
 public static class MetricsManagerScript
 {
-    public static int Version;
+    private static int mVersion;
+
+    public static int Version
+    {
+        get { return mVersion; }
+        set { mVersion = value; Debug.Log("Metrics: client version " + value); }
+    }
 
     /// <summary>
     /// Never raised: there is no server to send a client config.

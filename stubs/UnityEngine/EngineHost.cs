@@ -65,6 +65,7 @@ namespace UnityEngine
             }
             levelName = name;
             levelIndex = SceneNames == null ? -1 : SceneNames.IndexOf(name);
+            Output("[Scene] " + name + " loaded");
             Engine.deferAwake = true;
             bool known = false;
             Engine.Guard(() => known = SceneBuilder != null && SceneBuilder(name));
