@@ -216,7 +216,7 @@ public class ModalScreen : MonoBehaviour
 			// resumes from the current scale instead of jumping. Example: 0.1s into a 0.3s open,
 			// the start becomes 0.2s ago.
 			TweenTimeStarted = Time.time-(TweenDuration-(Time.time-TweenTimeStarted));
-			IsClosing = false;
+			IsClosing = !IsClosing;
 		}
 			
 		else {
