@@ -24,6 +24,8 @@ public static class Scenes
             GameObject spriteSets = Child(Obj("Configs"), "SpriteSets");
             Child(spriteSets, "MainMenu", typeof(SpriteManager));
             Child(spriteSets, "MainMenuAnim", typeof(SpriteManager));
+            // Menu music (settings and audio): the scene's track player, whose Start plays the track of ParamsObject.mLevelToLoad.
+            Obj("BGMPlayer", typeof(BGMPlayer));
         }),
         Scene("EpisodeInit", () =>
         {
