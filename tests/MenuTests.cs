@@ -36,6 +36,13 @@ public static class MenuScreen
         return Line(name, text) != null;
     }
 
+    /// <summary>Clicks where the screen line's object shows.</summary>
+    public static void Click(string line)
+    {
+        float[] position = Position(line);
+        EngineHost.Click(position[0], position[1]);
+    }
+
     /// <summary>The screen position (x, y) of a screen line.</summary>
     public static float[] Position(string line)
     {
@@ -50,8 +57,7 @@ public class MenuTests
     private static void ClickDeleteOf(string label)
     {
         float y = MenuScreen.Position(MenuScreen.Line("Label", label))[1];
-        string delete = EngineHost.Screen().First(line => line.StartsWith("profile_delete_up (") && MenuScreen.Position(line)[1] == y);
-        EngineHost.Click(MenuScreen.Position(delete)[0], y);
+        MenuScreen.Click(EngineHost.Screen().First(line => line.StartsWith("profile_delete_up (") && MenuScreen.Position(line)[1] == y));
     }
 
     [Fact]
