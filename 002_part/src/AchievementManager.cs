@@ -404,9 +404,9 @@ public class AchievementManager : MonoBehaviour
 	{
 		// Removes the build suffix so the name matches the keys stored in ReportAchievement.
 		achievementNameWithSuffix = achievementNameWithSuffix.Substring(0, achievementNameWithSuffix.Length - ConfigSwitcher.BuildConfig.AchievementSuffix.Length);
-        // Queues a banner only when Game Center showed under 100 before the report, so
-        // achievements earned earlier show no banner again.
-        if (achievementProgressFromGC[achievementNameWithSuffix] < 100f)
+        // Queues a banner only when Game Center showed under 100 before the report and 100 after
+        // it, so partial progress and achievements earned earlier show no banner.
+        if (achievementProgressFromGC[achievementNameWithSuffix] < 100f && GameCenterBinding.getAchievementPercent(achievementNameWithSuffix + ConfigSwitcher.BuildConfig.AchievementSuffix) >= 100f)
         {
             achievementQueue.Enqueue(achievementNameWithSuffix);
         }

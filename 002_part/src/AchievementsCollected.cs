@@ -163,9 +163,6 @@ public class AchievementCollectedMoreJoy : CountAchievement
 	}
 }
 
-/// <summary>
-/// Loads its counter from the profile but writes nothing back itself.
-/// </summary>
 public class AchievementTotalDeals : CountAchievement
 {
 	public AchievementTotalDeals ()
@@ -177,5 +174,9 @@ public class AchievementTotalDeals : CountAchievement
 	{
 		amountNeeded = GlobalConfig.GetOrCreate ().GetIntValue ("ACHIEVE_TOTAL_DEALS");
 		amount = SaveGameGlobals.Instance.CurrentProfile.TotalDeals;
+	}
+	public override void SaveToProfile()
+	{
+		SaveGameGlobals.Instance.CurrentProfile.TotalDeals = (int)amount;
 	}
 }

@@ -2383,6 +2383,7 @@ public class MenuManager : MonoBehaviour
 		private GameObject resetAchievementGameCenterButton;
 		private GameObject achievementGameCenterButton;
 		private GameObject leaderboardGameCenterButton;
+		private GameObject tellAFriendButton;
 		private MenuManager mm;
 
 		#region Button Callbacks
@@ -2486,6 +2487,7 @@ public class MenuManager : MonoBehaviour
 					resetAchievementGameCenterButton = mm.CreateButton(mm.ButtonPositions[position++], LocalizationManager.GetLocalizedText("RESET_ACHIEVEMENTS"), OnResetAchievementsClicked);
 				}
 			}
+			tellAFriendButton = mm.CreateButton(mm.ButtonPositions[position++], "TELL_A_FRIEND", OnTellAFriend);
 			backButton = mm.CreateBackButton(OnBackClicked);
 		}
 
@@ -2508,6 +2510,7 @@ public class MenuManager : MonoBehaviour
 			creditsButton = null;
 			mm.DestroyButton(backButton);
 			backButton = null;
+			mm.DestroyButton(tellAFriendButton);
 			// The same conditions as EnterState are rechecked, so they must not change while the
 			// screen is open.
 			if (GameCenterBinding.isGameCenterAvailable())

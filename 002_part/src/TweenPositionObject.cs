@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Moves the tween's object to tweenValue, a world position.
 /// </summary>
+[System.Serializable]
 public class TweenPositionObject : BaseTweenObject
 {
     public Vector3 tweenValue;

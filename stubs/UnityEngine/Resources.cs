@@ -70,7 +70,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A prefab file: one line a component type name, `.field = value` lines under a component, `@position`
+        /// A prefab file: one line a component type name, `.field = value` lines under a component (`.list[i].field` for
+        /// an element of an array), `@position`
         /// and `@scale` for the object's transform, `child Name` with the child's lines indented under it; `#` comments.
         /// </summary>
         static GameObject Prefab(string name, string[] lines, string path)
@@ -123,6 +124,29 @@ namespace UnityEngine
             string member = eq < 0 ? assignment.Trim() : assignment.Substring(0, eq).Trim();
             string value = eq < 0 ? "" : assignment.Substring(eq + 1).Trim();
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            int open = member.IndexOf('[');
+            if (open > 0)
+            {
+                // `list[i].member = value`: an element of an array of plain objects, the array grown to hold it.
+                FieldInfo list = null;
+                for (Type t = target.GetType(); list == null && t != null; t = t.BaseType)
+                {
+                    list = t.GetField(member.Substring(0, open), all | BindingFlags.DeclaredOnly);
+                }
+                int close = member.IndexOf(']');
+                int index = int.Parse(member.Substring(open + 1, close - open - 1), CultureInfo.InvariantCulture);
+                Type itemType = list?.FieldType.GetElementType() ?? throw new FormatException(path + ".prefab: " + target.GetType().Name + " has no array '" + member + "'");
+                Array items = (Array)list.GetValue(target);
+                if (items == null || items.Length <= index)
+                {
+                    Array grown = Array.CreateInstance(itemType, index + 1);
+                    items?.CopyTo(grown, 0);
+                    list.SetValue(target, items = grown);
+                }
+                items.SetValue(items.GetValue(index) ?? Activator.CreateInstance(itemType), index);
+                Assign(items.GetValue(index), member.Substring(close + 2) + " = " + value, path);
+                return;
+            }
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo field = t.GetField(member, all | BindingFlags.DeclaredOnly);
