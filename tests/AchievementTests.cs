@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,37 +9,9 @@ using Xunit;
 /// </summary>
 public class AchievementTests : IDisposable
 {
-    public AchievementTests()
-    {
-        FreshGameCenter();
-    }
-
     public void Dispose()
     {
-        FreshGameCenter();
-    }
-
-    /// <summary>
-    /// Each test is a new start of the game, while the Game Center stand-in keeps its state and its
-    /// listeners for the whole process: they are forgotten here.
-    /// </summary>
-    private static void FreshGameCenter()
-    {
-        const BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic;
-        typeof(GameCenterBinding).GetField("authenticated", statics).SetValue(null, false);
-        ((IDictionary)typeof(GameCenterBinding).GetField("achievements", statics).GetValue(null)).Clear();
-        ((IDictionary)typeof(GameCenterBinding).GetField("scores", statics).GetValue(null)).Clear();
-        typeof(GameCenterManager).GetField("reportAchievementFinished", statics).SetValue(null, null);
-    }
-
-    internal static GameRun MenuWithProfile()
-    {
-        GameRun run = GameRun.Start();
-        run.Frames(60);
-        EngineHost.Type("Ann");
-        EngineHost.ClickText("OK");
-        run.Frames(30);
-        return run;
+        FreshGame.ForgetStandIns();
     }
 
     private static float Percent(AchievementID id)
@@ -62,7 +32,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void CreditsWatchedToTheEndShowTheWatchedCreditsBannerOnceAndBackReturnsToExtra()
     {
-        GameRun run = MenuWithProfile();
+        GameRun run = FreshGame.MenuWithProfile();
         EngineHost.ClickText("Extras");
         EngineHost.ClickText("Credits");
         run.Frames(150);
@@ -81,7 +51,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void GameCenterButtonsSignInFirstThenShowTheAchievementsAndTheLeaderboard()
     {
-        MenuWithProfile();
+        FreshGame.MenuWithProfile();
         EngineHost.ClickText("Extras");
         EngineHost.ClickText("Achievements");
         Assert.True(GameCenterBinding.isPlayerAuthenticated());
@@ -98,7 +68,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void TheLeaderboardGetsTheSummedTimesOfEachFullyCompletedChapter()
     {
-        GameRun run = MenuWithProfile();
+        GameRun run = FreshGame.MenuWithProfile();
         SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.Episodes[ProgressManager.DefaultEpisodeProductIdentifier];
         // Chapter 1 (levels 1 to 12) done in 10 s each; chapter 2 (13 to 22) lacks its last level.
         for (int level = 1; level <= 21; level++)
@@ -115,7 +85,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void TellAFriendOpensTheMailComposerWhoseSentResultIsLoggedAndOfflineShowsTheNetworkAlert()
     {
-        GameRun run = MenuWithProfile();
+        GameRun run = FreshGame.MenuWithProfile();
         EngineHost.ClickText("Extras");
         EngineHost.ClickText("Tell a friend");
         Assert.Equal(new[] { "Sent", "Cancelled" }, Assert.Single(EngineHost.Dialogs).Buttons);
@@ -138,7 +108,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void ACountAchievementReportsItsPercentClampsAtItsGoalAndIsSavedWithTheProfile()
     {
-        MenuWithProfile();
+        FreshGame.MenuWithProfile();
         // BridgesBuilt needs 10 (GlobalConfig).
         AchievementManager.Instance().UpdateCountAchievement(AchievementID.BridgesBuilt, 4);
         Assert.Equal(40f, Percent(AchievementID.BridgesBuilt));
@@ -155,7 +125,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void ChapterAchievementsStopAtTheFirstGapAndGoldAchievementsCountEveryGold()
     {
-        MenuWithProfile();
+        FreshGame.MenuWithProfile();
         SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.Episodes[ProgressManager.DefaultEpisodeProductIdentifier];
         foreach (int level in new[] { 1, 2, 3, 5, 6 })
         {
@@ -176,7 +146,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void AddOnAchievementsReportNothingWithoutTheAddOnEpisode()
     {
-        GameRun run = MenuWithProfile();
+        GameRun run = FreshGame.MenuWithProfile();
         SaveGameGlobals.Instance.CurrentProfile.Episodes.Remove(ConfigSwitcher.BuildConfig.NileChaosProductIdentifier);
         EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
 
@@ -192,7 +162,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void AnimalEmbellishmentTimeAndMarketAchievementsKeepTheirOwnState()
     {
-        MenuWithProfile();
+        FreshGame.MenuWithProfile();
         AchievementManager achievements = AchievementManager.Instance();
         achievements.EventOnAnimalClicked("fish");
         achievements.EventOnAnimalClicked("fish_flip");
@@ -222,7 +192,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void UnlocksShowOneBannerAtATimeAndNoneForPartialProgressOrAnAchievementAlreadyComplete()
     {
-        GameRun run = MenuWithProfile();
+        GameRun run = FreshGame.MenuWithProfile();
         AchievementManager.Instance().EventOnWatchedCredits();
         AchievementManager.Instance().EventOnBeatTime();
         AchievementManager.Instance().UpdateCountAchievement(AchievementID.BridgesBuilt, 1);

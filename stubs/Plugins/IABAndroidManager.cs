@@ -13,9 +13,13 @@ public class IABAndroidManager : MonoBehaviour
     public static event Action transactionsRestoredEvent;
     public static event Action<string> transactionRestoreFailedEvent;
 
+    /// <summary>
+    /// Binding to the billing service takes a while: this answer comes a frame later than the
+    /// others, once the behaviours made in the calling frame have started and subscribed.
+    /// </summary>
     internal static void PostBillingSupported(bool supported)
     {
-        EngineHost.Post(() => billingSupportedEvent?.Invoke(supported));
+        EngineHost.Post(() => EngineHost.Post(() => billingSupportedEvent?.Invoke(supported)));
     }
 
     internal static void PostPurchase(string productId, bool paid)
