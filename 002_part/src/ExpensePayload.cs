@@ -1,11 +1,26 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// Gold and stone leaving the player: taken from the resources at once when there is something to
+/// take and enough of it; otherwise nothing is taken and the payload is not charged.
+/// </summary>
 public class ExpensePayload : Payload
 {
-    public ExpensePayload(int gold, int stone) { throw new System.NotImplementedException(); }
     public int Gold;
+    public int Stone;
+
+    public ExpensePayload(int gold, int stone) : this(gold, stone, null)
+    {
+    }
+
+    protected ExpensePayload(int gold, int stone, Building temple)
+    {
+        Gold = gold;
+        Stone = stone;
+        IsCharged = (gold > 0 || stone > 0) && Charge(temple);
+    }
+
+    protected virtual bool Charge(Building temple)
+    {
+        // TODO(level's ResourceManager): take Gold and Stone from the resources when there is enough.
+        return false;
+    }
 }

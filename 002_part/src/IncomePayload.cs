@@ -1,11 +1,20 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// Gold and stone coming to the player: nothing to charge, added to the resources when applied.
+/// </summary>
 public class IncomePayload : Payload
 {
-    public IncomePayload(int gold, int stone) { throw new System.NotImplementedException(); }
     public int Gold;
+    public int Stone;
+
+    public IncomePayload(int gold, int stone)
+    {
+        Gold = gold;
+        Stone = stone;
+        IsCharged = true;
+    }
+
+    protected override void Deliver()
+    {
+        // TODO(level's ResourceManager): add Gold and Stone to the resources.
+    }
 }

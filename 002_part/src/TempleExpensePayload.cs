@@ -1,10 +1,15 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// Gold taken from a temple's content instead of the player's resources.
+/// </summary>
 public class TempleExpensePayload : ExpensePayload
 {
-    public TempleExpensePayload(Building temple, int gold, int stone) : base(gold, stone) { throw new System.NotImplementedException(); }
+    public TempleExpensePayload(Building temple, int gold, int stone) : base(gold, stone, temple)
+    {
+    }
+
+    protected override bool Charge(Building temple)
+    {
+        // TODO(level's Building): take Gold from the temple's content when it holds enough.
+        return false;
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -64,6 +65,23 @@ public static class Program
                     return null;
                 }
                 return EngineHost.ClickText(rest) ? null : "no visible object \"" + rest + "\"";
+            case "drag":
+                List<Vector2> points = new List<Vector2>();
+                for (int i = 0; i + 1 < words.Length; i += 2)
+                {
+                    if (!float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out float px)
+                        || !float.TryParse(words[i + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float py))
+                    {
+                        break;
+                    }
+                    points.Add(new Vector2(px, py));
+                }
+                if (points.Count < 2 || words.Length != points.Count * 2)
+                {
+                    return "drag needs two points or more: X Y X Y ...";
+                }
+                EngineHost.Drag(points);
+                return null;
             case "press":
                 return EngineHost.Press(rest) ? null : "no button \"" + rest + "\"";
             case "type":

@@ -132,6 +132,20 @@ namespace UnityEngine
             RunFrame();
         }
 
+        /// <summary>Presses at the first point, moves held through the others one frame each, and lifts at the last.</summary>
+        public static void Drag(IList<Vector2> points)
+        {
+            Input.Press(points[0], true);
+            RunFrame();
+            for (int i = 1; i < points.Count; i++)
+            {
+                Input.Move(points[i]);
+                RunFrame();
+            }
+            Input.Press(points[points.Count - 1], false);
+            RunFrame();
+        }
+
         public static bool ClickText(string text)
         {
             List<Shown> shown = Visible();

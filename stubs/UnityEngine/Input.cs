@@ -31,6 +31,13 @@ namespace UnityEngine
             current = new[] { new Touch(0, position, pressed ? TouchPhase.Began : TouchPhase.Ended) };
         }
 
+        /// <summary>The finger, still down, moved to the point this frame.</summary>
+        internal static void Move(Vector3 position)
+        {
+            mouse = position;
+            current = new[] { new Touch(0, position, TouchPhase.Moved) };
+        }
+
         internal static void EndFrame()
         {
             keys.Clear();
