@@ -6,7 +6,7 @@ using UnityEngine;
 /// building with an action, it walks the RouteEngine path to its destination, waits there while
 /// WaitAtDestination says so, goes in for its timed action and walks back; each step is a
 /// CharacterState, updated every frame. Subclasses fill in the hooks (their sprites, speed,
-/// movement animations and what the action does); the base is the plain worker.
+/// movement animations and what the action does).
 /// </summary>
 public class Character : MonoBehaviour
 {
@@ -44,7 +44,6 @@ public class Character : MonoBehaviour
     /// </summary>
     protected int mCharacterID;
 
-    private CharacterType mCharacterType;
     private Character.ActionType mAction;
     private Character.CharacterState mState = new Character.CharacterStateInactive();
 
@@ -80,12 +79,11 @@ public class Character : MonoBehaviour
     }
 
     /// <summary>
-    /// Called once by CharacterManager when it makes the character: its sprites, hidden until it
-    /// is dispatched.
+    /// Called once by CharacterManager when it makes the character: its sprites (InitSpecific
+    /// gives the one of each animation, Idle's first shown), hidden until it is dispatched.
     /// </summary>
-    public void Init(CharacterType type, int characterID)
+    public void Init(int characterID)
     {
-        mCharacterType = type;
         mCharacterID = characterID;
         InitSpecific();
         mSprite = mAnimationArr["Idle"];
@@ -115,34 +113,13 @@ public class Character : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The building's action is cancelled: the character leaves it and walks back.
-    /// </summary>
-    public void CancelAction()
-    {
-        CancelActionSpecific();
-        mSprite.hidden = false;
-        mPath = CalculatePathToDestination(mDestinationLocation, GetSanctuaryLocation());
-        mPath[0] = new RouteEngine.Location("CurrentPos", CenterPosition - mOffset);
-        mNextControlPoint = 0;
-        State = new Character.CharacterStateRunning_Backhome();
-    }
-
-    /// <summary>
-    /// The workers' sprite is named after their look (Worker, Camel, Elephant).
-    /// </summary>
     protected virtual void InitSpecific()
     {
-        Sprite sprite = SpriteSet.InstanciateAnimatedSprite(mCharacterType.ToString().Substring("CharacterType_".Length));
-        foreach (string anim in new string[] { "Idle", "WalkTopLeft", "WalkTopRight", "WalkBottomRight", "WalkBottomLeft" })
-        {
-            mAnimationArr[anim] = sprite;
-        }
     }
 
     public virtual CharacterType GetCharacterType()
     {
-        return mCharacterType;
+        return CharacterType.CharacterType_Worker;
     }
 
     protected virtual void BeginDispatch()

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The level's characters: makes them (each a GameObject of its own, which updates itself every
-/// frame), hands out the ones free to be dispatched again, and answers where they are. A new level
-/// starts a new manager.
+/// The level's characters (each a GameObject of its own, which updates itself every frame): every
+/// frame it sends out the thieves of the thief buildings, making a thief for each; it answers where
+/// the characters are. A new level starts a new manager.
 /// </summary>
 public class CharacterManager
 {
@@ -13,7 +13,14 @@ public class CharacterManager
     private List<Character> mCharacters = new List<Character>();
 
     /// <summary>
-    /// The workers' look, as the last worker made has it.
+    /// Each thief building's thief, and the seconds until it goes out again.
+    /// </summary>
+    private Dictionary<Building, Character> mThieves = new Dictionary<Building, Character>();
+    private Dictionary<Building, float> mThiefDelays = new Dictionary<Building, float>();
+    private GameObject mUpdater;
+
+    /// <summary>
+    /// The workers' look; nothing spruces them up yet.
     /// </summary>
     private CharacterType mCurrentSpruceType = CharacterType.CharacterType_Worker;
 
@@ -26,55 +33,62 @@ public class CharacterManager
         return mInstance;
     }
 
+    /// <summary>
+    /// A scene change (level -1) drops the manager; a level starting (LevelLoader gives its
+    /// number) makes the level's manager, which updates itself from then on.
+    /// </summary>
     public static void OnLevelWasLoaded(int level)
     {
         mInstance = null;
+        if (level >= 0)
+        {
+            Instance();
+        }
+    }
+
+    private CharacterManager()
+    {
+        mUpdater = new GameObject("CharacterManager");
+        mUpdater.AddComponent<Updater>();
     }
 
     /// <summary>
-    /// Makes a character of that type, number characterID of those its building employs.
+    /// Each thief building sends its thief to a sanctuary or a temple chosen at random, a random
+    /// time between its minimum and maximum frequency after the level starts or the thief last
+    /// went out, once the thief is back.
     /// </summary>
-    public Character CreateCharacter(CharacterType type, int characterID)
+    public void Update()
     {
-        GameObject characterObject = new GameObject(type.ToString());
-        Character character;
-        if (type == CharacterType.CharacterType_Thief)
+        foreach (Building building in Object.FindObjectsOfType(typeof(Building)))
         {
-            character = characterObject.AddComponent<ThiefCharacter>();
-        }
-        else
-        {
-            character = characterObject.AddComponent<Character>();
-            mCurrentSpruceType = type;
-        }
-        character.Init(type, characterID);
-        mCharacters.Add(character);
-        return character;
-    }
-
-    /// <summary>
-    /// A character of that type not out on an action (never dispatched, or gone again), made if
-    /// there is none.
-    /// </summary>
-    public Character GetFreeCharacter(CharacterType type)
-    {
-        foreach (Character character in mCharacters)
-        {
-            if (character.GetCharacterType() == type && (character.State is Character.CharacterStateInactive || character.State is Character.CharacterStateInvisible))
+            ThiefBuildingInfo info = building.GetBuildingInfo() as ThiefBuildingInfo;
+            if (info == null)
             {
-                return character;
+                continue;
+            }
+            if (!mThiefDelays.ContainsKey(building))
+            {
+                mThieves[building] = CreateThief();
+                mThiefDelays[building] = Random.Range(info.MinimumFrequencyInSeconds, info.MaximumFrequencyInSeconds);
+            }
+            mThiefDelays[building] -= Time.deltaTime;
+            Character thief = mThieves[building];
+            List<Building> targets = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false);
+            targets.AddRange(BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Temple, false));
+            if (mThiefDelays[building] <= 0f && targets.Count > 0 && (thief.State is Character.CharacterStateInactive || thief.State is Character.CharacterStateInvisible))
+            {
+                thief.Dispatch(new ThiefCharacter.CharacterAction_Thief_Steal(), building, targets[Random.Range(0, targets.Count)]);
+                mThiefDelays[building] = Random.Range(info.MinimumFrequencyInSeconds, info.MaximumFrequencyInSeconds);
             }
         }
-        return CreateCharacter(type, 0);
     }
 
-    /// <summary>
-    /// Takes a character out of the level for good.
-    /// </summary>
-    public void FreeCharacter(Character character)
+    private Character CreateThief()
     {
-        mCharacters.Remove(character);
-        Object.Destroy(character.gameObject);
+        Character thief = new GameObject("Thief").AddComponent<ThiefCharacter>();
+        thief.Init(0);
+        mCharacters.Add(thief);
+        return thief;
     }
 
     public CharacterType GetCurrentSpruceType()
@@ -101,5 +115,16 @@ public class CharacterManager
             }
         }
         return false;
+    }
+
+    private class Updater : MonoBehaviour
+    {
+        private void Update()
+        {
+            if (mInstance != null && mInstance.mUpdater == gameObject)
+            {
+                mInstance.Update();
+            }
+        }
     }
 }

@@ -41,5 +41,10 @@ namespace UnityEngine
         {
             return max <= min ? min : random.Next(min, max);
         }
+
+        public static float Range(float min, float max)
+        {
+            return min + (float)random.NextDouble() * (max - min);
+        }
     }
 }
