@@ -146,7 +146,7 @@ public class MenuTests
     [Fact]
     public void PlayAsksToContinueAGameInProgressElseEntersTheWorldMapFlow()
     {
-        MenuScreen.StartWithProfile("Ann");
+        GameRun run = MenuScreen.StartWithProfile("Ann");
         SaveGameProfile profile = SaveGameGlobals.Instance.CurrentProfile;
         profile.GameSaved = "Level";
         profile.IsValidResume = true;
@@ -160,7 +160,7 @@ public class MenuTests
         profile.IsValidResume = false;
         EngineHost.ClickText("Play");
         EngineHost.RunFrames(3);
-        Assert.Equal("EpisodeInit", Application.loadedLevelName);
+        Assert.True(run.Printed("[Scene] EpisodeInit loaded"));
     }
 
     [Fact]

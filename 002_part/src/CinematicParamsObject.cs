@@ -1,16 +1,40 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class CinematicParamsObject
+/// <summary>
+/// Carries the cinematic to play from PlayCinematic to the Cinematique scene. It lives on the
+/// "CinematicParamObject" object, kept across scene loads until the cinematic is over; while it
+/// exists, LoadingTimer keeps the loading screen short.
+/// </summary>
+public class CinematicParamsObject : MonoBehaviour
 {
     public int cinematicIndex;
+    /// <summary>
+    /// Name of the scene object the cinematic prefab is attached to.
+    /// </summary>
     public string AttachToName;
     public string AssetToLoad;
     public string SubtitleAsset;
     public string SoundAsset;
     public CinematicLoader.LoadWorldMap onAnimationFinished;
-    public static CinematicParamsObject GetOrCreate() { throw new System.NotImplementedException(); }
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// Reuses the "CinematicParamObject" object if one exists.
+    /// </summary>
+    public static CinematicParamsObject GetOrCreate()
+    {
+        GameObject obj = GameObject.Find("CinematicParamObject");
+
+        if (obj == null)
+        {
+            obj = new GameObject("CinematicParamObject");
+            obj.AddComponent<CinematicParamsObject>();
+        }
+
+        return obj.GetComponent<CinematicParamsObject>();
+    }
 }

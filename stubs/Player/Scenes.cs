@@ -35,9 +35,27 @@ public static class Scenes
         Scene("WorldMap_1", () => { }),
         Scene("MetaGoal_0", () => { }),
         Scene("MetaGoal_1", () => { }),
-        Scene("LoadingScreen", () => { }),
+        Scene("LoadingScreen", () =>
+        {
+            // The loading screen: its art or colour screen (LoadingScreen shows one), the minimum wait, the progress overlay.
+            Obj("Camera", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera.orthographic = true;
+            LoadingScreen screen = Obj("LoadingScreen", typeof(LoadingScreen)).GetComponent<LoadingScreen>();
+            screen.DefaultTextures = Obj("LoadingDefaultTextures", new Vector3(512f, -384f, 0f), typeof(MeshRenderer));
+            screen.ColorScreen = Obj("LoadingColorScreen", new Vector3(512f, -384f, 0f), typeof(MeshRenderer));
+            screen.DefaultTextures.transform.localScale = screen.ColorScreen.transform.localScale = new Vector3(1024f, 768f, 1f);
+            GameObject timer = Obj("LoadingTimer", typeof(LoadingScreenWaitableObject), typeof(LoadingTimer));
+            screen.WaitableObjects = new[] { timer.GetComponent<LoadingScreenWaitableObject>() };
+            Obj("ProgressTracker", new Vector3(0.02f, 0.05f, 0f), typeof(GUIText), typeof(ProgressTracker));
+        }),
         Scene("LevelLoader", () => { }),
-        Scene("Cinematique", () => { }),
+        Scene("Cinematique", () =>
+        {
+            // The cinematic camera the prefab attaches to, the skip control and the player with its caption line.
+            Obj("Camera_globale", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera.orthographic = true;
+            Obj("CinematicSkip", new Vector3(944f, -728f, -10f), typeof(MeshRenderer), typeof(BoxCollider), typeof(CinematicSkip)).GetComponent<BoxCollider>().size = new Vector3(160f, 80f, 1f);
+            GameObject subtitle = Obj("Subtitle", new Vector3(0.5f, 0.1f, 0f), typeof(GUIText));
+            Obj("CinematicLoader", typeof(CinematicLoader)).GetComponent<CinematicLoader>().Subtitle = subtitle.GetComponent<GUIText>();
+        }),
         // The SDK test scenes, started with `scene NAME`.
         Scene("PushSystemTest", () =>
         {
