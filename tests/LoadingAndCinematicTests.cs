@@ -15,7 +15,7 @@ public class LoadingAndCinematicTests : IDisposable
     }
 
     /// <summary>Runs frames until the scene is loaded; returns how many it took.</summary>
-    private static int FramesUntil(string scene, int maxFrames = 600)
+    internal static int FramesUntil(string scene, int maxFrames = 600)
     {
         int frames = 0;
         while (Application.loadedLevelName != scene && frames < maxFrames)

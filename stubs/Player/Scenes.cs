@@ -33,8 +33,8 @@ public static class Scenes
         }),
         Scene("WorldMap_0", () => { }),
         Scene("WorldMap_1", () => { }),
-        Scene("MetaGoal_0", () => { }),
-        Scene("MetaGoal_1", () => { }),
+        Scene("MetaGoal_0", MetaGoal),
+        Scene("MetaGoal_1", MetaGoal),
         Scene("LoadingScreen", () =>
         {
             // The loading screen: its art or colour screen (LoadingScreen shows one), the minimum wait, the progress overlay.
@@ -71,6 +71,21 @@ public static class Scenes
         }),
         Scene("WWWTest", () => { Obj("WWWTest", typeof(TestWWW)); }),
     };
+
+    /// <summary>The meta-goal scenes: the city (or palace) background, MetaGoalGUI and the unlock animation's parts.</summary>
+    static void MetaGoal()
+    {
+        Obj("Camera", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera.orthographic = true;
+        Obj("BackgroundWorldMap", new Vector3(512f, -384f, 0f), typeof(MeshRenderer)).transform.localScale = new Vector3(1024f, 768f, 1f);
+        Obj("MetaGoalGUI", typeof(MetaGoalGUI));
+        GameObject unlock = Obj("MetaGoalUnlockAnimation", typeof(MetaGoalAnimation));
+        MetaGoalAnimation animation = unlock.GetComponent<MetaGoalAnimation>();
+        animation.Beetle = Child(unlock, "Beetle", typeof(MeshRenderer));
+        animation.Glow = Child(unlock, "Glow", typeof(MeshRenderer));
+        animation.FairyDust = Child(unlock, "FairyDust", typeof(MeshRenderer));
+        animation.Beetle.transform.localScale = animation.FairyDust.transform.localScale = new Vector3(96f, 96f, 1f);
+        unlock.transform.position = new Vector3(0f, 0f, -660f);
+    }
 
     public static readonly List<string> Names = Table.Select(s => s.Key).ToList();
 
