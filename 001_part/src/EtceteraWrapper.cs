@@ -20,6 +20,7 @@ public class EtceteraWrapper
 			EtceteraAndroidManager.promptFinishedWithTextEvent += OnPromptFinishedWithTextEvent;
 			EtceteraAndroidManager.promptCancelledEvent += OnPromptCanceled;
 			EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClickedEvent;
+			EtceteraManager.mailComposerFinished += OnMailComposerFinished;
 	 
 	}
 

@@ -4,8 +4,7 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Sends Unity log messages to a list of loggers; only the file logger is registered, and the
-/// on-screen labels are destroyed at start.
+/// Sends Unity log messages to a list of loggers: the file logger and the on-screen labels.
 /// </summary>
 public class OnScreenLog : MonoBehaviour
 {
@@ -217,7 +216,7 @@ public class OnScreenLog : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		InitLoggers();
+		mLogger.Add(new OnScreen(this));
 		// With no loggers the component removes itself instead of hooking the log callback.
 		if(mLogger.Count == 0)
 		{

@@ -52,6 +52,7 @@ public static class Scenes
             Obj("GameCenterTest", typeof(GCTestObject)).GetComponent<GCTestObject>().statusText = status.GetComponent<GUIText>();
         }),
         Scene("WWWTest", () => { Obj("WWWTest", typeof(TestWWW)); }),
+        Scene("UrbanAirshipTest", () => { Obj("UrbanAirshipSettings", typeof(UrbanAirshipIOSTestLogic)); }),
     };
 
     public static readonly List<string> Names = Table.Select(s => s.Key).ToList();

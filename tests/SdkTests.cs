@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The SDK test scenes, the Facebook post and the debug tools (issue 14). The SDK stand-ins are static:
+/// Dispose drops the listeners each test's scripts added and signs Facebook out.
+/// </summary>
+public class SdkTests : IDisposable
+{
+    public void Dispose()
+    {
+        FreshGame.ForgetStandIns();
+        foreach (Type type in new[] { typeof(TapjoyWrapper), typeof(FacebookWrapperManager), typeof(EtceteraWrapper) })
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                field.SetValue(null, null);
+            }
+        }
+        FacebookWrapper.Logout();
+    }
+
+    private static GameRun Scene(string name)
+    {
+        GameRun run = GameRun.Start();
+        Application.LoadLevel(name);
+        run.Frames(2);
+        return run;
+    }
+
+    private static void Press(GameRun run, string button)
+    {
+        Assert.True(EngineHost.Press(button), "no button " + button);
+        run.Frames(2);
+    }
+
+    [Fact]
+    public void PushTestScreenLogsTheIdAndTagsAndANotificationReachesItsHandlerAsPairs()
+    {
+        GameRun run = Scene("PushSystemTest");
+        Press(run, "Get Notification ID");
+        Assert.True(run.Printed("Notification ID: " + EtceteraAndroid.urbanAirshipGetAPID()));
+        Press(run, "Set current tags");
+        Press(run, "Get current tags");
+        Assert.True(run.Printed("Tags set"));
+        Assert.True(run.Printed("Current tags: hello, world"));
+        Press(run, "Clear current tags");
+        Press(run, "Get current tags");
+        Assert.Equal("[Log] Current tags: ", run.Lines.Last(l => l.Contains("Current tags")));
+        Press(run, "Get push notification flags");
+        Assert.True(run.Printed("Notification Settings: "));
+
+        Assert.True(EngineHost.Send("PushSystem", "NotificationReceived", "alert=Come back\nlink=a=b"));
+        Assert.True(run.Printed("Notification Received:  (alert=Come back) (link=a=b)"));
+    }
+
+    [Fact]
+    public void TagsSetterSendsOnlyANewArrayAndThePushManagerKeepsWhatWasSent()
+    {
+        GameRun run = Scene("PushSystemTest");
+        PushSystemScript push = ((PushSystemScript)UnityEngine.Object.FindObjectOfType(typeof(PushSystemScript)));
+        int sent = 0;
+        push.tagsSentEvent += () => sent++;
+
+        string[] tags = { "gold" };
+        push.tags = tags;
+        push.tags = tags;
+        Assert.Equal(1, sent);
+        push.tags = new[] { "gold" };
+        Assert.Equal(2, sent);
+
+        string[] fetched = null;
+        push.FetchTags(t => fetched = t);
+        Assert.Equal(new[] { "gold" }, fetched);
+        Assert.Same(fetched, push.tags);
+    }
+
+    [Fact]
+    public void MalformedNotificationsThrowBeforeTheHandlerRuns()
+    {
+        GameRun run = Scene("PushSystemTest");
+        int received = 0;
+        ((PushSystemScript)UnityEngine.Object.FindObjectOfType(typeof(PushSystemScript))).notificationReceivedEvent += d => received++;
+
+        EngineHost.Send("PushSystem", "NotificationReceived", "alert=Hi\nno pair");
+        EngineHost.Send("PushSystem", "NotificationReceived", "alert=Hi\nalert=again");
+        Assert.Equal(new[] { "IndexOutOfRangeException", "ArgumentException" }, EngineHost.Exceptions.Select(e => e.GetType().Name));
+        Assert.Equal(0, received);
+        Assert.False(run.Printed("Notification Received"));
+    }
+
+    [Fact]
+    public void TapjoyTestButtonsAnswerThroughTheWrapperEvents()
+    {
+        GameRun run = Scene("TapjoyTest");
+        int balance = TapjoyWrapper.Points;
+        Assert.True(run.Printed("### You have " + balance + " points"));
+        Press(run, "AwardTapPoints( 20 )");
+        Press(run, "SpendTapPoints( 2 )");
+        Assert.True(run.Printed("### You received 20 new points"));
+        Assert.True(run.Printed("### You have " + (balance + 18) + " points"));
+        Assert.Contains("label \"Points: " + (balance + 18) + "\"", EngineHost.Screen());
+
+        Press(run, "ShowOffers");
+        Assert.True(EngineHost.Press("Close"));
+        run.Frames(1);
+        Assert.True(run.Printed("### ViewClosedEvent"));
+        Press(run, "CreateBanner");
+        Assert.True(run.Printed("### AdReceivedFailedEvent: No ad available"));
+        Press(run, "IsFeaturedAppReady");
+        Press(run, "ShowFeaturedApp");
+        Assert.True(run.Printed("is featured app ready? False"));
+        Assert.True(run.Printed("### FeaturedAppReceivedEvent: (no featured app)"));
+    }
+
+    [Fact]
+    public void GameCenterTestObjectTakesItsTypeNameAndShowsTheTimeItReceives()
+    {
+        Scene("GameCenterTest");
+        Assert.True(EngineHost.Send("GCTestObject", "receiveTime", "12:00:05"));
+        Assert.Contains("Status (512, 691) \"12:00:05\"", EngineHost.Screen());
+    }
+
+    [Fact]
+    public void PostOnWallLogsInThenPostsTheChapterOnceAndTheListenerLogsBoth()
+    {
+        GameRun run = FreshGame.MenuWithProfile();
+        EngineHost.Spawn("FacebookWrapperEventListener");
+        EngineHost.Spawn("Platform/Common/FacebookPost");
+        run.Frames(20);
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("ScreenText") && l.Contains("Chapter 1"));
+        EngineHost.ClickText("Post");
+        Assert.True(EngineHost.Press("Log In"));
+        run.Frames(3);
+        Assert.True(run.Printed("FacebookWrapperEventListener::authDidSucceedEvent"));
+        Assert.True(run.Printed("FacebookWrapperEventListener::graphRequestDidSucceedEvent"));
+        Assert.Equal(1, run.Lines.Count(l => l.Contains("GraphRequest POST feed")));
+        Assert.Null(GameObject.Find("FacebookPost"));
+
+        // Sent once: a second offer, answered while signed in, posts nothing.
+        EngineHost.Spawn("Platform/Common/FacebookPost");
+        run.Frames(20);
+        EngineHost.ClickText("Post");
+        run.Frames(3);
+        Assert.Equal(1, run.Lines.Count(l => l.Contains("GraphRequest POST feed")));
+    }
+
+    [Fact]
+    public void CancelledLoginPostsNothingAndRemovesTheOffer()
+    {
+        GameRun run = FreshGame.MenuWithProfile();
+        EngineHost.Spawn("Platform/Common/FacebookPost");
+        run.Frames(20);
+        EngineHost.ClickText("Post");
+        Assert.True(EngineHost.Press("Cancel"));
+        run.Frames(3);
+        Assert.True(run.Printed("authDidFail : The user cancelled the login"));
+        Assert.False(run.Printed("GraphRequest"));
+        Assert.Null(GameObject.Find("FacebookPost"));
+        Assert.Null(GameObject.Find("ModalScreen(Clone)"));
+    }
+
+    [Fact]
+    public void LogConsoleShowsTheLastTenLinesAndWritesTheLogFile()
+    {
+        GameRun run = Scene("PushSystemTest");
+        EngineHost.Spawn("Platform/Common/Prefabs/LogConsole");
+        EngineHost.Spawn("GarbageCollectManager");
+        run.Frames(1);
+        for (int i = 0; i < 11; i++)
+        {
+            Press(run, "Get Notification ID");
+        }
+        Debug.LogWarning("low on space");
+        string console = EngineHost.Screen().Single(l => l.StartsWith("LogConsole(Clone) "));
+        Assert.Equal(10, console.Substring(console.IndexOf('"')).Split("\\n", StringSplitOptions.RemoveEmptyEntries).Length - 1);
+        Assert.EndsWith("--- Notification ID: " + EtceteraAndroid.urbanAirshipGetAPID() + "\\n!!! low on space\\n\"", console);
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("LogStats ") && l.Contains("Current Free Memory"));
+        Assert.False(run.Printed("MEMORY LEVEL"));
+
+        // The save path is fixed at the first start of the process (a static of PlatformConfig).
+        string file = File.ReadAllText(PlatformConfig.GameSavePath + "/output_log.txt");
+        Assert.StartsWith("Starts: ", file);
+        Assert.Contains("Warning: low on space at ", file);
+    }
+
+    [Fact]
+    public void SaveGameTestRunsItsCasesAndKeepsItsArrayUnderItsKey()
+    {
+        GameRun run = GameRun.Start();
+        SaveGameTest.Instance.RunTestCases();
+        Assert.True(run.Printed("Running savegame test cases, should all be true."));
+        Assert.True(run.Printed("End savegame test cases"));
+        SaveGameTest.Instance.TestArray[3] = 7;
+        SaveGameTest.Instance.Save();
+        Assert.Contains("\"TestArray\":[0,0,0,7", PlayerPrefs.GetString("Test"));
+    }
+
+    [Fact]
+    public void EtceteraWrapperForwardsTheAlertPromptAndMailAnswers()
+    {
+        GameRun run = GameRun.Start();
+        // The wrapper hooks the managers once, in its static constructor: hook them afresh, as at the start of a run.
+        foreach (Type manager in new[] { typeof(EtceteraManager), typeof(EtceteraAndroidManager) })
+        {
+            foreach (FieldInfo field in manager.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                field.SetValue(null, null);
+            }
+        }
+        DynamicMethod hook = new DynamicMethod("Hook", typeof(void), Type.EmptyTypes, typeof(EtceteraWrapper));
+        ILGenerator il = hook.GetILGenerator();
+        il.Emit(OpCodes.Ldc_I8, (long)typeof(EtceteraWrapper).TypeInitializer.MethodHandle.GetFunctionPointer());
+        il.Emit(OpCodes.Conv_I);
+        il.EmitCalli(OpCodes.Calli, CallingConventions.Standard, typeof(void), Type.EmptyTypes, null);
+        il.Emit(OpCodes.Ret);
+        hook.Invoke(null, null);
+        List<string> answers = new List<string>();
+        EtceteraWrapper.alertButtonClickedEvent += b => answers.Add("alert " + b);
+        EtceteraWrapper.promptCancelledEvent += () => answers.Add("prompt cancelled");
+        EtceteraWrapper.mailComposerFinished += r => answers.Add("mail " + r);
+
+        EtceteraWrapper.showAlert("Quit", "Sure?", "Yes", "No");
+        EngineHost.Press("No");
+        EtceteraWrapper.showField("Name", "Your name", "", "", "OK", "Cancel");
+        EngineHost.Press("Cancel");
+        EtceteraWrapper.showMailComposer("a@b.c", "Hello", "Body", false);
+        EngineHost.Press("Sent");
+        run.Frames(1);
+        Assert.Equal(new[] { "alert No", "prompt cancelled", "mail Sent" }, answers);
+    }
+}
