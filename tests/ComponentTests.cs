@@ -28,7 +28,7 @@ public class ComponentTests
         AutoAdjustingCamera auto = menuCamera.GetComponent<AutoAdjustingCamera>();
         Assert.Same(auto, AutoAdjustingCamera.LastInstance);
         Assert.Equal(AutoAdjustingCamera.CameraType.iPadCamera, auto.PlatformCamera);
-        Assert.Equal(384f, menuCamera.camera.orthographicSize);
+        Assert.Contains("camera AutoAdjustingCamera_menu (512, -384, -1000) size 384", EngineHost.Screen());
 
         menuCamera.camera.orthographicSize = 100f;
         run.Frames(1);

@@ -245,6 +245,11 @@ namespace UnityEngine
                 string line = s.obj.name + " (" + Num(s.screen.x) + ", " + Num(s.screen.y) + ")";
                 lines.Add(s.text == null ? line : line + " " + Quote(s.text));
             }
+            foreach (Camera c in Camera.allCameras)
+            {
+                Vector3 p = c.transform.position;
+                lines.Add("camera " + c.name + " (" + Num(p.x) + ", " + Num(p.y) + ", " + Num(p.z) + ") " + (c.orthographic ? "size " + Num(c.orthographicSize) : "fov " + Num(c.fieldOfView)));
+            }
             lines.AddRange(GUI.drawn);
             return lines;
         }
