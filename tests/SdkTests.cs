@@ -88,9 +88,10 @@ public class SdkTests : IDisposable
         int received = 0;
         ((PushSystemScript)UnityEngine.Object.FindObjectOfType(typeof(PushSystemScript))).notificationReceivedEvent += d => received++;
 
+        int before = EngineHost.Exceptions.Count;
         EngineHost.Send("PushSystem", "NotificationReceived", "alert=Hi\nno pair");
         EngineHost.Send("PushSystem", "NotificationReceived", "alert=Hi\nalert=again");
-        Assert.Equal(new[] { "IndexOutOfRangeException", "ArgumentException" }, EngineHost.Exceptions.Select(e => e.GetType().Name));
+        Assert.Equal(new[] { "IndexOutOfRangeException", "ArgumentException" }, EngineHost.Exceptions.Skip(before).Select(e => e.GetType().Name));
         Assert.Equal(0, received);
         Assert.False(run.Printed("Notification Received"));
     }
