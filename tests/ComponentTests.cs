@@ -177,7 +177,7 @@ public class ComponentTests
         EngineHost.Spawn("MyGUI");
         Assert.True(EngineHost.Press("Level 2"));
         run.Frames(2);
-        Assert.Equal("EpisodeInit", Application.loadedLevelName);
+        Assert.True(run.Printed("[Scene] EpisodeInit loaded"));
         Assert.True(kept != null);
         Assert.Same(param, WorldMapParamObject.GetOrCreate());
         Assert.Equal("episode2", WorldMapParamObject.GetOrCreate().productIdentifier);
