@@ -168,21 +168,16 @@ public class SdkTests : IDisposable
     }
 
     [Fact]
-    public void LogConsoleShowsTheLastTenLinesAndWritesTheLogFile()
+    public void LogConsoleWritesTheLogFileAndDropsItsLabels()
     {
         GameRun run = Scene("PushSystemTest");
         EngineHost.Spawn("Platform/Common/Prefabs/LogConsole");
         EngineHost.Spawn("GarbageCollectManager");
         run.Frames(1);
-        for (int i = 0; i < 11; i++)
-        {
-            Press(run, "Get Notification ID");
-        }
+        Press(run, "Get Notification ID");
         Debug.LogWarning("low on space");
-        string console = EngineHost.Screen().Single(l => l.StartsWith("LogConsole(Clone) "));
-        Assert.Equal(10, console.Substring(console.IndexOf('"')).Split("\\n", StringSplitOptions.RemoveEmptyEntries).Length - 1);
-        Assert.EndsWith("--- Notification ID: " + EtceteraAndroid.urbanAirshipGetAPID() + "\\n!!! low on space\\n\"", console);
-        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("LogStats ") && l.Contains("Current Free Memory"));
+        // The shipped build registers the file logger only: the console and stats labels go at Start.
+        Assert.DoesNotContain(EngineHost.Screen(), l => l.StartsWith("LogConsole(Clone) ") || l.StartsWith("LogStats "));
         Assert.False(run.Printed("MEMORY LEVEL"));
 
         // The save path is fixed at the first start of the process (a static of PlatformConfig).

@@ -4,7 +4,8 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Sends Unity log messages to a list of loggers: the file logger and the on-screen labels.
+/// Sends Unity log messages to a list of loggers; only the file logger is registered, and the
+/// on-screen labels are destroyed at start.
 /// </summary>
 public class OnScreenLog : MonoBehaviour
 {
@@ -216,7 +217,7 @@ public class OnScreenLog : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
-		mLogger.Add(new OnScreen(this));
+		InitLoggers();
 		// With no loggers the component removes itself instead of hooking the log callback.
 		if(mLogger.Count == 0)
 		{
