@@ -70,6 +70,7 @@ public static class Scenes
             Obj("GameCenterTest", typeof(GCTestObject)).GetComponent<GCTestObject>().statusText = status.GetComponent<GUIText>();
         }),
         Scene("WWWTest", () => { Obj("WWWTest", typeof(TestWWW)); }),
+        Scene("UrbanAirshipTest", () => { Obj("UrbanAirshipSettings", typeof(UrbanAirshipIOSTestLogic)); }),
     };
 
     /// <summary>The meta-goal scenes: the city (or palace) background, MetaGoalGUI and the unlock animation's parts.</summary>
