@@ -1,44 +1,347 @@
-// SKELETON (generated, to be replaced)
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A building of the level, placed on a grid cell by the level data (BUILDING). It shows the
+/// sprite named after its type, is selected by a click (the bottom menu then shows its menu, whose
+/// ID is its type ID), and runs the actions of its menu's buttons (BuildingMenuButton): building
+/// and upgrading into another type, hiring workers and priests, collecting what it yields,
+/// demolishing. Each action takes its time in a state whose progress the menu's bars show.
+/// </summary>
 public class Building : MonoBehaviour
 {
     public string DisplayName;
     public string InfoText;
-    public static Building CreateBuilding(string type, int posX, int posY) { throw new System.NotImplementedException(); }
-    public BuildingInfo GetBuildingInfo() { throw new System.NotImplementedException(); }
-    public BuildingInfo GetOrigBuildingInfo() { throw new System.NotImplementedException(); }
-    public BuildingInfo GetPendingBuildingInfo() { throw new System.NotImplementedException(); }
-    public Building.State GetCurrentState() { throw new System.NotImplementedException(); }
-    public int GetMenuID() { throw new System.NotImplementedException(); }
-    public int GetUniqueID() { throw new System.NotImplementedException(); }
-    public string GetIconName() { throw new System.NotImplementedException(); }
-    public bool IsAccessible() { throw new System.NotImplementedException(); }
-    public void CancelAction() { throw new System.NotImplementedException(); }
-    public Vector3 GetPosition() { throw new System.NotImplementedException(); }
-    public Vector2 GetCenterPosition() { throw new System.NotImplementedException(); }
-    public RouteEngine.Location GetLocation() { throw new System.NotImplementedException(); }
-    public int GetTempleGoldTotal() { throw new System.NotImplementedException(); }
-    public void UpdateTempleContentText() { throw new System.NotImplementedException(); }
-    public void StartStealing() { throw new System.NotImplementedException(); }
-    public int GetEaterCharacterCount() { throw new System.NotImplementedException(); }
-    public float GetProgress() { throw new System.NotImplementedException(); }
-    public float GetRentProgress() { throw new System.NotImplementedException(); }
-    public float GetTempleProgress() { throw new System.NotImplementedException(); }
-    public float GetTradeProgress() { throw new System.NotImplementedException(); }
-    public float GetTradePortProgress() { throw new System.NotImplementedException(); }
+
+    private static int mNextUniqueID;
+
+    private int mUniqueID;
+    private int mGridX;
+    private int mGridY;
+    private BuildingInfo mInfo;
+    private BuildingInfo mOrigInfo;
+    private BuildingInfo mPendingInfo;
+    private Building.State mState = new Building.StateWaiting();
+    private Sprite mSprite;
+    private float mRentTime;
+    private int mTempleGold;
+    private int mBusyBuilders;
+    private int mBusyPriests;
+    private int mSpentGold;
+    private int mSpentStone;
+
+    public static Building CreateBuilding(string type, int posX, int posY)
+    {
+        BuildingInfo info = BuildingsInfoLoader.GetBuildingInfo(type);
+        GameObject buildingObject = new GameObject(type);
+        Vector2 center = Grid.Instance().GetScreenCenterPosition(posX, posY);
+        buildingObject.transform.position = new Vector3(center.x, -center.y, 0.0f);
+        Building building = buildingObject.AddComponent<Building>();
+        building.mUniqueID = ++mNextUniqueID;
+        building.mGridX = posX;
+        building.mGridY = posY;
+        building.mOrigInfo = info;
+        building.SetBuildingInfo(info);
+        BuildingManager.Instance().Add(building);
+        return building;
+    }
+
+    /// <summary>
+    /// Becomes a building of that type: its sprite, its collider and its texts.
+    /// </summary>
+    private void SetBuildingInfo(BuildingInfo info)
+    {
+        mInfo = info;
+        if (mSprite != null)
+        {
+            mSprite.FreeSprite();
+        }
+        mSprite = SpriteSet.InstanciateSprite(info.buildingType);
+        mSprite.AttachTo(transform, new Vector2(-mSprite.width / 2, -mSprite.height / 2));
+        ZManager.AddGameObject(mSprite.GetGameObject(), mSprite);
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box == null)
+        {
+            box = gameObject.AddComponent<BoxCollider>();
+        }
+        box.center = new Vector3(info.ColliderOffsetX, -info.ColliderOffsetY, 0.0f);
+        box.size = new Vector3(mSprite.width * info.ColliderScaleX, mSprite.height * info.ColliderScaleY, 1.0f);
+        DisplayName = info.displayName;
+        InfoText = info.Description;
+    }
+
+    public BuildingInfo GetBuildingInfo() { return mInfo; }
+    public BuildingInfo GetOrigBuildingInfo() { return mOrigInfo; }
+    public BuildingInfo GetPendingBuildingInfo() { return mPendingInfo; }
+    public Building.State GetCurrentState() { return mState; }
+    public int GetMenuID() { return (int)mInfo.buildingTypeID; }
+    public int GetUniqueID() { return mUniqueID; }
+    public string GetIconName() { return mInfo.IconName; }
+
+    /// <summary>
+    /// Every building of the level can be reached.
+    /// </summary>
+    public bool IsAccessible() { return true; }
+
+    public Vector3 GetPosition()
+    {
+        Vector2 center = Grid.Instance().GetScreenCenterPosition(mGridX, mGridY);
+        return new Vector3(center.x, center.y, 0.0f);
+    }
+
+    public Vector2 GetCenterPosition() { return mSprite.GetCenterPosition(); }
+
+    /// <summary>
+    /// The waypoint on the building's cell.
+    /// </summary>
+    public RouteEngine.Location GetLocation()
+    {
+        return RouteEngine.Locations.Find(location => location.GridPosX == mGridX && location.GridPosY == mGridY);
+    }
+
+    public int GetTempleGoldTotal() { return mTempleGold; }
+
+    public void UpdateTempleContentText()
+    {
+        InfoText = mInfo.Description + "\n" + mTempleGold;
+    }
+
+    /// <summary>
+    /// A thief has reached the building: what it holds is his.
+    /// </summary>
+    public void StartStealing()
+    {
+        mTempleGold = 0;
+        UpdateTempleContentText();
+    }
+
+    /// <summary>
+    /// The characters walking into the building: none come to the actions run here.
+    /// </summary>
+    public int GetEaterCharacterCount() { return 0; }
+
+    public float GetProgress() { return mState.GetProgress(); }
+    public float GetTradeProgress() { return mState.GetProgress(); }
+    public float GetTradePortProgress() { return mState.GetProgress(); }
+
+    public float GetRentProgress()
+    {
+        return mInfo.TimeBetweenCollectionInSeconds > 0 ? Mathf.Clamp01(mRentTime / mInfo.TimeBetweenCollectionInSeconds) : 0.0f;
+    }
+
+    public float GetTempleProgress()
+    {
+        TempleBuildingInfo temple = mInfo as TempleBuildingInfo;
+        return temple == null || temple.MaximumGoldKept == 0 ? 0.0f : Mathf.Clamp01((float)mTempleGold / temple.MaximumGoldKept);
+    }
+
+    /// <summary>
+    /// A click selects the building, unless the game is paused.
+    /// </summary>
+    private void OnHitByRayCast()
+    {
+        if (PauseManager.Instance().IsPauseActivated())
+        {
+            return;
+        }
+        ((BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI))).SetCurrentMenu(this);
+    }
+
+    private void Update()
+    {
+        if (mState.Type == Building.BuildingState.Waiting)
+        {
+            mRentTime += Time.deltaTime;
+        }
+        else if (mState.Advance(Time.deltaTime))
+        {
+            Building.State done = mState;
+            mState = new Building.StateWaiting();
+            done.Done();
+        }
+    }
+
+    /// <summary>
+    /// Whether the action of a menu button can start now: the building waits, the resources it
+    /// costs are there and, to collect, what it yields is ready.
+    /// </summary>
+    public bool CanDoAction(string action)
+    {
+        if (mState.Type != Building.BuildingState.Waiting)
+        {
+            return false;
+        }
+        int gold, stone, builders, priests;
+        GetActionCost(action, out gold, out stone, out builders, out priests);
+        ResourceManager resources = ResourceManager.Instance();
+        if (gold > resources.GetGold() || stone > resources.GetStone() || builders > resources.GetAvailableBuilders() || priests > resources.GetAvailablePriests())
+        {
+            return false;
+        }
+        string[] words = action.Split(':');
+        switch (words[0])
+        {
+            case "collect": return GetRentProgress() >= 1.0f;
+            case "hire_worker": return resources.GetBuilders() < ((SanctuaryBuildingInfo)mInfo).MaximumWorker;
+            case "hire_priest": return resources.GetPriests() < ((SanctuaryBuildingInfo)mInfo).MaximumPriest;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Starts the action of a menu button ("build:TYPE", "upgrade:TYPE", "hire_worker",
+    /// "hire_priest", "collect", "demolish"), paying its cost; false, and nothing done, when it
+    /// cannot start (CanDoAction).
+    /// </summary>
+    public bool DoAction(string action)
+    {
+        if (!CanDoAction(action))
+        {
+            return false;
+        }
+        GetActionCost(action, out mSpentGold, out mSpentStone, out mBusyBuilders, out mBusyPriests);
+        ResourceManager.Instance().Spend(mSpentGold, mSpentStone, mBusyBuilders, mBusyPriests);
+        string[] words = action.Split(':');
+        SanctuaryBuildingInfo sanctuary = mInfo as SanctuaryBuildingInfo;
+        switch (words[0])
+        {
+            case "build":
+            case "upgrade":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(words[1]);
+                mState = new Building.State(words[0] == "build" ? Building.BuildingState.InConstruction : Building.BuildingState.Upgrading,
+                    mPendingInfo.TimeToBuildInSeconds, OnBuilt);
+                break;
+            case "hire_worker":
+                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HireWorkerTimeInSecond,
+                    delegate { EndAction(); ResourceManager.Instance().AddResources(0, 0, 0, 1, 0); });
+                break;
+            case "hire_priest":
+                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HirePriestTimeInSecond,
+                    delegate { EndAction(); ResourceManager.Instance().AddResources(0, 0, 0, 0, 1); });
+                break;
+            case "collect":
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds, delegate
+                {
+                    EndAction();
+                    mRentTime = 0.0f;
+                    ResourceManager.Instance().AddResources(mInfo.CollectedGold, mInfo.CollectedStone, mInfo.JoyPerHouse, 0, 0);
+                });
+                break;
+            case "demolish":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.Demolishing, mInfo.TimeToBuildInSeconds, delegate
+                {
+                    AchievementManager.Instance().EventOnBuildingDestroyed(this);
+                    OnBuilt();
+                });
+                break;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Gold, stones, builders and priests an action takes: a building's costs for building into
+    /// it, the sanctuary's hiring cost, nothing for the others.
+    /// </summary>
+    private void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
+    {
+        gold = stone = builders = priests = 0;
+        string[] words = action.Split(':');
+        if (words[0] == "build" || words[0] == "upgrade")
+        {
+            BuildingInfo target = BuildingsInfoLoader.GetBuildingInfo(words[1]);
+            gold = target.GoldCost;
+            stone = target.StoneCost;
+            builders = target.WorkersCost;
+            priests = target.PriestCost;
+        }
+        else if (words[0] == "hire_worker")
+        {
+            gold = ((SanctuaryBuildingInfo)mInfo).HireWorkerCost;
+        }
+        else if (words[0] == "hire_priest")
+        {
+            gold = ((SanctuaryBuildingInfo)mInfo).HirePriestCost;
+        }
+    }
+
+    private void OnBuilt()
+    {
+        EndAction();
+        SetBuildingInfo(mPendingInfo);
+        mPendingInfo = null;
+        mRentTime = 0.0f;
+        if (mInfo.buildingTypeID != BuildingTypeID.BuildSite)
+        {
+            AchievementManager.Instance().EventOnBuildingsBuilt();
+        }
+    }
+
+    /// <summary>
+    /// The builders and priests of the action are free again.
+    /// </summary>
+    private void EndAction()
+    {
+        ResourceManager.Instance().ReleaseWorkers(mBusyBuilders, mBusyPriests);
+        mBusyBuilders = mBusyPriests = mSpentGold = mSpentStone = 0;
+    }
+
+    /// <summary>
+    /// Stops the action running: what it cost is given back.
+    /// </summary>
+    public void CancelAction()
+    {
+        if (mState.Type == Building.BuildingState.Waiting)
+        {
+            return;
+        }
+        ResourceManager.Instance().AddResources(mSpentGold, mSpentStone, 0, 0, 0);
+        EndAction();
+        mPendingInfo = null;
+        mState = new Building.StateWaiting();
+    }
+
     public enum BuildingState
     {
         Waiting, InConstruction, Upgrading, Demolishing, DemolishingRock, PayingNomad, RemoveCrocodile, InTraining, WaitingForWorker, WaitingForPriest, Collecting, SpruceUpTransition, ExtractingRessource_Level1, ExtractingRessource_Level2, ExtractingRessource_Level3, StatePortWaitingForPriest, StatePortWaitingAndTrading, StatePortActivating, StatePortWaitingForTradingPriest, StatePortWaitingForTrade, StatePortTradeAvailable
     }
+
+    /// <summary>
+    /// What the building is doing: an action of some seconds, ended by its Done.
+    /// </summary>
     public class State
     {
-        public Building.BuildingState Type { get { throw new System.NotImplementedException(); } }
+        public Building.BuildingState Type { get; private set; }
+        public readonly Action Done;
+        private readonly float mDuration;
+        private float mElapsed;
+
+        public State(Building.BuildingState type, float duration, Action done)
+        {
+            Type = type;
+            mDuration = duration;
+            Done = done;
+        }
+
+        /// <summary>
+        /// True once the action's time is over.
+        /// </summary>
+        public bool Advance(float deltaTime)
+        {
+            mElapsed += deltaTime;
+            return mElapsed >= mDuration;
+        }
+
+        public float GetProgress()
+        {
+            return mDuration > 0 ? Mathf.Clamp01(mElapsed / mDuration) : 0.0f;
+        }
     }
+
     public class StateWaiting : Building.State
     {
+        public StateWaiting() : base(Building.BuildingState.Waiting, 0.0f, null)
+        {
+        }
     }
 }

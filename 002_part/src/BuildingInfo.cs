@@ -1,9 +1,7 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// A building type of the buildings config (Configs/Buildings), read by BuildingsInfoLoader: its
+/// costs, times, gains and placement offsets.
+/// </summary>
 public class BuildingInfo
 {
     public BuildingTypeID buildingTypeID;

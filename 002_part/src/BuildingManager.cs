@@ -1,12 +1,14 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The buildings of the level being played. Every scene change through LoadLevelHelper drops it.
+/// </summary>
 public class BuildingManager
 {
     private static BuildingManager mInstance;
+
+    private readonly List<Building> mBuildings = new List<Building>();
 
     public static BuildingManager Instance()
     {
@@ -21,6 +23,33 @@ public class BuildingManager
     {
         mInstance = null;
     }
-    public List<Building> GetBuildingsOfType(BuildingTypeID type, bool includePending) { throw new System.NotImplementedException(); }
-    public Building GetRandomBuildingOfType(string buildingType, bool b) { throw new System.NotImplementedException(); }
+
+    public void Add(Building building)
+    {
+        mBuildings.Add(building);
+    }
+
+    public List<Building> GetBuildings()
+    {
+        return mBuildings;
+    }
+
+    /// <summary>
+    /// The buildings of that type; with includePending, also those being built or changed into it.
+    /// </summary>
+    public List<Building> GetBuildingsOfType(BuildingTypeID type, bool includePending)
+    {
+        return mBuildings.FindAll(building => building.GetBuildingInfo().buildingTypeID == type
+            || (includePending && building.GetPendingBuildingInfo() != null && building.GetPendingBuildingInfo().buildingTypeID == type));
+    }
+
+    /// <summary>
+    /// One of the buildings of that type name, chosen at random; null when there is none.
+    /// </summary>
+    public Building GetRandomBuildingOfType(string buildingType, bool includePending)
+    {
+        List<Building> buildings = mBuildings.FindAll(building => building.GetBuildingInfo().buildingType == buildingType
+            || (includePending && building.GetPendingBuildingInfo() != null && building.GetPendingBuildingInfo().buildingType == buildingType));
+        return buildings.Count == 0 ? null : buildings[Random.Range(0, buildings.Count)];
+    }
 }

@@ -1,9 +1,9 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// An animated decor of the level data (DECORS_ANIM): its sprite and animation, where it plays and
+/// where it goes, how often, and its sounds.
+/// </summary>
 public class DecorAnimInfo
 {
     public string spriteName;

@@ -1,9 +1,9 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>
+/// A menu of the bottom menu (MENU in Configs/Menu): its ID, the script its buttons get and its
+/// items.
+/// </summary>
 public class MenuInfo
 {
     public int menuID;

@@ -1,9 +1,8 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// An item of a bottom menu (MENU_ITEM in Configs/Menu): a button, a progress bar, a split
+/// progress bar or a text, with its place, the level that unlocks it and a button's action or
+/// submenu.
+/// </summary>
 public class MenuItemInfo
 {
     public string type;

@@ -1,9 +1,6 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// A quarry's stone extraction at its three levels, on foot, by camel and by elephant.
+/// </summary>
 public class QuarryBuildingInfo : BuildingInfo
 {
     public float Trade_1_TimeInSecond;

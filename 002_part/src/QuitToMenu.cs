@@ -1,9 +1,13 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The HUD's menu button (ResourceGUI): leaves the level for the main menu, out of any pause.
+/// </summary>
 public class QuitToMenu : MonoBehaviour
 {
+    public void OnButtonClicked()
+    {
+        PauseManager.Instance().SetPause(false);
+        LoadLevelHelper.LoadLevel("Menu");
+    }
 }

@@ -1,9 +1,6 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// The sanctuary: hiring workers and priests, and sprucing them up to camels and elephants.
+/// </summary>
 public class SanctuaryBuildingInfo : BuildingInfo
 {
     public int MaximumPriest;

@@ -36,7 +36,19 @@ public static class Scenes
         Scene("MetaGoal_0", () => { }),
         Scene("MetaGoal_1", () => { }),
         Scene("LoadingScreen", () => { }),
-        Scene("LevelLoader", () => { }),
+        Scene("LevelLoader", () =>
+        {
+            Obj("AutoAdjustingCamera", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera.orthographic = true;
+            Obj("BackgroundLevel", new Vector3(512f, -384f, 100f), typeof(MeshRenderer)).transform.localScale = new Vector3(1024f, 768f, 1f);
+            Obj("BackgroundBaker", typeof(BackgroundBaker)).GetComponent<BackgroundBaker>().BackgroundGameObject = GameObject.Find("BackgroundLevel");
+            Obj("BottomMenuGUI", typeof(BottomMenuGUI));
+            Obj("ResourceGUI", typeof(ResourceGUI));
+            Obj("ScenarioDisplay", typeof(TextMesh), typeof(MeshRenderer), typeof(ScenarioDisplay));
+            Obj("TutorialAnimation", typeof(TutorialAnimation));
+            Obj("BGMPlayer", typeof(BGMPlayer));
+            // Last: once its BuildingsInfoLoader has read the buildings, it loads the level into the objects above.
+            Obj("LevelLoader", typeof(LevelLoader), typeof(BuildingsInfoLoader));
+        }),
         Scene("Cinematique", () => { }),
         // The SDK test scenes, started with `scene NAME`.
         Scene("PushSystemTest", () =>

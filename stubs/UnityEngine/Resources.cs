@@ -55,7 +55,8 @@ namespace UnityEngine
             }
             Object art = type == typeof(Texture) || type == typeof(Texture2D) ? new Texture2D(256, 256)
                 : type == typeof(RenderTexture) ? new RenderTexture(256, 256, 0)
-                : type == typeof(Material) || type == typeof(Font) || type == typeof(AudioClip) ? (Object)Activator.CreateInstance(type)
+                : type == typeof(Material) ? new Material { mainTexture = new Texture2D(256, 256) }
+                : type == typeof(Font) || type == typeof(AudioClip) ? (Object)Activator.CreateInstance(type)
                 : null;
             if (art != null)
             {

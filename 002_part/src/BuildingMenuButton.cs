@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// The script of the building menus' buttons (the menus' SCRIPT in Configs/Menu): a click opens
+/// the button's submenu, or runs its action ("cancel", "close", else an action of the selected
+/// building). A button whose action cannot start now shows disabled.
+/// </summary>
+public class BuildingMenuButton : MonoBehaviour
+{
+    private MenuItemInfo GetItem(BottomMenuGUI menu)
+    {
+        int uid = GetComponent<Button>().UID;
+        MenuInfo info = menu.GetMenuInfo(menu.GetCurrentMenu());
+        return info == null ? null : info.menuItems.Find(item => item.buttonUID == uid);
+    }
+
+    private static Building GetBuilding(BottomMenuGUI menu)
+    {
+        int id = menu.GetCurrentBuildingID();
+        return BuildingManager.Instance().GetBuildings().Find(building => building.GetUniqueID() == id);
+    }
+
+    private void OnButtonClicked()
+    {
+        BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
+        MenuItemInfo item = GetItem(menu);
+        if (PauseManager.Instance().IsPauseActivated() || item == null)
+        {
+            return;
+        }
+        if (item.submenuID != 0)
+        {
+            menu.SetCurrentMenu(item.submenuID);
+        }
+        else if (item.action == "cancel")
+        {
+            menu.CancelAction();
+        }
+        else if (item.action == "close")
+        {
+            menu.CloseMenu();
+        }
+        else if (GetBuilding(menu).DoAction(item.action))
+        {
+            menu.UpdateMenu();
+        }
+    }
+
+    private void Update()
+    {
+        BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
+        MenuItemInfo item = GetItem(menu);
+        if (item != null && item.submenuID == 0 && item.action != "cancel" && item.action != "close")
+        {
+            GetComponent<Button>().SetEnabled(GetBuilding(menu).CanDoAction(item.action));
+        }
+    }
+}
