@@ -271,6 +271,7 @@ public class Building : MonoBehaviour
         SetBuildingInfo(mPendingInfo);
         mPendingInfo = null;
         mRentTime = 0.0f;
+        ((BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI))).UpdateMenu();
         if (mInfo.buildingTypeID != BuildingTypeID.BuildSite)
         {
             AchievementManager.Instance().EventOnBuildingsBuilt();
