@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,35 +12,308 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>
-    /// A new profile's game in the level, loaded as the game loads one (LoadLevelHelper).
+    /// Until the scenario engine is merged, ScenarioManager throws on the paths these tests take.
     /// </summary>
-    static GameRun PlayLevel(int level)
+    const string NeedsScenario = "needs ScenarioManager (helper scenario)";
+    const string NeedsRoutes = "needs RouteEngine (helper characters) for the level's waypoints";
+
+    /// <summary>
+    /// A new profile's game of the first episode in the level, loaded as the game loads one.
+    /// </summary>
+    static GameRun PlayLevel(int level, bool continued = false)
     {
         GameRun run = FreshGame.MenuWithProfile();
+        EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
+        ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
+        LoadLevelHelper.GetOrCreateParamObject().mContinueGame = continued;
         LoadLevelHelper.LoadLevel(level);
         run.Frames(10);
         return run;
     }
 
-    static List<string> Shown()
+    static string Text(float x, float y)
     {
-        return EngineHost.Screen();
+        string prefix = "(" + x + ", " + y + ") \"";
+        string line = EngineHost.Screen().FirstOrDefault(l => l.Contains(prefix));
+        return line == null ? null : line.Substring(line.IndexOf(prefix) + prefix.Length).TrimEnd('"');
+    }
+
+    static string Gold() { return Text(50, 758); }
+    static string Workers() { return Text(318, 758); }
+
+    static bool Shows(string name)
+    {
+        return EngineHost.Screen().Any(l => l.StartsWith(name + " ("));
+    }
+
+    /// <summary>
+    /// Clicks a build site (at screen x, y) and builds a house on it.
+    /// </summary>
+    static void BuildHouse(GameRun run, float x, float y)
+    {
+        EngineHost.Click(x, y);
+        run.Frames(2);
+        EngineHost.ClickText("house_button");
+        run.Frames(2);
+        EngineHost.ClickText("house1_button");
+        run.Frames(2);
     }
 
     [Fact]
     public void LevelOneShowsItsBuildingsObjectivesAndStartingResources()
     {
         PlayLevel(1);
-        List<string> screen = Shown();
+        List<string> screen = EngineHost.Screen();
         Assert.Equal("scene LevelLoader", screen[0]);
         Assert.Contains("Sanctuary (208, 464)", screen);
         Assert.Contains("BuildSite (400, 432)", screen);
         Assert.Contains("BuildSite (592, 432)", screen);
         Assert.Contains(screen, l => l.EndsWith("\"Build 2 houses\""));
         Assert.Contains(screen, l => l.EndsWith("\"Gather 200 gold\""));
-        Assert.Contains(screen, l => l.StartsWith("TextLithosBlack(Clone) (50, 758)") && l.EndsWith("\"150\""));
-        Assert.Contains(screen, l => l.EndsWith("\"1/1\""));
+        Assert.Equal("150", Gold());
+        Assert.Equal("1/1", Workers());
         Assert.Contains(screen, l => l.EndsWith("\"Level 1\""));
         Assert.Contains(screen, l => l.StartsWith("BackgroundPC"));
+    }
+
+    [Fact(Skip = NeedsRoutes)]
+    public void LevelTwoShowsItsOwnBuildingsAndObjectives()
+    {
+        PlayLevel(2);
+        List<string> screen = EngineHost.Screen();
+        Assert.Equal(4, screen.Count(l => l.StartsWith("BuildSite (")));
+        Assert.Contains(screen, l => l.EndsWith("\"Build a quarry\""));
+        Assert.Contains(screen, l => l.EndsWith("\"Gather 100 stones\""));
+        Assert.Equal("200", Gold());
+        Assert.Equal(5, RouteEngine.Locations.Count);
+    }
+
+    [Fact]
+    public void AContinuedGameSkipsTheLevelsBuildingsButNotTheRest()
+    {
+        PlayLevel(1, true);
+        Assert.False(Shows("BuildSite"));
+        Assert.False(Shows("Sanctuary"));
+        Assert.Equal("150", Gold());
+        Assert.Equal(2, ObjectiveManager.GetObjectives().Count);
+    }
+
+    [Fact]
+    public void TheFactoryDispatchesOnTheElementTypeAndLogsAnUnknownOne()
+    {
+        GameRun run = PlayLevel(1);
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "BUILDING" }, { "BUILDINGTYPE", "House1" }, { "POSX", "20" }, { "POSY", "15" } });
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "OBJECTIVE" }, { "DESCRIPTION", "OBJ_GOLD" }, { "REQUIRED_GOLD", "5" } });
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "DECORS" }, { "SPRITE", "rock" }, { "POSX", "10" }, { "POSY", "20" }, { "LAYER", "2" } });
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "STARTINGRESOURCES" }, { "GOLD", "7" }, { "LEVELTIMEINSECOND", "60" } });
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "LAKE" } });
+        run.Frames(2);
+        Assert.Equal(3, BuildingManager.Instance().GetBuildings().Count(b => b.GetBuildingInfo().buildingType != "House1"));
+        Assert.Single(BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.HousingLevel1, false));
+        Assert.Contains("House1 (656, 272)", EngineHost.Screen());
+        Assert.Equal(3, ObjectiveManager.GetObjectives().Count);
+        Assert.Equal(3, LevelElementFactory.DecorElements.Count);
+        Assert.Equal("7", Gold());
+        Assert.True(run.Printed("[Log] Unknown Element : LAKE"));
+    }
+
+    [Fact]
+    public void BuildingTypesGetTheInfoClassOfTheirTypeID()
+    {
+        PlayLevel(1);
+        Assert.IsType<SanctuaryBuildingInfo>(BuildingsInfoLoader.GetBuildingInfo("Sanctuary"));
+        Assert.Equal(5, ((SanctuaryBuildingInfo)BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.Sanctuary)).MaximumWorker);
+        QuarryBuildingInfo quarry = Assert.IsType<QuarryBuildingInfo>(BuildingsInfoLoader.GetBuildingInfo("Quarry"));
+        Assert.Equal(30.0f, quarry.Trade_3_Elephant_Stone);
+        Assert.Equal(typeof(BuildingInfo), BuildingsInfoLoader.GetBuildingInfo("House1").GetType());
+        Assert.Equal(BuildingTypeID.HousingLevel1, BuildingsInfoLoader.GetBuildingInfo("House1").buildingTypeID);
+        Assert.Equal("BuildSite", BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite).buildingType);
+    }
+
+    [Fact]
+    public void BuildingAHouseTakesItsCostShowsItsProgressAndEndsBuilt()
+    {
+        GameRun run = PlayLevel(1);
+        EngineHost.Click(400, 432);
+        run.Frames(2);
+        Assert.True(Shows("icon_buildsite"));
+        Assert.True(Shows("house_button"));
+        EngineHost.ClickText("house_button");
+        run.Frames(2);
+        EngineHost.ClickText("house1_button");
+        run.Frames(2);
+        Assert.Equal("100", Gold());
+        Assert.Equal("0/1", Workers());
+        Assert.True(Shows("action_progress_bar"));
+        Assert.True(Shows("cancel_button"));
+        Building site = BuildingManager.Instance().GetBuildings().First(b => b.GetUniqueID() == ((BottomMenuGUI)Object.FindObjectOfType(typeof(BottomMenuGUI))).GetCurrentBuildingID());
+        Assert.Equal(Building.BuildingState.InConstruction, site.GetCurrentState().Type);
+        run.Frames(60);
+        Assert.InRange(site.GetProgress(), 0.35f, 0.45f);
+        run.Frames(100);
+        Assert.True(Shows("House1"));
+        Assert.True(Shows("icon_house1"));
+        Assert.True(Shows("rent_progress_bar"));
+        Assert.Equal("1/1", Workers());
+        Assert.True(run.Printed("reportAchievement BuildBuildings"));
+    }
+
+    [Fact]
+    public void AnActionIsRefusedWhileItsResourcesAreShortAndCancelGivesThemBack()
+    {
+        GameRun run = PlayLevel(1);
+        BuildHouse(run, 400, 432);
+        // The only worker builds the first house: the second site's house is refused.
+        BuildHouse(run, 592, 432);
+        Assert.True(Shows("house1_button_disable"));
+        Assert.Equal("100", Gold());
+        Assert.Equal(1, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count(b => b.GetCurrentState().Type == Building.BuildingState.Waiting));
+        // Cancelling the first one gives back its gold and worker.
+        EngineHost.Click(400, 432);
+        run.Frames(2);
+        EngineHost.ClickText("cancel_button");
+        run.Frames(2);
+        Assert.Equal("150", Gold());
+        Assert.Equal("1/1", Workers());
+        Assert.True(Shows("house_button"));
+        // Hiring a worker costs 30 gold: refused with less.
+        ResourceManager.Instance().Spend(130, 0, 0, 0);
+        EngineHost.Click(208, 464);
+        run.Frames(2);
+        Assert.True(Shows("hire_worker_button_disable"));
+        EngineHost.ClickText("hire_worker_button_disable");
+        run.Frames(2);
+        Assert.Equal("20", Gold());
+    }
+
+    [Fact]
+    public void MenuItemsAboveTheCurrentLevelShowTheKeyholeAndDoNothing()
+    {
+        GameRun run = PlayLevel(1);
+        EngineHost.Click(400, 432);
+        run.Frames(2);
+        Assert.False(Shows("special_button"));
+        EngineHost.ClickText("key_hole_button");
+        run.Frames(2);
+        Assert.Equal((int)BottomMenuGUI.MenuUniqueID.MenuBuildSite, ((BottomMenuGUI)Object.FindObjectOfType(typeof(BottomMenuGUI))).GetCurrentMenu());
+        EngineHost.ClickText("house_button");
+        run.Frames(2);
+        Assert.True(Shows("house1_button"));
+        Assert.False(Shows("quarry_button"));
+        Assert.True(Shows("key_hole_button"));
+    }
+
+    [Fact]
+    public void TheTimerReachesItsSoundThresholdWhenThatManySecondsAreLeft()
+    {
+        GameRun run = PlayLevel(1);
+        run.Frames(30 * 149);
+        Assert.False(ResourceManager.Instance().IsSoundThresholdReached());
+        run.Frames(40);
+        Assert.True(ResourceManager.Instance().IsSoundThresholdReached());
+        Assert.InRange(ResourceManager.Instance().GetProgress(), 0.83f, 0.85f);
+    }
+
+    [Fact]
+    public void TheBackKeyPausesTheLevelAndTheMenuButtonLeavesForTheMenu()
+    {
+        GameRun run = PlayLevel(1);
+        BuildHouse(run, 400, 432);
+        Building site = BuildingManager.Instance().GetBuildings().First(b => b.GetCurrentState().Type == Building.BuildingState.InConstruction);
+        float progress = site.GetProgress();
+        int elapsed = ResourceManager.Instance().GetElapsedSeconds();
+        EngineHost.Key(KeyCode.Escape);
+        run.Frames(90);
+        Assert.True(PauseManager.Instance().IsPauseActivated());
+        Assert.Equal(progress, site.GetProgress(), 2);
+        Assert.Equal(elapsed, ResourceManager.Instance().GetElapsedSeconds());
+        Assert.False(ResourceManager.Instance().IsTimeRunning());
+        // A click on the other site is ignored while paused.
+        EngineHost.Click(592, 432);
+        run.Frames(2);
+        Assert.True(Shows("cancel_button"));
+        EngineHost.Key(KeyCode.Escape);
+        run.Frames(30);
+        Assert.True(site.GetProgress() > progress);
+
+        EngineHost.ClickText("Menu");
+        run.Frames(10);
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal(1.0f, Time.timeScale);
+    }
+
+    /// <summary>
+    /// Plays level 1 to its end: two houses, then their taxes until 200 gold.
+    /// </summary>
+    static void WinLevelOne(GameRun run)
+    {
+        BuildHouse(run, 400, 432);
+        run.Frames(160);
+        BuildHouse(run, 592, 432);
+        run.Frames(160);
+        for (int i = 0; i < 6 && !ObjectiveManager.LevelCompleted; i++)
+        {
+            run.Frames(150);
+            foreach (float x in new[] { 400f, 592f })
+            {
+                EngineHost.Click(x, 432);
+                run.Frames(2);
+                EngineHost.ClickText("collect_button");
+                run.Frames(40);
+            }
+        }
+    }
+
+    [Fact(Skip = NeedsScenario)]
+    public void MeetingEveryObjectiveWinsTheLevelAndGoesBackToTheWorldMap()
+    {
+        GameRun run = PlayLevel(1);
+        WinLevelOne(run);
+        Assert.True(ObjectiveManager.LevelCompleted);
+        SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode;
+        Assert.Equal(1, episode.LevelCompleted[1]);
+        Assert.Equal(1, episode.HighestLevelCompleted);
+        Assert.InRange(episode.levelTime[1], 30, 60);
+        Assert.Equal(1, episode.Gold[1]);
+        Assert.True(run.Printed("LEVEL_TIME_1"));
+        run.Frames(100);
+        Assert.True(run.Printed("[Scene] MetaGoal_0 loaded"));
+    }
+
+    [Fact(Skip = NeedsScenario)]
+    public void TimeRunningOutPlaysTheTimeOverActionsAndLosesTheGold()
+    {
+        GameRun run = PlayLevel(1);
+        run.Frames(30 * 181);
+        Assert.True(ResourceManager.Instance().GetProgress() >= 1.0f);
+        Assert.Contains(AudioManagerSounds(), s => s == "60_temps_ecoule");
+        WinLevelOne(run);
+        Assert.True(ObjectiveManager.LevelCompleted);
+        Assert.Equal(0, SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.Gold[1]);
+        Assert.Equal(1, SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.LevelCompleted[1]);
+        run.Frames(100);
+        Assert.True(run.Printed("[Scene] EpisodeInit loaded"));
+    }
+
+    static IEnumerable<string> AudioManagerSounds()
+    {
+        return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(s => s.clip != null).Select(s => s.clip.name);
+    }
+
+    [Fact(Skip = NeedsScenario)]
+    public void LevelCompletionKeepsTheBestTimeGoldOnceAndReportsTheChapterEnd()
+    {
+        PlayLevel(1);
+        SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode;
+        Assert.False(ProgressManager.OnLevelCompleted(1, false, 90));
+        Assert.False(ProgressManager.OnLevelCompleted(1, false, 120));
+        Assert.Equal(90, episode.levelTime[1]);
+        Assert.True(ProgressManager.OnLevelCompleted(1, true, 60));
+        Assert.Equal(60, episode.levelTime[1]);
+        Assert.False(ProgressManager.OnLevelCompleted(1, true, 50));
+        Assert.Equal(1, episode.Gold[1]);
+        Assert.False(ProgressManager.CurrentProgress.OnLevelCompletedLevel(11, 100));
+        Assert.True(ProgressManager.CurrentProgress.OnLevelCompletedLevel(12, 100));
+        Assert.Equal(12, episode.HighestLevelCompleted);
     }
 }
