@@ -281,12 +281,14 @@ public class LevelTests
     }
 
     [Fact(Skip = NeedsScenario)]
-    public void TimeRunningOutPlaysTheTimeOverActionsAndLosesTheGold()
+    public void TheTimersLastSecondsSoundAndTimeRunningOutLosesTheGold()
     {
         GameRun run = PlayLevel(1);
-        run.Frames(30 * 181);
+        run.Frames(30 * 160);
+        Assert.True(TimerSound().isPlaying);
+        run.Frames(30 * 21);
         Assert.True(ResourceManager.Instance().GetProgress() >= 1.0f);
-        Assert.Contains(AudioManagerSounds(), s => s == "60_temps_ecoule");
+        Assert.False(TimerSound().isPlaying);
         WinLevelOne(run);
         Assert.True(ObjectiveManager.LevelCompleted);
         Assert.Equal(0, SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.Gold[1]);
@@ -295,9 +297,12 @@ public class LevelTests
         Assert.True(run.Printed("[Scene] EpisodeInit loaded"));
     }
 
-    static IEnumerable<string> AudioManagerSounds()
+    /// <summary>
+    /// The looping sound of the timer's last seconds.
+    /// </summary>
+    static AudioSource TimerSound()
     {
-        return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(s => s.clip != null).Select(s => s.clip.name);
+        return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Single(s => s.clip != null && s.clip.name == "60_temps_ecoule(loop)");
     }
 
     [Fact(Skip = NeedsScenario)]
