@@ -156,6 +156,12 @@ public class LevelTests
         Assert.True(Shows("rent_progress_bar"));
         Assert.Equal("1/1", Workers());
         Assert.True(run.Printed("reportAchievement BuildBuildings"));
+        // The second house meets the first objective: its checkmark and glow show.
+        Assert.False(Shows("objective_completed"));
+        BuildHouse(run, 592, 432);
+        run.Frames(160);
+        Assert.True(Shows("objective_completed"));
+        Assert.True(Shows("objective_glow"));
     }
 
     [Fact]
