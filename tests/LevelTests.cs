@@ -193,6 +193,38 @@ public class LevelTests
     }
 
     [Fact]
+    public void HiringCollectingAndDemolishingCostOrYieldTheirResources()
+    {
+        GameRun run = PlayLevel(1);
+        EngineHost.Click(208, 464);
+        run.Frames(2);
+        EngineHost.ClickText("hire_worker_button");
+        run.Frames(2);
+        Assert.Equal("120", Gold());
+        Assert.True(Shows("action_progress_bar"));
+        run.Frames(90);
+        Assert.Equal("2/2", Workers());
+        Assert.True(Shows("hire_worker_button"));
+
+        BuildHouse(run, 400, 432);
+        run.Frames(150 + 300);
+        EngineHost.Click(400, 432);
+        run.Frames(2);
+        EngineHost.ClickText("collect_button");
+        run.Frames(2);
+        Assert.Equal("70", Gold());
+        run.Frames(30);
+        Assert.Equal("110", Gold());
+        Assert.True(Shows("collect_button_disable"));
+
+        EngineHost.ClickText("demolish_button");
+        run.Frames(160);
+        Assert.True(Shows("BuildSite"));
+        Assert.False(Shows("House1"));
+        Assert.Equal(2, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count);
+    }
+
+    [Fact]
     public void MenuItemsAboveTheCurrentLevelShowTheKeyholeAndDoNothing()
     {
         GameRun run = PlayLevel(1);

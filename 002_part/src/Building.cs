@@ -107,12 +107,24 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// A thief has reached the building: what it holds is his.
+    /// Takes gold from what the temple holds, when it holds that much (a thief's payload).
+    /// </summary>
+    public bool TakeTempleGold(int gold)
+    {
+        if (gold > mTempleGold)
+        {
+            return false;
+        }
+        mTempleGold -= gold;
+        return true;
+    }
+
+    /// <summary>
+    /// A thief has reached the building; what he takes is his payload's (TakeTempleGold or the
+    /// resources), so the building itself does not change.
     /// </summary>
     public void StartStealing()
     {
-        mTempleGold = 0;
-        UpdateTempleContentText();
     }
 
     /// <summary>

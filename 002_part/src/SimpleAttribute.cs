@@ -1,9 +1,10 @@
-// SKELETON (generated, to be replaced)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>
+/// Marks a field of a character's state (ThiefCharacter) that is kept as it is; nothing reads the
+/// mark yet.
+/// </summary>
+[AttributeUsage(AttributeTargets.Field)]
 public class SimpleAttribute : Attribute
 {
 }

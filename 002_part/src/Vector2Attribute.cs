@@ -1,9 +1,10 @@
-// SKELETON (generated, to be replaced)
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>
+/// Marks a Vector2 field of a character's state (ThiefCharacter), kept as its two coordinates;
+/// nothing reads the mark yet.
+/// </summary>
+[AttributeUsage(AttributeTargets.Field)]
 public class Vector2Attribute : Attribute
 {
 }
