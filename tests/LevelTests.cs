@@ -86,6 +86,9 @@ public class LevelTests
         Assert.Contains(screen, l => l.EndsWith("\"Gather 100 stones\""));
         Assert.Equal("200", Gold());
         Assert.Equal(5, RouteEngine.Locations.Count);
+        Assert.Equal(4, RouteEngine.Connections.Count);
+        Assert.Equal("A", BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0].GetLocation().Identifier);
+        Assert.True(Shows("bird"));
     }
 
     [Fact]
