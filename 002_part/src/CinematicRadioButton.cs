@@ -1,12 +1,37 @@
-// SKELETON (generated, to be replaced)
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A cinematic's button on the world map, "CinematicRadioButton" and its number: a RadioButton
+/// whose sprites are named here and placed by the map. A click tells the map, which shows the
+/// cinematic panel, and plays the cinematic.
+/// </summary>
 public class CinematicRadioButton : MonoBehaviour
 {
-    public static GameObject CreateLoadLevelButton(int cinematicId, CinematicRadioButton.CinematicClickedDelegate onClicked) { throw new System.NotImplementedException(); }
-    public void SetEnabled(bool enabled) { throw new System.NotImplementedException(); }
     public delegate void CinematicClickedDelegate(int cinematic);
+
+    private int mCinematicId;
+    private CinematicClickedDelegate mOnClicked;
+
+    public static GameObject CreateLoadLevelButton(int cinematicId, CinematicRadioButton.CinematicClickedDelegate onClicked)
+    {
+        GameObject buttonObject = new GameObject("CinematicRadioButton" + cinematicId);
+        CinematicRadioButton cinematicButton = buttonObject.AddComponent<CinematicRadioButton>();
+        cinematicButton.mCinematicId = cinematicId;
+        cinematicButton.mOnClicked = onClicked;
+        RadioButton radioButton = buttonObject.AddComponent<RadioButton>();
+        radioButton.NormalSpriteName = "worldmap_cinematic";
+        radioButton.DownSpriteName = "worldmap_cinematic_selected";
+        return buttonObject;
+    }
+
+    public void SetEnabled(bool enabled)
+    {
+        GetComponent<RadioButton>().SetGreyed(!enabled);
+    }
+
+    private void OnButtonClicked()
+    {
+        mOnClicked(mCinematicId);
+        LoadLevelHelper.PlayCinematic(mCinematicId);
+    }
 }

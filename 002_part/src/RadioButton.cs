@@ -44,12 +44,26 @@ public class RadioButton : MonoBehaviour
         mDownSprite.hidden = !selected;
     }
 
+    /// <summary>
+    /// Greys the button's sprites while it is disabled.
+    /// </summary>
+    public void SetGreyed(bool greyed)
+    {
+        Color color = greyed ? new Color(0.5f, 0.5f, 0.5f, 1.0f) : Color.white;
+        mNormalSprite.SetColor(color);
+        mDownSprite.SetColor(color);
+    }
+
     private void OnHitByRayCast()
     {
-        if (!ButtonIsEnabled)
+        if (ButtonIsEnabled)
         {
-            return;
+            Select();
         }
+    }
+
+    public void Select()
+    {
         if (transform.parent != null)
         {
             foreach (Transform other in transform.parent)

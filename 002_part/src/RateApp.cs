@@ -20,8 +20,7 @@ public class RateApp : MonoBehaviour
         {
             EtceteraWrapper.askForReviewNow(LocalizationManager.GetLocalizedText("RATE_TITLE").str, LocalizationManager.GetLocalizedText("RATE_MESSAGE").str, AndroidUtils.BundleIdentifier, string.Empty);
 
-            // Saves before any answer arrives; the HasRatedGame flag set by the callbacks below is
-            // not saved here.
+            // Saves before any answer arrives; the callbacks below save the HasRatedGame flag.
             SaveGameGlobals.Instance.Save();
             
             //for tracking
@@ -53,6 +52,7 @@ public class RateApp : MonoBehaviour
     {
         MetricsManagerScript.Trigger(Metrics.Event.AskForReviewWillOpenMarket);
         SaveGameGlobals.Instance.HasRatedGame = 1;
+        SaveGameGlobals.Instance.Save();
     }
 
     void askForReviewRemindMeLater()
@@ -64,5 +64,6 @@ public class RateApp : MonoBehaviour
     {
         MetricsManagerScript.Trigger(Metrics.Event.AskForReviewDontAskAgain);
         SaveGameGlobals.Instance.HasRatedGame = 1;
+        SaveGameGlobals.Instance.Save();
     }
 }

@@ -196,10 +196,11 @@ public class Sprite
 
     /// <summary>
     /// Applies the sprite's state to its placeholder: drawn unless hidden or its sheet's
-    /// renderers are forced off.
+    /// renderers are forced off, on the layer its sheet draws on.
     /// </summary>
     public void Transform()
     {
         mRenderer.enabled = !hidden && !manager.forceDisabledrenderers;
+        mGameObject.layer = manager.gameObject.layer;
     }
 }

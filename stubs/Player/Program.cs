@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -92,6 +93,14 @@ public static class Program
                 }
                 string text = rest.Substring(rest.IndexOf(words[1], words[0].Length, StringComparison.Ordinal) + words[1].Length).Trim();
                 return EngineHost.Send(words[0], words[1], text.Replace("\\n", "\n")) ? null : "no object \"" + words[0] + "\"";
+            case "drag":
+                float[] d = words.Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : float.NaN).ToArray();
+                if ((d.Length != 4 && d.Length != 5) || d.Any(float.IsNaN))
+                {
+                    return "drag takes X1 Y1 X2 Y2 [FRAMES]";
+                }
+                EngineHost.Drag(d[0], d[1], d[2], d[3], d.Length == 5 ? (int)d[4] : 10);
+                return null;
             case "screen":
                 EngineHost.Screen().ForEach(Console.WriteLine);
                 return null;

@@ -10,6 +10,9 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
+
+        /// <summary>The layers the camera draws (all by default); `screen` lists an object through a camera that draws its layer.</summary>
+        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
 
         /// <summary>The viewport as fractions of the screen.</summary>

@@ -132,6 +132,21 @@ namespace UnityEngine
             RunFrame();
         }
 
+        /// <summary>A finger (and the mouse button) pressed at the first point, moved in equal steps over the frames, lifted at the second.</summary>
+        public static void Drag(float x1, float y1, float x2, float y2, int frames)
+        {
+            Input.Press(new Vector3(x1, y1, 0f), true);
+            RunFrame();
+            Vector2 step = new Vector2((x2 - x1) / frames, (y2 - y1) / frames);
+            for (int i = 1; i <= frames; i++)
+            {
+                Input.Move(new Vector3(x1 + step.x * i, y1 + step.y * i, 0f), step);
+                RunFrame();
+            }
+            Input.Press(new Vector3(x2, y2, 0f), false);
+            RunFrame();
+        }
+
         public static bool ClickText(string text)
         {
             List<Shown> shown = Visible();
@@ -305,7 +320,7 @@ namespace UnityEngine
                     continue;
                 }
                 Vector3 center = renderer.bounds.center;
-                Camera camera = cameras.FirstOrDefault(c => c.Sees(center));
+                Camera camera = cameras.FirstOrDefault(c => c.Sees(center) && (c.cullingMask & (1 << go.layer)) != 0);
                 if (camera == null)
                 {
                     continue;

@@ -31,6 +31,13 @@ namespace UnityEngine
             current = new[] { new Touch(0, position, pressed ? TouchPhase.Began : TouchPhase.Ended) };
         }
 
+        /// <summary>The finger held down and moved by delta to the point this frame (a drag's middle).</summary>
+        internal static void Move(Vector3 position, Vector2 delta)
+        {
+            mouse = position;
+            current = new[] { new Touch(0, position, TouchPhase.Moved) { deltaPosition = delta } };
+        }
+
         internal static void EndFrame()
         {
             keys.Clear();
@@ -59,7 +66,7 @@ namespace UnityEngine
 
         public int fingerId { get; }
         public Vector2 position { get; }
-        public Vector2 deltaPosition { get; }
+        public Vector2 deltaPosition { get; internal set; }
         public TouchPhase phase { get; }
     }
 
