@@ -91,6 +91,7 @@ public class WorldMapTests
         Assert.True(MenuScreen.Shows("ButtonText(Clone)", "Cinematic"));
         Assert.DoesNotContain(EngineHost.Screen(), l => l.Contains("\"Gold time\""));
         Assert.Contains(EngineHost.Screen(), l => l.StartsWith("worldmap_panel_cinematic0 ("));
+        run.Frames(2);
         Assert.True(run.Printed("Playing Cinematic"));
     }
 

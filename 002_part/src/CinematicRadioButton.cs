@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -32,6 +33,13 @@ public class CinematicRadioButton : MonoBehaviour
     private void OnButtonClicked()
     {
         mOnClicked(mCinematicId);
+        StartCoroutine(PlayCinematic());
+    }
+
+    private IEnumerator PlayCinematic()
+    {
+        // A short wait lets this frame's input finish before the scene changes, as the map's back does.
+        yield return new WaitForSeconds(0.05f);
         LoadLevelHelper.PlayCinematic(mCinematicId);
     }
 }

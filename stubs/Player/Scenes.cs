@@ -55,46 +55,6 @@ public static class Scenes
         Scene("WWWTest", () => { Obj("WWWTest", typeof(TestWWW)); }),
     };
 
-    /// <summary>
-    /// A world map: the map's camera, which scrolls, and the fixed camera of the WorldmapMenu layer (the bottom
-    /// panel); the map's picture; WorldMapGui with RadioButtonsAndFriends, holding the panel's buttons (the play
-    /// control, my city, go to level), where WorldMapGUI adds the level and cinematic buttons; the tutorial's
-    /// arrow and, on the first map, the leaderboard update.
-    /// </summary>
-    static void WorldMap(int index)
-    {
-        int panel = 1 << LayerMask.NameToLayer("WorldmapMenu");
-        Camera map = Obj("AutoAdjustingCamera_menu", new Vector3(513.5f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera;
-        map.orthographic = true;
-        map.cullingMask = ~panel;
-        Camera fixedCamera = Obj("AutoAdjustingCamera", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera;
-        fixedCamera.orthographic = true;
-        fixedCamera.cullingMask = panel;
-        Obj("Background_Worldmap_1", new Vector3(513f, -512f, -100f), typeof(MeshRenderer)).transform.localScale = new Vector3(1024f, 1024f, 1f);
-        GameObject buttons = Child(Obj("WorldMapGui", typeof(WorldMapGUI)), "RadioButtonsAndFriends");
-        PanelButton(buttons, "PlayiPad", "worldmap_play" + index, new Vector2(850f, 690f), "PLAY").AddComponent<WorldMapPlayButton>();
-        PanelButton(buttons, "MyCityiPad", "worldmap_mycity" + index, new Vector2(20f, 690f), null);
-        PanelButton(buttons, "GoToLevelButtoniPad", "worldmap_goto" + index, new Vector2(190f, 690f), null);
-        Obj("TutorialAnimation", typeof(TutorialAnimation));
-        if (index == 0)
-        {
-            Obj("LeaderboardUpdater", typeof(LeaderboardUpdater));
-        }
-    }
-
-    /// <summary>A button of the world map's panel as the scene author sets it up: sprites, place, label, layer.</summary>
-    static GameObject PanelButton(GameObject parent, string name, string sprite, Vector2 position, string label)
-    {
-        GameObject go = Child(parent, name, typeof(Button));
-        Button.TextLabel text = label == null ? null : new Button.TextLabel { text = label, textFromLocal = true, characterSize = 28f, color = Color.white, pressedPositionScale = 1f, pressedScale = 1f };
-        go.GetComponent<Button>().Init(sprite, sprite + "_down", "", "", position, "", 0, false, false, false, "", "", text);
-        foreach (Transform t in go.GetComponentsInChildren<Transform>())
-        {
-            t.gameObject.layer = LayerMask.NameToLayer("WorldmapMenu");
-        }
-        return go;
-    }
-
     public static readonly List<string> Names = Table.Select(s => s.Key).ToList();
 
     /// <summary>Hands the table to the engine: the player and the tests call this before the first scene.</summary>
@@ -132,6 +92,46 @@ public static class Scenes
     {
         GameObject go = new GameObject(name, components);
         go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>
+    /// A world map: the map's camera, which scrolls, and the fixed camera of the WorldmapMenu layer (the bottom
+    /// panel); the map's picture; WorldMapGui with RadioButtonsAndFriends, holding the panel's buttons (the play
+    /// control, my city, go to level), where WorldMapGUI adds the level and cinematic buttons; the tutorial's
+    /// arrow and, on the first map, the leaderboard update.
+    /// </summary>
+    static void WorldMap(int index)
+    {
+        int panel = 1 << LayerMask.NameToLayer("WorldmapMenu");
+        Camera map = Obj("AutoAdjustingCamera_menu", new Vector3(513.5f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera;
+        map.orthographic = true;
+        map.cullingMask = ~panel;
+        Camera fixedCamera = Obj("AutoAdjustingCamera", new Vector3(512f, -384f, -1000f), typeof(Camera), typeof(AutoAdjustingCamera)).camera;
+        fixedCamera.orthographic = true;
+        fixedCamera.cullingMask = panel;
+        Obj("Background_Worldmap_1", new Vector3(513f, -512f, -100f), typeof(MeshRenderer)).transform.localScale = new Vector3(1024f, 1024f, 1f);
+        GameObject buttons = Child(Obj("WorldMapGui", typeof(WorldMapGUI)), "RadioButtonsAndFriends");
+        PanelButton(buttons, "PlayiPad", "worldmap_play" + index, new Vector2(850f, 690f), "PLAY").AddComponent<WorldMapPlayButton>();
+        PanelButton(buttons, "MyCityiPad", "worldmap_mycity" + index, new Vector2(20f, 690f), null);
+        PanelButton(buttons, "GoToLevelButtoniPad", "worldmap_goto" + index, new Vector2(190f, 690f), null);
+        Obj("TutorialAnimation", typeof(TutorialAnimation));
+        if (index == 0)
+        {
+            Obj("LeaderboardUpdater", typeof(LeaderboardUpdater));
+        }
+    }
+
+    /// <summary>A button of the world map's panel as the scene author sets it up: sprites, place, label, layer.</summary>
+    static GameObject PanelButton(GameObject parent, string name, string sprite, Vector2 position, string label)
+    {
+        GameObject go = Child(parent, name, typeof(Button));
+        Button.TextLabel text = label == null ? null : new Button.TextLabel { text = label, textFromLocal = true, characterSize = 28f, color = Color.white, pressedPositionScale = 1f, pressedScale = 1f };
+        go.GetComponent<Button>().Init(sprite, sprite + "_down", "", "", position, "", 0, false, false, false, "", "", text);
+        foreach (Transform t in go.GetComponentsInChildren<Transform>())
+        {
+            t.gameObject.layer = LayerMask.NameToLayer("WorldmapMenu");
+        }
         return go;
     }
 }
