@@ -98,8 +98,8 @@ public static class Scenes
     /// <summary>
     /// A world map: the map's camera, which scrolls, and the fixed camera of the WorldmapMenu layer (the bottom
     /// panel); the map's picture; WorldMapGui with RadioButtonsAndFriends, holding the panel's buttons (the play
-    /// control, my city, go to level), where WorldMapGUI adds the level and cinematic buttons; the tutorial's
-    /// arrow and, on the first map, the leaderboard update.
+    /// control, my city, go to level), where WorldMapGUI adds the level and cinematic buttons; the scenario's dialog
+    /// and arrow and, on the first map, the leaderboard update.
     /// </summary>
     static void WorldMap(int index)
     {
@@ -115,6 +115,7 @@ public static class Scenes
         PanelButton(buttons, "PlayiPad", "worldmap_play" + index, new Vector2(850f, 690f), "PLAY").AddComponent<WorldMapPlayButton>();
         PanelButton(buttons, "MyCityiPad", "worldmap_mycity" + index, new Vector2(20f, 690f), null);
         PanelButton(buttons, "GoToLevelButtoniPad", "worldmap_goto" + index, new Vector2(190f, 690f), null);
+        EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
         Obj("TutorialAnimation", typeof(TutorialAnimation));
         if (index == 0)
         {
