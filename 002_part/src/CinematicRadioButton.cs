@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// A cinematic's button on the world map, "CinematicRadioButton" and its number: a RadioButton
 /// whose sprites are named here and placed by the map. A click tells the map, which shows the
-/// cinematic panel, and plays the cinematic.
+/// cinematic panel, and plays the cinematic a moment later.
 /// </summary>
 public class CinematicRadioButton : MonoBehaviour
 {

@@ -99,7 +99,7 @@ public static class Scenes
     /// A world map: the map's camera, which scrolls, and the fixed camera of the WorldmapMenu layer (the bottom
     /// panel); the map's picture; WorldMapGui with RadioButtonsAndFriends, holding the panel's buttons (the play
     /// control, my city, go to level), where WorldMapGUI adds the level and cinematic buttons; the scenario's dialog
-    /// and arrow and, on the first map, the leaderboard update.
+    /// and arrow; the leaderboards' update (all chapters and the add-on's).
     /// </summary>
     static void WorldMap(int index)
     {
@@ -117,10 +117,7 @@ public static class Scenes
         PanelButton(buttons, "GoToLevelButtoniPad", "worldmap_goto" + index, new Vector2(190f, 690f), null);
         EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
         Obj("TutorialAnimation", typeof(TutorialAnimation));
-        if (index == 0)
-        {
-            Obj("LeaderboardUpdater", typeof(LeaderboardUpdater));
-        }
+        Obj("LeaderboardUpdater", typeof(LeaderboardUpdater));
     }
 
     /// <summary>A button of the world map's panel as the scene author sets it up: sprites, place, label, layer.</summary>
