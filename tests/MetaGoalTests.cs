@@ -26,8 +26,17 @@ public class MetaGoalTests : IDisposable
             ProgressManager.CurrentProgress.OnLevelCompletedGold(level, true);
         }
         EngineHost.ClickText("Play");
-        LoadingAndCinematicTests.FramesUntil("EpisodeInit");
-        LoadMetaGoal();
+        if (levels.Length > 0)
+        {
+            // EpisodeInitState goes to the city when a gold was just won.
+            LoadingAndCinematicTests.FramesUntil("MetaGoal_0");
+            EngineHost.RunFrames(1);
+        }
+        else
+        {
+            LoadingAndCinematicTests.FramesUntil("WorldMap_0");
+            LoadMetaGoal();
+        }
         return run;
     }
 
