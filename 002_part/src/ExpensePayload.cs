@@ -20,7 +20,6 @@ public class ExpensePayload : Payload
 
     protected virtual bool Charge(Building temple)
     {
-        // TODO(level's ResourceManager): take Gold and Stone from the resources when there is enough.
-        return false;
+        return ResourceManager.Instance().Spend(Gold, Stone, 0, 0);
     }
 }

@@ -15,6 +15,6 @@ public class IncomePayload : Payload
 
     protected override void Deliver()
     {
-        // TODO(level's ResourceManager): add Gold and Stone to the resources.
+        ResourceManager.Instance().AddResources(Gold, Stone, 0, 0, 0);
     }
 }

@@ -9,7 +9,6 @@ public class TempleExpensePayload : ExpensePayload
 
     protected override bool Charge(Building temple)
     {
-        // TODO(level's Building): take Gold from the temple's content when it holds enough.
-        return false;
+        return temple.TakeTempleGold(Gold);
     }
 }
