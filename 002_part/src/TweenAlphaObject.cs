@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Fades the material of the tween's object (a text mesh, for instance) to the alpha tweenValue.
 /// </summary>
+[System.Serializable]
 public class TweenAlphaObject : BaseTweenObject
 {
     public float tweenValue;

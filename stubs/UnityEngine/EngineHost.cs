@@ -311,6 +311,11 @@ namespace UnityEngine
                     continue;
                 }
                 TextMesh mesh = go.GetComponent<TextMesh>();
+                // A text faded out to nothing (its material's alpha 0) shows nothing.
+                if (mesh != null && renderer.sharedMaterial != null && renderer.sharedMaterial.color.a <= 0f)
+                {
+                    continue;
+                }
                 string text = mesh != null && !string.IsNullOrEmpty(mesh.text) ? mesh.text : null;
                 result.Add(new Shown { obj = go, screen = camera.WorldToScreenPoint(center), text = text });
             }

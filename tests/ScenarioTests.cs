@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Stands in for the level's update until the level loader lands: calls ScenarioManager.Update from
+/// FixedUpdate, as WorldmapGUI does.
+/// </summary>
+public class ScenarioUpdater : MonoBehaviour
+{
+    private void FixedUpdate()
+    {
+        ScenarioManager.Update();
+    }
+}
+
+public class ScenarioTests
+{
+    private readonly List<string> mReceived = new List<string>();
+
+    /// <summary>
+    /// A scene entered from the menu through LoadLevelHelper (level 1, or a world map), holding
+    /// the camera, the scenario dialog and the tutorial hints, and a listener that notes what the
+    /// scenario sends.
+    /// </summary>
+    private GameRun Enter(string scene)
+    {
+        GameRun run = FreshGame.MenuWithProfile();
+        if (scene == "LevelLoader")
+        {
+            LoadLevelHelper.LoadLevel(1);
+        }
+        else
+        {
+            LoadLevelHelper.LoadNonEpisodeLevel(scene);
+        }
+        run.Frames(3);
+        GameObject camera = new GameObject("AutoAdjustingCamera", typeof(Camera), typeof(AutoAdjustingCamera));
+        camera.transform.position = new Vector3(scene == "LevelLoader" ? 512f : 1012f, -384f, -1000f);
+        camera.camera.orthographic = true;
+        EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
+        EngineHost.Spawn("TutorialAnimation");
+        ScenarioManager.ResetScenario();
+        ScenarioManager.RegisterLock(unlock => mReceived.Add("lock " + unlock.GetType().Name));
+        ScenarioManager.RegisterBeginEvent(e => mReceived.Add("begin " + Describe(e)));
+        ScenarioManager.RegisterEndEvent(e => mReceived.Add("end " + Describe(e)));
+        ScenarioManager.RegisterCommand(c => mReceived.Add("command " + ((ScenarioManager.ScenarioCommand.Simple)c).Action));
+        new GameObject("ScenarioUpdater", typeof(ScenarioUpdater));
+        run.Frames(40);
+        return run;
+    }
+
+    private static string Describe(ScenarioManager.ScenarioEvent e)
+    {
+        return e.Target == null ? "-" : e.Target.GetType().Name + " " + e.AnimType;
+    }
+
+    private static bool Shows(string text)
+    {
+        return EngineHost.Screen().Any(l => l.Contains("\"" + text + "\"") || l.StartsWith(text + " "));
+    }
+
+    private static void Next(GameRun run)
+    {
+        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        run.Frames(40);
+    }
+
+    [Fact]
+    public void Level1OpensWithItsDialogAndSkipEndsItAtOnce()
+    {
+        GameRun run = Enter("LevelLoader");
+        Assert.True(Shows("Welcome! This empty land is waiting for a city."));
+        Assert.True(Shows("Tap to continue"));
+        Assert.True(ScenarioManager.ScenarioDisplayed);
+
+        EngineHost.ClickText("Skip");
+        run.Frames(2);
+        Assert.False(ScenarioManager.ScenarioActivated);
+        Assert.True(ScenarioManager.SkippedOnce);
+        Assert.False(Shows("Welcome! This empty land is waiting for a city."));
+        Assert.False(Shows("Skip"));
+        Assert.Equal("lock Everything", mReceived.Last());
+    }
+
+    [Fact]
+    public void Level1StepsPointTheirTargetsAndThePlayGoesOnAfterTheLast()
+    {
+        GameRun run = Enter("LevelLoader");
+        Next(run);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
+        Next(run);
+        Next(run);
+        Assert.True(Shows("Now it is up to you. Build from the menu below!"));
+        Assert.True(Shows("arrow_down"));
+
+        Next(run);
+        Assert.False(Shows("arrow_down"));
+        Assert.False(Shows("Now it is up to you. Build from the menu below!"));
+        Assert.True(ScenarioManager.ScenarioActivated);
+        run.Frames(30);
+        Assert.False(ScenarioManager.ScenarioActivated);
+        Assert.False(ScenarioManager.SkippedOnce);
+        Assert.Equal(new[] {
+            "lock None", "end -", "begin HUD arrow_down", "end HUD arrow_down", "begin HUD arrow_down", "end HUD arrow_down",
+            "begin Misc arrow_down", "end Misc arrow_down", "end -", "lock Everything" }, mReceived);
+    }
+}
