@@ -106,4 +106,90 @@ public class ScenarioTests
             "lock None", "end -", "begin HUD arrow_down", "end HUD arrow_down", "begin HUD arrow_down", "end HUD arrow_down",
             "begin Misc arrow_down", "end Misc arrow_down", "end -", "lock Everything" }, mReceived);
     }
+
+    [Fact]
+    public void ATriggerCountsOnlyOnceTheDialogHasFadedInAndNotOnTheFrameItsPageBegan()
+    {
+        GameRun run = Enter("LevelLoader");
+        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        run.Frames(5);
+        Assert.False(ScenarioManager.ScenarioCanContinue);
+        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        run.Frames(35);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
+        Assert.True(ScenarioManager.ScenarioCanContinue);
+        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        ScenarioManager.Update();
+        Assert.True(ScenarioManager.ScenarioCanContinue);
+        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        run.Frames(40);
+        Assert.True(Shows("These are the goals of this level. Meet them all to win."));
+    }
+
+    [Fact]
+    public void TheWorldMapsFirstVisitScenarioShowsShiftedSendsItsUnlocksAndCommandAndPlaysOnce()
+    {
+        GameRun run = Enter("WorldMap_0");
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("ScenarioDisplay(Clone) (230, ") && l.EndsWith("\"This is the map of your journey.\""));
+        Next(run);
+        Next(run);
+        Assert.True(Shows("Press Play to begin."));
+        Assert.False(Shows("Skip"));
+        Next(run);
+        Assert.False(ScenarioManager.ScenarioActivated);
+        Assert.Equal(new[] {
+            "lock None", "end -", "lock Level", "begin Level arrow_on_top_down", "command selectlastunlock", "end Level arrow_on_top_down",
+            "lock Other", "begin Misc arrow_on_top_down", "end Misc arrow_on_top_down", "lock Everything" }, mReceived);
+
+        ScenarioManager.ResetScenario();
+        Assert.False(ScenarioManager.ScenarioActivated);
+    }
+
+    [Fact]
+    public void SkipEndsTheStepAndOpensEverythingOnlyWhileAScenarioRunsAndTheNextSceneForgetsIt()
+    {
+        GameRun run = Enter("LevelLoader");
+        Next(run);
+        Next(run);
+        Next(run);
+        Assert.True(Shows("arrow_down"));
+        ScenarioManager.SkipScenario();
+        run.Frames(2);
+        Assert.False(Shows("arrow_down"));
+        Assert.Equal(new[] { "end Misc arrow_down", "lock Everything" }, mReceived.Skip(mReceived.Count - 2));
+        Assert.True(ScenarioManager.SkippedOnce);
+
+        int sent = mReceived.Count;
+        ScenarioManager.SkipScenario();
+        Assert.Equal(sent, mReceived.Count);
+        ScenarioManager.ResetScenario();
+        Assert.False(ScenarioManager.SkippedOnce);
+    }
+
+    [Fact]
+    public void ListenersOfADestroyedObjectAreDroppedAndOneRegisteredTwiceIsCalledOnce()
+    {
+        GameRun run = Enter("LevelLoader");
+        LockCounter gone = new GameObject("Gone").AddComponent<LockCounter>();
+        LockCounter kept = new GameObject("Kept").AddComponent<LockCounter>();
+        ScenarioManager.RegisterLock(gone.OnScenarioLock);
+        ScenarioManager.RegisterLock(kept.OnScenarioLock);
+        ScenarioManager.RegisterLock(kept.OnScenarioLock);
+        Object.Destroy(gone.gameObject);
+        run.Frames(1);
+
+        ScenarioManager.SkipScenario();
+        Assert.Equal(0, gone.Count);
+        Assert.Equal(1, kept.Count);
+    }
+}
+
+public class LockCounter : MonoBehaviour
+{
+    public int Count;
+
+    public void OnScenarioLock(ScenarioManager.ScenarioUnlocked unlock)
+    {
+        Count++;
+    }
 }
