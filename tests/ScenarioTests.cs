@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Stands in for the level's update until the level loader lands: calls ScenarioManager.Update from
-/// FixedUpdate, as WorldmapGUI does.
+/// Runs the scenario on a level, as WorldmapGUI does on the world map: the level loader does not
+/// call ScenarioManager yet (see Level1).
 /// </summary>
 public class ScenarioUpdater : MonoBehaviour
 {
@@ -15,38 +15,46 @@ public class ScenarioUpdater : MonoBehaviour
     }
 }
 
+/// <summary>
+/// Scenario dialogs and the tutorial: level 1's scenario and the first world map's first visit.
+/// </summary>
 public class ScenarioTests
 {
     private readonly List<string> mReceived = new List<string>();
 
     /// <summary>
-    /// A scene entered from the menu through LoadLevelHelper (level 1, or a world map), holding
-    /// the camera, the scenario dialog and the tutorial hints, and a listener that notes what the
-    /// scenario sends.
+    /// Level 1 of a new profile, loaded as the game loads it, its scenario's dialog faded in. Until
+    /// the level loader resets and updates the scenario and the level scene's dialog holds the
+    /// prefab's text fade, the test does both.
     /// </summary>
-    private GameRun Enter(string scene)
+    private GameRun Level1()
     {
         GameRun run = FreshGame.MenuWithProfile();
-        if (scene == "LevelLoader")
-        {
-            LoadLevelHelper.LoadLevel(1);
-        }
-        else
-        {
-            LoadLevelHelper.LoadNonEpisodeLevel(scene);
-        }
-        run.Frames(3);
-        GameObject camera = new GameObject("AutoAdjustingCamera", typeof(Camera), typeof(AutoAdjustingCamera));
-        camera.transform.position = new Vector3(scene == "LevelLoader" ? 512f : 1012f, -384f, -1000f);
-        camera.camera.orthographic = true;
+        EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
+        ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
+        LoadLevelHelper.LoadLevel(1);
+        run.Frames(10);
+        Object.Destroy(GameObject.Find("ScenarioDisplay"));
+        run.Frames(1);
         EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
-        EngineHost.Spawn("TutorialAnimation");
         ScenarioManager.ResetScenario();
         ScenarioManager.RegisterLock(unlock => mReceived.Add("lock " + unlock.GetType().Name));
         ScenarioManager.RegisterBeginEvent(e => mReceived.Add("begin " + Describe(e)));
         ScenarioManager.RegisterEndEvent(e => mReceived.Add("end " + Describe(e)));
-        ScenarioManager.RegisterCommand(c => mReceived.Add("command " + ((ScenarioManager.ScenarioCommand.Simple)c).Action));
         new GameObject("ScenarioUpdater", typeof(ScenarioUpdater));
+        run.Frames(40);
+        return run;
+    }
+
+    /// <summary>
+    /// The first world map of a new profile whose first cinematic is played, entered with the main
+    /// menu's Play, its tutorial not yet seen.
+    /// </summary>
+    private static GameRun WorldMap()
+    {
+        GameRun run = FreshGame.MenuWithProfile();
+        ProgressManager.CurrentProgress.OnCinematicPlayed(1);
+        EngineHost.ClickText("Play");
         run.Frames(40);
         return run;
     }
@@ -58,68 +66,128 @@ public class ScenarioTests
 
     private static bool Shows(string text)
     {
-        return EngineHost.Screen().Any(l => l.Contains("\"" + text + "\"") || l.StartsWith(text + " "));
+        return EngineHost.Screen().Any(l => l.EndsWith("\"" + text + "\"") || l.StartsWith(text + " ("));
     }
 
-    private static void Next(GameRun run)
+    /// <summary>
+    /// A click on the level's ground or on the map, away from the pause area, then the next page's fade.
+    /// </summary>
+    private static void Continue(GameRun run)
     {
-        ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
+        EngineHost.Click(512, 300);
         run.Frames(40);
     }
 
-    [Fact]
-    public void Level1OpensWithItsDialogAndSkipEndsItAtOnce()
+    private static bool MenuControlled()
     {
-        GameRun run = Enter("LevelLoader");
+        return ((BottomMenuGUI)Object.FindObjectOfType(typeof(BottomMenuGUI))).IsMenuControlled();
+    }
+
+    [Fact]
+    public void Level1OpensWithItsDialogAClickContinuesOneOnThePauseAreaNotAndSkipEndsItAtOnce()
+    {
+        GameRun run = Level1();
         Assert.True(Shows("Welcome! This empty land is waiting for a city."));
         Assert.True(Shows("Tap to continue"));
         Assert.True(ScenarioManager.ScenarioDisplayed);
+
+        Continue(run);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
+        EngineHost.Click(200, 500);
+        run.Frames(40);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
 
         EngineHost.ClickText("Skip");
         run.Frames(2);
         Assert.False(ScenarioManager.ScenarioActivated);
         Assert.True(ScenarioManager.SkippedOnce);
-        Assert.False(Shows("Welcome! This empty land is waiting for a city."));
+        Assert.False(Shows("Gold pays for every building. Keep an eye on it up here."));
         Assert.False(Shows("Skip"));
-        Assert.Equal("lock Everything", mReceived.Last());
+        Assert.False(Shows("arrow_on_top_up_left"));
+        Assert.False(MenuControlled());
     }
 
     [Fact]
-    public void Level1StepsPointTheirTargetsAndThePlayGoesOnAfterTheLast()
+    public void TheWorldMapsTutorialLocksTheMapPointsAtLevelOneThenAtPlayAndIsSeenOnce()
     {
-        GameRun run = Enter("LevelLoader");
-        Next(run);
-        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
-        Next(run);
-        Next(run);
+        GameRun run = WorldMap();
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("ScenarioDisplay(Clone) (728, ") && l.EndsWith("\"This is the map of your journey.\""));
+        EngineHost.ClickText("Play");
+        run.Frames(40);
+        Assert.Equal("WorldMap_0", Application.loadedLevelName);
+        Assert.True(Shows("Each level waits on the map. Start with the first one."));
+        Assert.True(Shows("worldmap_level_selected"));
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("arrow_on_top_down (232, "));
+        Continue(run);
+        Assert.True(Shows("Press Play to begin."));
+        Assert.False(Shows("Skip"));
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("arrow_on_top_down (924, "));
+
+        Continue(run);
+        Assert.False(ScenarioManager.ScenarioActivated);
+        Assert.False(Shows("arrow_on_top_down"));
+        Assert.True(SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.WorldmapTutorialPlayed);
+        EngineHost.ClickText("Play");
+        run.Frames(200);
+        Assert.Equal("LevelLoader", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void Level1SendsItsStepsEventsAndLocksWaitsForItsTriggersAndTheLastTimeThenPlayGoesOn()
+    {
+        GameRun run = Level1();
+        Assert.True(MenuControlled());
+        Continue(run);
+        Assert.True(Shows("arrow_on_top_up_left"));
+        Continue(run);
+        Continue(run);
         Assert.True(Shows("Now it is up to you. Build from the menu below!"));
         Assert.True(Shows("arrow_down"));
 
-        Next(run);
+        Continue(run);
         Assert.False(Shows("arrow_down"));
         Assert.False(Shows("Now it is up to you. Build from the menu below!"));
         Assert.True(ScenarioManager.ScenarioActivated);
+        Assert.True(MenuControlled());
         run.Frames(30);
         Assert.False(ScenarioManager.ScenarioActivated);
         Assert.False(ScenarioManager.SkippedOnce);
+        Assert.False(MenuControlled());
         Assert.Equal(new[] {
             "lock None", "end -", "begin HUD arrow_down", "end HUD arrow_down", "begin HUD arrow_down", "end HUD arrow_down",
             "begin Misc arrow_down", "end Misc arrow_down", "end -", "lock Everything" }, mReceived);
     }
 
     [Fact]
+    public void ContinueScriptSendsTheClickOnTheNextFrameUnlessAnActionWasTriggeredInBetween()
+    {
+        GameRun run = WorldMap();
+        ContinueScript.ActionTrigerred = true;
+        Continue(run);
+        Assert.True(Shows("This is the map of your journey."));
+        Assert.False(ContinueScript.ActionTrigerred);
+
+        Continue(run);
+        Assert.True(Shows("Each level waits on the map. Start with the first one."));
+        EngineHost.Click(700, 500);
+        run.Frames(40);
+        Assert.True(Shows("Each level waits on the map. Start with the first one."));
+    }
+
+    [Fact]
     public void ATriggerCountsOnlyOnceTheDialogHasFadedInAndNotOnTheFrameItsPageBegan()
     {
-        GameRun run = Enter("LevelLoader");
+        GameRun run = Level1();
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         run.Frames(5);
         Assert.False(ScenarioManager.ScenarioCanContinue);
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         run.Frames(35);
         Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
-        Assert.True(ScenarioManager.ScenarioCanContinue);
+
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         ScenarioManager.Update();
+        Assert.True(Shows("These are the goals of this level. Meet them all to win."));
         Assert.True(ScenarioManager.ScenarioCanContinue);
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         run.Frames(40);
@@ -127,31 +195,12 @@ public class ScenarioTests
     }
 
     [Fact]
-    public void TheWorldMapsFirstVisitScenarioShowsShiftedSendsItsUnlocksAndCommandAndPlaysOnce()
-    {
-        GameRun run = Enter("WorldMap_0");
-        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("ScenarioDisplay(Clone) (230, ") && l.EndsWith("\"This is the map of your journey.\""));
-        Next(run);
-        Next(run);
-        Assert.True(Shows("Press Play to begin."));
-        Assert.False(Shows("Skip"));
-        Next(run);
-        Assert.False(ScenarioManager.ScenarioActivated);
-        Assert.Equal(new[] {
-            "lock None", "end -", "lock Level", "begin Level arrow_on_top_down", "command selectlastunlock", "end Level arrow_on_top_down",
-            "lock Other", "begin Misc arrow_on_top_down", "end Misc arrow_on_top_down", "lock Everything" }, mReceived);
-
-        ScenarioManager.ResetScenario();
-        Assert.False(ScenarioManager.ScenarioActivated);
-    }
-
-    [Fact]
     public void SkipEndsTheStepAndOpensEverythingOnlyWhileAScenarioRunsAndTheNextSceneForgetsIt()
     {
-        GameRun run = Enter("LevelLoader");
-        Next(run);
-        Next(run);
-        Next(run);
+        GameRun run = Level1();
+        Continue(run);
+        Continue(run);
+        Continue(run);
         Assert.True(Shows("arrow_down"));
         ScenarioManager.SkipScenario();
         run.Frames(2);
@@ -169,7 +218,7 @@ public class ScenarioTests
     [Fact]
     public void ListenersOfADestroyedObjectAreDroppedAndOneRegisteredTwiceIsCalledOnce()
     {
-        GameRun run = Enter("LevelLoader");
+        GameRun run = Level1();
         LockCounter gone = new GameObject("Gone").AddComponent<LockCounter>();
         LockCounter kept = new GameObject("Kept").AddComponent<LockCounter>();
         ScenarioManager.RegisterLock(gone.OnScenarioLock);
