@@ -18,9 +18,17 @@ public class ScenarioUpdater : MonoBehaviour
 /// <summary>
 /// Scenario dialogs and the tutorial: level 1's scenario and the first world map's first visit.
 /// </summary>
-public class ScenarioTests
+public class ScenarioTests : System.IDisposable
 {
     private readonly List<string> mReceived = new List<string>();
+
+    /// <summary>
+    /// ScenarioManager is static: a scenario left running would go on in the next test's level.
+    /// </summary>
+    public void Dispose()
+    {
+        ScenarioManager.SkipScenario();
+    }
 
     /// <summary>
     /// Level 1 of a new profile, loaded as the game loads it, its scenario's dialog faded in. Until
@@ -133,11 +141,17 @@ public class ScenarioTests
     }
 
     [Fact]
-    public void Level1SendsItsStepsEventsAndLocksWaitsForItsTriggersAndTheLastTimeThenPlayGoesOn()
+    public void Level1SendsItsStepsEventsAndLocksHidesItsHintsInPauseWaitsForItsTriggersAndTheLastTimeThenPlayGoesOn()
     {
         GameRun run = Level1();
         Assert.True(MenuControlled());
         Continue(run);
+        Assert.True(Shows("arrow_on_top_up_left"));
+        EngineHost.Key(KeyCode.Escape);
+        Assert.False(Shows("arrow_on_top_up_left"));
+        Continue(run);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
+        EngineHost.Key(KeyCode.Escape);
         Assert.True(Shows("arrow_on_top_up_left"));
         Continue(run);
         Continue(run);

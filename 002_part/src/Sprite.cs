@@ -196,11 +196,11 @@ public class Sprite
 
     /// <summary>
     /// Applies the sprite's state to its placeholder: drawn unless hidden or its sheet's
-    /// renderers are forced off, on the layer its sheet draws on.
+    /// renderers are forced off or its renderer is off, on the layer its sheet draws on.
     /// </summary>
     public void Transform()
     {
-        mRenderer.enabled = !hidden && !manager.forceDisabledrenderers;
+        mRenderer.enabled = !hidden && !manager.forceDisabledrenderers && manager.renderer.enabled;
         mGameObject.layer = manager.gameObject.layer;
     }
 }

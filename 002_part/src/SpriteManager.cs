@@ -3,8 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// A sprite sheet in the loaded scene, under Configs/SpriteSets: it makes the sprites of its
-/// sheet, plays their animations and applies their state every frame.
+/// sheet, plays their animations and applies their state every frame. While the sheet's own
+/// renderer is off (TutorialAnimation's pause), none of its sprites draws.
 /// </summary>
+[RequireComponent(typeof(MeshRenderer))]
 public class SpriteManager : MonoBehaviour
 {
     /// <summary>
