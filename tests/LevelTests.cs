@@ -14,7 +14,6 @@ public class LevelTests
     /// <summary>
     /// Until the scenario engine is merged, ScenarioManager throws on the paths these tests take.
     /// </summary>
-    const string NeedsScenario = "needs ScenarioManager (helper scenario)";
     const string NeedsRoutes = "needs RouteEngine (helper characters) for the level's waypoints";
 
     /// <summary>
@@ -305,7 +304,7 @@ public class LevelTests
         }
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void MeetingEveryObjectiveWinsTheLevelAndGoesBackToTheWorldMap()
     {
         GameRun run = PlayLevel(1);
@@ -321,10 +320,13 @@ public class LevelTests
         Assert.True(run.Printed("[Scene] MetaGoal_0 loaded"));
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void TheTimersLastSecondsSoundAndTimeRunningOutLosesTheGold()
     {
         GameRun run = PlayLevel(1);
+        // The sound waits while the scenario's dialog shows.
+        run.Frames(20);
+        Assert.True(EngineHost.ClickText("Skip"));
         run.Frames(30 * 160);
         Assert.True(TimerSound().isPlaying);
         run.Frames(30 * 21);
@@ -346,7 +348,7 @@ public class LevelTests
         return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Single(s => s.clip != null && s.clip.name == "60_temps_ecoule(loop)");
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void LevelCompletionKeepsTheBestTimeGoldOnceAndReportsTheChapterEnd()
     {
         PlayLevel(1);

@@ -4,18 +4,6 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Runs the scenario on a level, as WorldmapGUI does on the world map: the level loader does not
-/// call ScenarioManager yet (see Level1).
-/// </summary>
-public class ScenarioUpdater : MonoBehaviour
-{
-    private void FixedUpdate()
-    {
-        ScenarioManager.Update();
-    }
-}
-
-/// <summary>
 /// Scenario dialogs and the tutorial: level 1's scenario and the first world map's first visit.
 /// </summary>
 public class ScenarioTests : System.IDisposable
@@ -31,9 +19,7 @@ public class ScenarioTests : System.IDisposable
     }
 
     /// <summary>
-    /// Level 1 of a new profile, loaded as the game loads it, its scenario's dialog faded in. Until
-    /// the level loader resets and updates the scenario and the level scene's dialog holds the
-    /// prefab's text fade, the test does both.
+    /// Level 1 of a new profile, loaded as the game loads it, its scenario's dialog faded in.
     /// </summary>
     private GameRun Level1()
     {
@@ -41,16 +27,11 @@ public class ScenarioTests : System.IDisposable
         EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
         ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
         LoadLevelHelper.LoadLevel(1);
-        run.Frames(10);
-        Object.Destroy(GameObject.Find("ScenarioDisplay"));
         run.Frames(1);
-        EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
-        ScenarioManager.ResetScenario();
         ScenarioManager.RegisterLock(unlock => mReceived.Add("lock " + unlock.GetType().Name));
         ScenarioManager.RegisterBeginEvent(e => mReceived.Add("begin " + Describe(e)));
         ScenarioManager.RegisterEndEvent(e => mReceived.Add("end " + Describe(e)));
-        new GameObject("ScenarioUpdater", typeof(ScenarioUpdater));
-        run.Frames(40);
+        run.Frames(50);
         return run;
     }
 

@@ -7,7 +7,6 @@ public class WorldMapTests
 {
     /// <summary>WorldMapGUI calls ScenarioManager first of all, still a skeleton on this branch: null once the
     /// scenario helper's ScenarioManager is merged.</summary>
-    private const string NeedsScenarioManager = "needs ScenarioManager (helper scenario)";
 
     /// <summary>The world map of a new profile whose first cinematic is played, after setup (progress written
     /// through ProgressManager, as playing does), entered with the main menu's Play.</summary>
@@ -44,7 +43,7 @@ public class WorldMapTests
         MenuScreen.Click(MenuScreen.Line("LevelNumber", level.ToString()));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void TheMapShowsThePlayableLevelsAndCinematicsWithTheGoldTimeAndScrollsUnderTheFinger()
     {
         GameRun run = Map();
@@ -66,7 +65,7 @@ public class WorldMapTests
         Assert.Equal(new[] { "02'10", "--'--" }, new[] { Time(0), Time(1) });
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void ALevelClickedShowsItsTimesAndPlayLoadsItThroughTheLoadingScreen()
     {
         GameRun run = Map(() => Complete(1, 3, 200));
@@ -83,7 +82,7 @@ public class WorldMapTests
         Assert.Equal(2, LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad);
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void ACinematicClickedShowsTheCinematicPanelAndPlaysIt()
     {
         GameRun run = Map();
@@ -95,7 +94,7 @@ public class WorldMapTests
         Assert.True(run.Printed("Playing Cinematic"));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void BackLeavesForTheMainMenuInTheFreePartElseForTheEpisodes()
     {
         GameRun run = Map();
@@ -114,7 +113,7 @@ public class WorldMapTests
         Assert.True(MenuScreen.Shows("Title", "Episodes"));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void OnArrivingTheFlaggedRatingPromptAndTheReviewPromptAskAndSaveTheAnswers()
     {
         GameRun run = Map(() =>
@@ -133,7 +132,7 @@ public class WorldMapTests
         Assert.Equal(1, new SaveGameGlobals().HasRatedGame);
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void AfterAChaptersLastLevelTheMapAsksToPostItAndUpdatesTheChaptersLeaderboard()
     {
         GameRun run = Map();
@@ -153,7 +152,7 @@ public class WorldMapTests
         Assert.Null(GameObject.Find("ModalScreen"));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void FormatTimeShowsMinutesAndSecondsOrDashesAndABestTimeEqualToAGoldNotWonOneSecondSlower()
     {
         Map(() =>
@@ -179,7 +178,7 @@ public class WorldMapTests
         Assert.Equal("--'--", Time(1));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void TheLevelButtonsStopAtTheLastFreeLevelInTheFreePartAndAtTheEpisodesLastLevel()
     {
         GameRun run = Map();
@@ -197,7 +196,7 @@ public class WorldMapTests
         Assert.Null(GameObject.Find("LevelButton41"));
     }
 
-    [Fact(Skip = NeedsScenarioManager)]
+    [Fact]
     public void TheSecondMapReadsItsGoldTimesAfterTheFirstMapsForty()
     {
         GameRun run = Map();

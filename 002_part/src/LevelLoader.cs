@@ -9,8 +9,8 @@ using UnityEngine;
 /// level element, named after its TYPE (STARTINGRESOURCES, BACKGROUND, BUILDING, DECORS,
 /// DECORS_ANIM, WAYPOINT, CONNECTION, OBJECTIVE), with the element's keys; each is handed to
 /// LevelElementFactory as a table of its values' texts. It then bakes the background and starts the
-/// HUD. While the level plays, it runs the level timer, pauses on the back key, and when every
-/// objective is met records the level won (with gold if the time was not over) and leaves for the
+/// HUD and the level's scenario. While the level plays, it runs the level timer and the scenario,
+/// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves for the
 /// world map, or for the meta goal when gold was just won.
 /// </summary>
 public class LevelLoader : MonoBehaviour
@@ -63,6 +63,7 @@ public class LevelLoader : MonoBehaviour
         baker.OnDecorsLoaded(baker.mDecorNames);
 
         ((ResourceGUI)FindObjectOfType(typeof(ResourceGUI))).Init();
+        ScenarioManager.ResetScenario();
     }
 
     /// <summary>
@@ -95,6 +96,7 @@ public class LevelLoader : MonoBehaviour
             PauseManager.Instance().SetPause(!PauseManager.Instance().IsPauseActivated());
         }
         ResourceManager.Instance().UpdateTime(Time.deltaTime);
+        ScenarioManager.Update();
 
         List<Objective> objectives = ObjectiveManager.GetObjectives();
         if (!ObjectiveManager.LevelCompleted && objectives.Count > 0 && objectives.TrueForAll(objective => objective.IsCompleted()))

@@ -55,7 +55,7 @@ public static class Scenes
             Obj("BackgroundBaker", typeof(BackgroundBaker)).GetComponent<BackgroundBaker>().BackgroundGameObject = GameObject.Find("BackgroundLevel");
             Obj("BottomMenuGUI", typeof(BottomMenuGUI));
             Obj("ResourceGUI", typeof(ResourceGUI));
-            Obj("ScenarioDisplay", typeof(TextMesh), typeof(MeshRenderer), typeof(ScenarioDisplay));
+            EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
             Obj("TutorialAnimation", typeof(TutorialAnimation));
             Obj("BGMPlayer", typeof(BGMPlayer));
             // Last: once its BuildingsInfoLoader has read the buildings, it loads the level into the objects above.
