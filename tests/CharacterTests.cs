@@ -11,11 +11,6 @@ using Xunit;
 /// </summary>
 public class CharacterTests
 {
-    /// <summary>
-    /// Until the scenario engine is merged, ScenarioManager.RegisterLock throws as the thief sets out.
-    /// </summary>
-    const string NeedsScenario = "needs ScenarioManager (helper scenario)";
-
     const int Frame = 30;
 
     static GameRun PlayThiefLevel()
@@ -80,7 +75,7 @@ public class CharacterTests
         return RouteEngine.FindLocation(id).Position;
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void LeftAloneTheThiefStepsOutOfItsPalmWalksTheShortRoadStealsAndGoesBack()
     {
         GameRun run = PlayThiefLevel();
@@ -127,7 +122,7 @@ public class CharacterTests
         Assert.Equal("50", Gold());
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void TheThiefClickedAndShakenFiveTimesIsBeatenAndGivesUpTheGoldHeCarries()
     {
         GameRun run = PlayThiefLevel();
@@ -149,7 +144,7 @@ public class CharacterTests
         Assert.Equal("200", Gold());
     }
 
-    [Fact(Skip = NeedsScenario)]
+    [Fact]
     public void TheCatchRules()
     {
         GameRun run = PlayThiefLevel();
