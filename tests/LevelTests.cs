@@ -14,7 +14,6 @@ public class LevelTests
     /// <summary>
     /// Until the scenario engine is merged, ScenarioManager throws on the paths these tests take.
     /// </summary>
-    const string NeedsRoutes = "needs RouteEngine (helper characters) for the level's waypoints";
 
     /// <summary>
     /// A new profile's game of the first episode in the level, loaded as the game loads one.
@@ -75,7 +74,7 @@ public class LevelTests
         Assert.Contains(screen, l => l.StartsWith("BackgroundPC"));
     }
 
-    [Fact(Skip = NeedsRoutes)]
+    [Fact]
     public void LevelTwoShowsItsOwnBuildingsAndObjectives()
     {
         PlayLevel(2);
