@@ -88,6 +88,24 @@ public class ComponentTests
     }
 
     [Fact]
+    public void ScreenReadsBackARotatorsAngleAndTheTextureOfTheLanguage()
+    {
+        GameRun run = GameRun.Start();
+        SaveGameGlobals.Instance.Language = "French";
+        Placed<LocaleMaterial>(l =>
+        {
+            l.FrenchTexture = new Texture2D(8, 8) { name = "sign_fr" };
+            l.GetComponent<ObjectRotator>().zAxis = 90f;
+            l.transform.position = new Vector3(512f, -384f, 0f);
+        }, typeof(MeshRenderer), typeof(ObjectRotator));
+        run.Frames(30);
+        List<string> screen = EngineHost.Screen();
+        Assert.Contains("Template(Clone) (512, 384)", screen);
+        Assert.Contains("rotation Template(Clone) (0, 0, 90)", screen);
+        Assert.Contains("material Template(Clone) Default-Material (Instance) texture sign_fr", screen);
+    }
+
+    [Fact]
     public void AssetLoaderSearchesThePlatformFoldersInOrderAndCachesOnlyFoundAssets()
     {
         GameRun run = GameRun.Start();

@@ -255,10 +255,26 @@ namespace UnityEngine
             {
                 lines.Add("keyboard " + Quote(TouchScreenKeyboard.open.text));
             }
-            foreach (Shown s in Visible())
+            List<Shown> shown = Visible();
+            foreach (Shown s in shown)
             {
                 string line = s.obj.name + " (" + Num(s.screen.x) + ", " + Num(s.screen.y) + ")";
                 lines.Add(s.text == null ? line : line + " " + Quote(s.text));
+            }
+            // Then each shown object's rotation (in whole degrees, if not none) and its renderer's material and texture.
+            foreach (Shown s in shown)
+            {
+                Vector3 r = s.obj.transform.eulerAngles;
+                string angles = "(" + Num(r.x) + ", " + Num(r.y) + ", " + Num(r.z) + ")";
+                if (angles != "(0, 0, 0)")
+                {
+                    lines.Add("rotation " + s.obj.name + " " + angles);
+                }
+                Material m = s.obj.renderer == null ? null : s.obj.renderer.sharedMaterial;
+                if (m != null)
+                {
+                    lines.Add("material " + s.obj.name + " " + m.name + (string.IsNullOrEmpty(m.mainTexture?.name) ? "" : " texture " + m.mainTexture.name));
+                }
             }
             foreach (Camera c in Camera.allCameras)
             {
