@@ -92,17 +92,12 @@ public class ComponentTests
     {
         GameRun run = GameRun.Start();
         SaveGameGlobals.Instance.Language = "French";
-        Placed<LocaleMaterial>(l =>
-        {
-            l.FrenchTexture = new Texture2D(8, 8) { name = "sign_fr" };
-            l.GetComponent<ObjectRotator>().zAxis = 90f;
-            l.transform.position = new Vector3(512f, -384f, 0f);
-        }, typeof(MeshRenderer), typeof(ObjectRotator));
+        EngineHost.Spawn("Platform/Common/Prefabs/LocaleSign");
         run.Frames(30);
         List<string> screen = EngineHost.Screen();
-        Assert.Contains("Template(Clone) (512, 384)", screen);
-        Assert.Contains("rotation Template(Clone) (0, 0, 90)", screen);
-        Assert.Contains("material Template(Clone) Default-Material (Instance) texture sign_fr", screen);
+        Assert.Contains("LocaleSign(Clone) (512, 384)", screen);
+        Assert.Contains("rotation LocaleSign(Clone) (0, 0, 90)", screen);
+        Assert.Contains("material LocaleSign(Clone) Default-Material (Instance) texture sign_fr", screen);
     }
 
     [Fact]
