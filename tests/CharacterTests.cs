@@ -13,13 +13,22 @@ public class CharacterTests
 {
     const int Frame = 30;
 
-    static GameRun PlayThiefLevel()
+    /// <summary>Level 3 loaded as the game loads it, its scenario's first dialog faded in.</summary>
+    static GameRun LoadThiefLevel()
     {
         GameRun run = FreshGame.MenuWithProfile();
         EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
         ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
         LoadLevelHelper.LoadLevel(3);
-        run.Frames(10);
+        run.Frames(40);
+        return run;
+    }
+
+    /// <summary>Level 3 with its scenario skipped, as the player skips it.</summary>
+    static GameRun PlayThiefLevel()
+    {
+        GameRun run = LoadThiefLevel();
+        Assert.True(EngineHost.ClickText("Skip"));
         return run;
     }
 
@@ -120,6 +129,28 @@ public class CharacterTests
         Until<Character.CharacterStateInvisible>(run, 2 * Frame);
         Assert.Null(ThiefShown());
         Assert.Equal("50", Gold());
+    }
+
+    [Fact]
+    public void TheScenariosLockMakesTheThiefVanishAndAfterItsEndHeComesOutAgain()
+    {
+        // Level 3's scenario tells of the thief; 6 seconds in, as he walks, its second dialog locks
+        // (lock = None): he stops and vanishes in his tornado, and the gold he carried is left.
+        GameRun run = LoadThiefLevel();
+        Until<Character.CharacterStateRunning>(run);
+        Until<ThiefCharacter.CharacterStateThiefDisapear>(run);
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"Speak of him and he is gone! When he comes back, click him and shake him.\""));
+        Until<Character.CharacterStateInvisible>(run, 2 * Frame);
+        run.Frames(1);
+        Assert.Null(ThiefShown());
+        Assert.Equal("200", Gold());
+
+        // A click ends the scenario and unlocks; he steps out of his palm again.
+        EngineHost.Click(512, 300);
+        run.Frames(1);
+        Assert.False(ScenarioManager.ScenarioActivated);
+        Until<ThiefCharacter.CharacterStateStepOut>(run, 5 * Frame);
+        Assert.Equal(new Vector2(856, 304), ThiefShown());
     }
 
     [Fact]
