@@ -59,7 +59,7 @@ public class CharacterManager
     /// </summary>
     public void Update()
     {
-        foreach (Building building in Object.FindObjectsOfType(typeof(Building)))
+        foreach (Building building in BuildingManager.Instance().GetBuildings())
         {
             ThiefBuildingInfo info = building.GetBuildingInfo() as ThiefBuildingInfo;
             if (info == null)
@@ -73,9 +73,13 @@ public class CharacterManager
             }
             mThiefDelays[building] -= Time.deltaTime;
             Character thief = mThieves[building];
+            if (mThiefDelays[building] > 0f || !(thief.State is Character.CharacterStateInactive || thief.State is Character.CharacterStateInvisible))
+            {
+                continue;
+            }
             List<Building> targets = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false);
             targets.AddRange(BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Temple, false));
-            if (mThiefDelays[building] <= 0f && targets.Count > 0 && (thief.State is Character.CharacterStateInactive || thief.State is Character.CharacterStateInvisible))
+            if (targets.Count > 0)
             {
                 thief.Dispatch(new ThiefCharacter.CharacterAction_Thief_Steal(), building, targets[Random.Range(0, targets.Count)]);
                 mThiefDelays[building] = Random.Range(info.MinimumFrequencyInSeconds, info.MaximumFrequencyInSeconds);
