@@ -9,6 +9,12 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
+    /// <summary>The SDK test scenes that `scene` loads; the game's own scenes are reached by play from Splash.</summary>
+    static readonly string[] TestScenes = { "PushSystemTest", "TapjoyTest", "GameCenterTest", "MetricsTest", "WWWTest", "UrbanAirshipTest" };
+
+    /// <summary>The only objects `send` reaches: those a device's native side messages in the test scenes.</summary>
+    static readonly string[] NativeReceivers = { "PushSystem", "GCTestObject" };
+
     public static void Main(string[] args)
     {
         Scenes.Install();
@@ -79,9 +85,9 @@ public static class Program
             case "spawn":
                 return EngineHost.Spawn(rest) != null ? null : "no component or prefab \"" + rest + "\"";
             case "scene":
-                if (!EngineHost.SceneNames.Contains(rest))
+                if (!TestScenes.Contains(rest))
                 {
-                    return "no scene \"" + rest + "\"";
+                    return "scene loads only an SDK test scene, not \"" + rest + "\": the game's scenes are reached by play";
                 }
                 Application.LoadLevel(rest);
                 EngineHost.RunFrame();
@@ -90,6 +96,10 @@ public static class Program
                 if (words.Length < 2)
                 {
                     return "send needs an object and a method";
+                }
+                if (!NativeReceivers.Contains(words[0]))
+                {
+                    return "send reaches only " + string.Join(" and ", NativeReceivers) + ", not \"" + words[0] + "\"";
                 }
                 string text = rest.Substring(rest.IndexOf(words[1], words[0].Length, StringComparison.Ordinal) + words[1].Length).Trim();
                 return EngineHost.Send(words[0], words[1], text.Replace("\\n", "\n")) ? null : "no object \"" + words[0] + "\"";
