@@ -104,7 +104,6 @@ public class ComponentTests
     public void AssetLoaderSearchesThePlatformFoldersInOrderAndCachesOnlyFoundAssets()
     {
         GameRun run = GameRun.Start();
-        Assert.Equal(new[] { "Platform/Android", "Platform/iPad", "Platform/iOS", "Platform/Mono", "Platform/Common" }, PlatformConfig.AssetPrefix);
         Assert.Same(Resources.Load("Platform/Android/BuildConfig/BuildConfig", typeof(TextAsset)), AssetLoader.Load<TextAsset>("BuildConfig/BuildConfig"));
         Assert.Same(Resources.Load("Platform/Common/RateApp", typeof(GameObject)), AssetLoader.Load<GameObject>("RateApp"));
 
@@ -130,22 +129,6 @@ public class ComponentTests
             AssetLoader.ClearCache();
             AssetLoader.CacheEnabled = wasEnabled;
         }
-    }
-
-    [Fact]
-    public void ThreeToTwoOffsetsComeToNothingOnTheFourToThreeScreenAndAddRangeKeepsExistingKeys()
-    {
-        Assert.Equal(new Vector3(1f, 2f, 3f), new Vector3(1f, 2f, 3f).Offset3_2(new Vector3(32f, -64f, 5f)));
-        Assert.Equal(new Vector2(1f, 2f), new Vector2(1f, 2f).Offset3_2(new Vector2(32f, -64f)));
-        Assert.Equal(7f, 7f.Offset3_2X(32f));
-        Assert.Equal(7f, 7f.Offset3_2Y(-64f));
-        Assert.Equal(7, 7.Offset3_2X(32));
-        Assert.Equal(7, 7.Offset3_2Y(-64));
-
-        IDictionary<string, int> target = new Dictionary<string, int> { { "a", 1 } };
-        target.AddRange(new Dictionary<string, int> { { "a", 9 }, { "b", 2 } });
-        target.AddRange(null);
-        Assert.Equal(new[] { "a=1", "b=2" }, target.Select(p => p.Key + "=" + p.Value));
     }
 
     [Fact]

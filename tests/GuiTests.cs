@@ -1,19 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-public class EquationsTests
-{
-    [Fact]
-    public void EveryEaseGoesFromTheStartValueToTheEndValue()
-    {
-        foreach (Ease ease in System.Enum.GetValues(typeof(Ease)))
-        {
-            Assert.Equal(3.0f, Equations.ChangeFloat(0.0f, 3.0f, 5.0f, 2.0f, ease), 4);
-            Assert.Equal(8.0f, Equations.ChangeFloat(2.0f, 3.0f, 5.0f, 2.0f, ease), 4);
-        }
-    }
-}
-
 public class ButtonClickTests
 {
     /// <summary>

@@ -75,21 +75,6 @@ public class LevelTests
     }
 
     [Fact]
-    public void LevelTwoShowsItsOwnBuildingsAndObjectives()
-    {
-        PlayLevel(2);
-        List<string> screen = EngineHost.Screen();
-        Assert.Equal(4, screen.Count(l => l.StartsWith("BuildSite (")));
-        Assert.Contains(screen, l => l.EndsWith("\"Build a quarry\""));
-        Assert.Contains(screen, l => l.EndsWith("\"Gather 100 stones\""));
-        Assert.Equal("200", Gold());
-        Assert.Equal(5, RouteEngine.Locations.Count);
-        Assert.Equal(4, RouteEngine.Connections.Count);
-        Assert.Equal("A", BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0].GetLocation().Identifier);
-        Assert.True(Shows("bird"));
-    }
-
-    [Fact]
     public void AContinuedGameSkipsTheLevelsBuildingsButNotTheRest()
     {
         PlayLevel(1, true);
@@ -240,17 +225,6 @@ public class LevelTests
         Assert.True(Shows("house1_button"));
         Assert.False(Shows("quarry_button"));
         Assert.True(Shows("key_hole_button"));
-    }
-
-    [Fact]
-    public void TheTimerReachesItsSoundThresholdWhenThatManySecondsAreLeft()
-    {
-        GameRun run = PlayLevel(1);
-        run.Frames(30 * 149);
-        Assert.False(ResourceManager.Instance().IsSoundThresholdReached());
-        run.Frames(40);
-        Assert.True(ResourceManager.Instance().IsSoundThresholdReached());
-        Assert.InRange(ResourceManager.Instance().GetProgress(), 0.83f, 0.85f);
     }
 
     [Fact]

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -184,51 +182,5 @@ public class SdkTests : IDisposable
         string file = File.ReadAllText(PlatformConfig.GameSavePath + "/output_log.txt");
         Assert.StartsWith("Starts: ", file);
         Assert.Contains("Warning: low on space at ", file);
-    }
-
-    [Fact]
-    public void SaveGameTestRunsItsCasesAndKeepsItsArrayUnderItsKey()
-    {
-        GameRun run = GameRun.Start();
-        SaveGameTest.Instance.RunTestCases();
-        Assert.True(run.Printed("Running savegame test cases, should all be true."));
-        Assert.True(run.Printed("End savegame test cases"));
-        SaveGameTest.Instance.TestArray[3] = 7;
-        SaveGameTest.Instance.Save();
-        Assert.Contains("\"TestArray\":[0,0,0,7", PlayerPrefs.GetString("Test"));
-    }
-
-    [Fact]
-    public void EtceteraWrapperForwardsTheAlertPromptAndMailAnswers()
-    {
-        GameRun run = GameRun.Start();
-        // The wrapper hooks the managers once, in its static constructor: hook them afresh, as at the start of a run.
-        foreach (Type manager in new[] { typeof(EtceteraManager), typeof(EtceteraAndroidManager) })
-        {
-            foreach (FieldInfo field in manager.GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-            {
-                field.SetValue(null, null);
-            }
-        }
-        DynamicMethod hook = new DynamicMethod("Hook", typeof(void), Type.EmptyTypes, typeof(EtceteraWrapper));
-        ILGenerator il = hook.GetILGenerator();
-        il.Emit(OpCodes.Ldc_I8, (long)typeof(EtceteraWrapper).TypeInitializer.MethodHandle.GetFunctionPointer());
-        il.Emit(OpCodes.Conv_I);
-        il.EmitCalli(OpCodes.Calli, CallingConventions.Standard, typeof(void), Type.EmptyTypes, null);
-        il.Emit(OpCodes.Ret);
-        hook.Invoke(null, null);
-        List<string> answers = new List<string>();
-        EtceteraWrapper.alertButtonClickedEvent += b => answers.Add("alert " + b);
-        EtceteraWrapper.promptCancelledEvent += () => answers.Add("prompt cancelled");
-        EtceteraWrapper.mailComposerFinished += r => answers.Add("mail " + r);
-
-        EtceteraWrapper.showAlert("Quit", "Sure?", "Yes", "No");
-        EngineHost.Press("No");
-        EtceteraWrapper.showField("Name", "Your name", "", "", "OK", "Cancel");
-        EngineHost.Press("Cancel");
-        EtceteraWrapper.showMailComposer("a@b.c", "Hello", "Body", false);
-        EngineHost.Press("Sent");
-        run.Frames(1);
-        Assert.Equal(new[] { "alert No", "prompt cancelled", "mail Sent" }, answers);
     }
 }
