@@ -79,6 +79,7 @@ public class EpisodeTests : IDisposable
         EpisodeButtonAndroid button = StoreButton();
         Assert.Equal("Buy", State(button));
         EngineHost.ClickText("Buy it now");
+        run.Frames(1);
         Assert.True(run.Printed("IAB: purchaseProduct full_game (cancelled)"));
         Assert.Equal("Buy", State(button));
         Assert.Equal("\"DLCPurchased\":[0,0]", SavedDLCPurchased());
@@ -98,7 +99,7 @@ public class EpisodeTests : IDisposable
         // The free levels are done: Play opens the purchase screen with its demo button.
         SaveGameGlobals.Instance.CurrentProfile.Episodes[ProgressManager.DefaultEpisodeProductIdentifier].HighestLevelCompleted = 12;
         EngineHost.ClickText("Play");
-        run.Frames(3);
+        run.Frames(4);
         EngineHost.ClickText("Already purchased?");
         run.Frames(1);
         Assert.Equal("Nothing to restore", Assert.Single(EngineHost.Dialogs).Title);
@@ -108,7 +109,7 @@ public class EpisodeTests : IDisposable
         EngineHost.ClickText("Back");
         Assert.True(Shown("Main menu"));
         EngineHost.ClickText("Play");
-        run.Frames(3);
+        run.Frames(4);
         EngineHost.ClickText("Play demo");
         run.Frames(3);
         Assert.True(run.Printed("[Scene] EpisodeInit loaded"));

@@ -29,6 +29,17 @@ public class LevelTests
         return run;
     }
 
+    /// <summary>
+    /// Level 1 with its scenario skipped, as the player skips it: until then its menus are locked.
+    /// </summary>
+    static GameRun PlayLevelOne()
+    {
+        GameRun run = PlayLevel(1);
+        run.Frames(20);
+        Assert.True(EngineHost.ClickText("Skip"));
+        return run;
+    }
+
     static string Text(float x, float y)
     {
         string prefix = "(" + x + ", " + y + ") \"";
@@ -134,7 +145,7 @@ public class LevelTests
     [Fact]
     public void BuildingAHouseTakesItsCostShowsItsProgressAndEndsBuilt()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         EngineHost.Click(400, 432);
         run.Frames(2);
         Assert.True(Shows("icon_buildsite"));
@@ -168,7 +179,7 @@ public class LevelTests
     [Fact]
     public void AnActionIsRefusedWhileItsResourcesAreShortAndCancelGivesThemBack()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         BuildHouse(run, 400, 432);
         // The only worker builds the first house: the second site's house is refused.
         BuildHouse(run, 592, 432);
@@ -196,7 +207,7 @@ public class LevelTests
     [Fact]
     public void HiringCollectingAndDemolishingCostOrYieldTheirResources()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         EngineHost.Click(208, 464);
         run.Frames(2);
         EngineHost.ClickText("hire_worker_button");
@@ -228,7 +239,7 @@ public class LevelTests
     [Fact]
     public void MenuItemsAboveTheCurrentLevelShowTheKeyholeAndDoNothing()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         EngineHost.Click(400, 432);
         run.Frames(2);
         Assert.False(Shows("special_button"));
@@ -256,7 +267,7 @@ public class LevelTests
     [Fact]
     public void TheBackKeyPausesTheLevelAndTheMenuButtonLeavesForTheMenu()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         BuildHouse(run, 400, 432);
         Building site = BuildingManager.Instance().GetBuildings().First(b => b.GetCurrentState().Type == Building.BuildingState.InConstruction);
         float progress = site.GetProgress();
@@ -306,7 +317,7 @@ public class LevelTests
     [Fact]
     public void MeetingEveryObjectiveWinsTheLevelAndGoesBackToTheWorldMap()
     {
-        GameRun run = PlayLevel(1);
+        GameRun run = PlayLevelOne();
         WinLevelOne(run);
         Assert.True(ObjectiveManager.LevelCompleted);
         SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode;

@@ -153,7 +153,7 @@ public class MenuTests
         profile.GameStateLevelToLoad = 5;
 
         EngineHost.ClickText("Play");
-        EngineHost.RunFrame();
+        EngineHost.RunFrames(2);
         Assert.True(MenuScreen.Shows("CONTINUE_QUESTION", "Continue level 5 of\\nMy City?"));
         EngineHost.Key(KeyCode.Escape);
 

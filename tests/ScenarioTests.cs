@@ -82,7 +82,7 @@ public class ScenarioTests : System.IDisposable
 
         Continue(run);
         Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
-        EngineHost.Click(200, 500);
+        EngineHost.Click(300, 500);
         run.Frames(40);
         Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
 
@@ -94,6 +94,55 @@ public class ScenarioTests : System.IDisposable
         Assert.False(Shows("Skip"));
         Assert.False(Shows("arrow_on_top_up_left"));
         Assert.False(MenuControlled());
+    }
+
+    [Fact]
+    public void OneClickOnTapToContinueShowsOnlyTheNextStepAlsoBetweenStepsOfOneCharacter()
+    {
+        GameRun run = Level1();
+        EngineHost.ClickText("Tap to continue");
+        run.Frames(40);
+        Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
+        EngineHost.ClickText("Tap to continue");
+        run.Frames(40);
+        Assert.True(Shows("These are the goals of this level. Meet them all to win."));
+    }
+
+    [Fact]
+    public void WhileTheMenuIsLockedABuildSitesItemsDoNothingNoMenuClickContinuesTheDialogAndSkipOpensThem()
+    {
+        GameRun run = Level1();
+        EngineHost.ClickText("BuildSite");
+        EngineHost.ClickText("house_button");
+        EngineHost.ClickText("close_button");
+        run.Frames(40);
+        Assert.True(Shows("Welcome! This empty land is waiting for a city."));
+        Assert.True(Shows("house_button"));
+
+        EngineHost.ClickText("Skip");
+        EngineHost.ClickText("house_button");
+        Assert.True(Shows("house1_button"));
+    }
+
+    [Fact]
+    public void Level1UnlocksOnlyTheHouseItemAndPointsAtItInTheOpenBuildSiteMenu()
+    {
+        GameRun run = Level1();
+        for (int i = 0; i < 3; i++)
+        {
+            Continue(run);
+        }
+        Assert.True(Shows("Tap a building site to open its menu."));
+        EngineHost.ClickText("BuildSite");
+        Continue(run);
+        Assert.True(Shows("Tap the house to see the houses you can build."));
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("arrow_on_top_down (460, "));
+
+        EngineHost.ClickText("close_button");
+        EngineHost.ClickText("house_button");
+        run.Frames(40);
+        Assert.True(Shows("house1_button"));
+        Assert.True(Shows("Tap the house to see the houses you can build."));
     }
 
     [Fact]
@@ -134,8 +183,10 @@ public class ScenarioTests : System.IDisposable
         Assert.True(Shows("Gold pays for every building. Keep an eye on it up here."));
         EngineHost.Key(KeyCode.Escape);
         Assert.True(Shows("arrow_on_top_up_left"));
-        Continue(run);
-        Continue(run);
+        for (int i = 0; i < 4; i++)
+        {
+            Continue(run);
+        }
         Assert.True(Shows("Now it is up to you. Build from the menu below!"));
         Assert.True(Shows("arrow_down"));
 
@@ -149,8 +200,9 @@ public class ScenarioTests : System.IDisposable
         Assert.False(ScenarioManager.SkippedOnce);
         Assert.False(MenuControlled());
         Assert.Equal(new[] {
-            "lock None", "end -", "begin HUD arrow_down", "end HUD arrow_down", "begin HUD arrow_down", "end HUD arrow_down",
-            "begin Misc arrow_down", "end Misc arrow_down", "end -", "lock Everything" }, mReceived);
+            "lock None", "end -", "begin HUD arrow_down", "end HUD arrow_down", "begin HUD arrow_down", "end HUD arrow_down", "end -",
+            "lock Menu", "begin Button arrow_on_top_down", "end Button arrow_on_top_down",
+            "lock Menu", "begin Misc arrow_down", "end Misc arrow_down", "end -", "lock Everything" }, mReceived);
     }
 
     [Fact]
@@ -183,7 +235,7 @@ public class ScenarioTests : System.IDisposable
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         ScenarioManager.Update();
         Assert.True(Shows("These are the goals of this level. Meet them all to win."));
-        Assert.True(ScenarioManager.ScenarioCanContinue);
+        Assert.False(ScenarioManager.ScenarioCanContinue);
         ScenarioManager.SendTrigger(new ScenarioManager.ScenarioTrigger.NextButtonClicked());
         run.Frames(40);
         Assert.True(Shows("These are the goals of this level. Meet them all to win."));
@@ -193,9 +245,10 @@ public class ScenarioTests : System.IDisposable
     public void SkipEndsTheStepAndOpensEverythingOnlyWhileAScenarioRunsAndTheNextSceneForgetsIt()
     {
         GameRun run = Level1();
-        Continue(run);
-        Continue(run);
-        Continue(run);
+        for (int i = 0; i < 5; i++)
+        {
+            Continue(run);
+        }
         Assert.True(Shows("arrow_down"));
         ScenarioManager.SkipScenario();
         run.Frames(2);

@@ -156,6 +156,8 @@ public class Building : MonoBehaviour
         {
             return;
         }
+        ContinueScript.ClickingOnMenu = true;
+        ContinueScript.ActionTrigerred = ContinueScript.ContinueOnNextFrame;
         ((BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI))).SetCurrentMenu(this);
     }
 

@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The script of the building menus' buttons (the menus' SCRIPT in Configs/Menu): a click opens
 /// the button's submenu, or runs its action ("cancel", "close", else an action of the selected
-/// building). A button whose action cannot start now shows disabled.
+/// building). A button whose action cannot start now shows disabled. While a scenario controls the
+/// menu, a button it has not unlocked does nothing; a press on a button is no click on the
+/// scenario's dialog (see ContinueScript).
 /// </summary>
 public class BuildingMenuButton : MonoBehaviour
 {
@@ -20,11 +22,17 @@ public class BuildingMenuButton : MonoBehaviour
         return BuildingManager.Instance().GetBuildings().Find(building => building.GetUniqueID() == id);
     }
 
+    private void OnHitByRayCast()
+    {
+        ContinueScript.ClickingOnMenu = true;
+        ContinueScript.ActionTrigerred = ContinueScript.ContinueOnNextFrame;
+    }
+
     private void OnButtonClicked()
     {
         BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
         MenuItemInfo item = GetItem(menu);
-        if (PauseManager.Instance().IsPauseActivated() || item == null)
+        if (PauseManager.Instance().IsPauseActivated() || item == null || (menu.IsMenuControlled() && menu.IsMenuItemLocked(item.buttonUID)))
         {
             return;
         }

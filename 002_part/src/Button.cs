@@ -5,8 +5,8 @@ using UnityEngine;
 /// A push button (the GUI/Button prefab). Init builds its sprites, centred on the button's object,
 /// its label and a box collider of its sprite's size. A click that reaches it (OnHitByRayCast,
 /// from RayCasterManager) while it is enabled and visible shows the down sprite until the mouse
-/// button is released, raises OnButtonClicked and sends OnButtonClicked to the scripts on its
-/// object.
+/// button is released; the release raises OnButtonClicked and sends OnButtonClicked to the
+/// scripts on its object.
 /// </summary>
 public class Button : MonoBehaviour
 {
@@ -184,11 +184,6 @@ public class Button : MonoBehaviour
         }
         mPressed = true;
         Refresh();
-        if (OnButtonClicked != null)
-        {
-            OnButtonClicked(this);
-        }
-        gameObject.SendMessage("OnButtonClicked", SendMessageOptions.DontRequireReceiver);
     }
 
     private void Update()
@@ -197,6 +192,11 @@ public class Button : MonoBehaviour
         {
             mPressed = false;
             Refresh();
+            if (OnButtonClicked != null)
+            {
+                OnButtonClicked(this);
+            }
+            gameObject.SendMessage("OnButtonClicked", SendMessageOptions.DontRequireReceiver);
         }
     }
 

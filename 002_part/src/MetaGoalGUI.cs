@@ -635,6 +635,8 @@ public class MetaGoalGUI : MonoBehaviour
         public override void EnterState(MetaGoalGUI eh)
         {
             eh.continueButton.SetEnabled(true);
+            // The click leaves through this state, so the button's way back to the menu goes.
+            Destroy(eh.continueButton.GetComponent<MetaGoalBackButton>());
             // Unsubscribed in LeaveState so the handler does not outlive this state.
             eh.continueButton.OnButtonClicked += OnClicked;
             base.EnterState(eh);

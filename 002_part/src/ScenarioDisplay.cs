@@ -239,11 +239,11 @@ public class ScenarioDisplay : MonoBehaviour
 			         CreateTextLabelForButton(txt)
 			         );
 
-			// While a fade runs, the continue button stays hidden and Update shows it when the
-			// tween completes.
+			// A new page takes no click before Update sees its tween complete (the next frame at
+			// the earliest); while a fade runs, the continue button stays hidden until then.
+			mCanClickToContinue = false;
 			if (fadeOutMultipleElements || !displayClickToContinue || replaceTextOnly)
 			{
-				mCanClickToContinue = false;
 				btn.SetVisible(false);
 			}
 			
