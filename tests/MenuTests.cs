@@ -8,10 +8,10 @@ using Xunit;
 /// </summary>
 public static class MenuScreen
 {
-    /// <summary>Starts the game (in saveDir, when given) and plays the menu's intro, so that its first screen is up.</summary>
-    public static GameRun Start(string saveDir = null)
+    /// <summary>Starts the game (in saveDir, when given, on a machine set to lang) and plays the menu's intro, so that its first screen is up.</summary>
+    public static GameRun Start(string saveDir = null, string lang = "en_US.UTF-8")
     {
-        GameRun run = GameRun.Start("Menu", 600, saveDir);
+        GameRun run = GameRun.Start("Menu", 600, saveDir, lang);
         run.Frames(60);
         return run;
     }

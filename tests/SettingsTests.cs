@@ -27,7 +27,8 @@ public class SettingsTests
         EngineHost.ClickText("-");
         EngineHost.ClickText("-");
         Assert.True(MenuScreen.Shows("Label", "8"));
-        Assert.Equal(0.8f, GameObject.Find("chap4_instru").audio.volume, 4);
+        Assert.Contains("audio chap4_instru chap4_instru volume 0.8 loop", EngineHost.Screen());
+        Assert.Contains("audio Pausable Sound Owner 01_menu_click volume 1 one-shot", EngineHost.Screen());
         MenuScreen.Click(EngineHost.Screen().FindLast(line => line.EndsWith("\"-\"")));
         Assert.True(MenuScreen.Shows("Label", "9"));
         Assert.Equal(0.9f, AudioListener.volume, 4);
@@ -62,17 +63,21 @@ public class SettingsTests
     }
 
     [Fact]
-    public void TheSavedLanguageSetsTheMenuTexts()
+    public void AFirstStartTakesTheDevicesLanguageWhenSupportedElseEnglishAndTheSaveKeepsIt()
     {
-        GameRun run = MenuScreen.StartWithProfile("Ann");
-        SaveGameGlobals.Instance.Language = "French";
-        SaveGameGlobals.Instance.Save();
+        GameRun run = MenuScreen.Start(null, "fr_FR.UTF-8");
+        Assert.True(MenuScreen.Shows("ENTER_NAME_QUESTION", "Entrez votre nom"));
+        EngineHost.Type("Ann");
+        EngineHost.ClickText("OK");
 
-        MenuScreen.Start(run.SaveDir);
+        MenuScreen.Start(run.SaveDir, "de_DE.UTF-8");
         Assert.True(MenuScreen.Shows("Title", "Menu principal"));
-        Assert.True(MenuScreen.Shows("Label", "Jouer"));
         EngineHost.ClickText("Options");
         Assert.True(MenuScreen.Shows("MUSIC", "Musique"));
+
+        MenuScreen.Start(null, "ja_JP.UTF-8");
+        Assert.True(MenuScreen.Shows("ENTER_NAME_QUESTION", "Enter your name"));
+        Assert.Equal("English", SaveGameGlobals.Instance.Language);
     }
 
     [Fact]

@@ -13,7 +13,20 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isEditor { get { return false; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+
+        /// <summary>The language of the machine's setting (LANG, e.g. fr_FR.UTF-8), as a device reports its own; Unknown when none is set.</summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                string code = (Environment.GetEnvironmentVariable("LANG") ?? "").Split('_', '.', '@')[0];
+                int i = Array.IndexOf(LanguageCodes.Split(' '), code);
+                return i < 0 ? SystemLanguage.Unknown : (SystemLanguage)i;
+            }
+        }
+
+        /// <summary>The ISO 639-1 code of each SystemLanguage, in its order.</summary>
+        const string LanguageCodes = "af ar eu be bg ca zh cs da nl en et fo fi fr de el he - is id it ja ko lv lt no pl pt ro ru sh sk sl es sv th tr uk vi hu";
 
         /// <summary>The Assets folder beside Assembly-CSharp.csproj, found upward from the program's folder.</summary>
         public static string dataPath

@@ -281,6 +281,7 @@ namespace UnityEngine
                 Vector3 p = c.transform.position;
                 lines.Add("camera " + c.name + " (" + Num(p.x) + ", " + Num(p.y) + ", " + Num(p.z) + ") " + (c.orthographic ? "size " + Num(c.orthographicSize) : "fov " + Num(c.fieldOfView)));
             }
+            lines.AddRange(AudioSource.Playing());
             lines.AddRange(GUI.drawn);
             return lines;
         }

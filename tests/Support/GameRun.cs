@@ -10,8 +10,9 @@ using Xunit;
 
 /// <summary>
 /// A fresh start of the game for a test: resets the engine, points GAME_SAVE_DIR at a new temp folder (or at
-/// the folder of an earlier run), installs the player's scene table, loads Splash and runs frames until the
-/// wanted scene is loaded. Every printed line is kept in Lines.
+/// the folder of an earlier run), sets the machine's language (LANG, English unless given), installs the
+/// player's scene table, loads Splash and runs frames until the wanted scene is loaded. Every printed line is
+/// kept in Lines.
 /// </summary>
 public sealed class GameRun
 {
@@ -19,16 +20,17 @@ public sealed class GameRun
     public readonly string SaveDir;
 
     /// <summary>Starts the game and returns once untilScene is loaded; throws with the output if it is not within maxFrames.</summary>
-    public static GameRun Start(string untilScene = "Menu", int maxFrames = 600, string saveDir = null)
+    public static GameRun Start(string untilScene = "Menu", int maxFrames = 600, string saveDir = null, string lang = "en_US.UTF-8")
     {
-        return new GameRun(untilScene, maxFrames, saveDir);
+        return new GameRun(untilScene, maxFrames, saveDir, lang);
     }
 
-    GameRun(string untilScene, int maxFrames, string saveDir)
+    GameRun(string untilScene, int maxFrames, string saveDir, string lang)
     {
         SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(SaveDir);
         Environment.SetEnvironmentVariable("GAME_SAVE_DIR", SaveDir);
+        Environment.SetEnvironmentVariable("LANG", lang);
         EngineHost.Reset();
         EngineHost.Output = Lines.Add;
         Scenes.Install();
