@@ -77,6 +77,7 @@ public class MetaGoalTests : IDisposable
         Sprite hut = UnlockedSprite();
         Assert.Equal("Simple_Hut1", hut.Name);
         Assert.Equal(0f, hut.GetColor().a);
+        Assert.Null(Shown("Simple_Hut1"));
 
         run.Frames(20);
         GameObject unlock = GameObject.Find("MetaGoalUnlockAnimation");
@@ -97,6 +98,7 @@ public class MetaGoalTests : IDisposable
 
         run.Frames(20);
         Assert.InRange(hut.GetColor().a, 0.99f, 1f);
+        Assert.Contains("material Simple_Hut1 Default-Material (Instance) color 0 0 0 1", EngineHost.Screen());
         Assert.NotNull(Shown("worldmap_button_up"));
         run.Frames(150);
         Assert.Equal("MetaGoal_0", Application.loadedLevelName);

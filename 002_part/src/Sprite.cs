@@ -135,9 +135,13 @@ public class Sprite
         return mColor;
     }
 
+    /// <summary>
+    /// Tints the placeholder, alpha included: its renderer's material takes the colour.
+    /// </summary>
     public void SetColor(Color color)
     {
         mColor = color;
+        mRenderer.material.color = color;
     }
 
     /// <summary>

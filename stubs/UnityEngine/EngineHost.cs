@@ -273,7 +273,9 @@ namespace UnityEngine
                 Material m = s.obj.renderer == null ? null : s.obj.renderer.sharedMaterial;
                 if (m != null)
                 {
-                    lines.Add("material " + s.obj.name + " " + m.name + (string.IsNullOrEmpty(m.mainTexture?.name) ? "" : " texture " + m.mainTexture.name));
+                    Color c = m.color;
+                    string color = c.r == 1f && c.g == 1f && c.b == 1f && c.a == 1f ? "" : " color " + string.Join(" ", new[] { c.r, c.g, c.b, c.a }.Select(f => f.ToString("0.##", CultureInfo.InvariantCulture)));
+                    lines.Add("material " + s.obj.name + " " + m.name + (string.IsNullOrEmpty(m.mainTexture?.name) ? "" : " texture " + m.mainTexture.name) + color);
                 }
             }
             foreach (Camera c in Camera.allCameras)
@@ -347,12 +349,12 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                TextMesh mesh = go.GetComponent<TextMesh>();
-                // A text faded out to nothing (its material's alpha 0) shows nothing.
-                if (mesh != null && renderer.sharedMaterial != null && renderer.sharedMaterial.color.a <= 0f)
+                // A text or sprite faded out to nothing (its material's alpha 0 in 32-bit colour) shows nothing.
+                if (renderer.sharedMaterial != null && renderer.sharedMaterial.color.a * 255f < 0.5f)
                 {
                     continue;
                 }
+                TextMesh mesh = go.GetComponent<TextMesh>();
                 string text = mesh != null && !string.IsNullOrEmpty(mesh.text) ? mesh.text : null;
                 result.Add(new Shown { obj = go, screen = camera.WorldToScreenPoint(center), text = text });
             }
