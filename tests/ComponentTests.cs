@@ -101,6 +101,22 @@ public class ComponentTests
     }
 
     [Fact]
+    public void TheScenePrefabsAttachLayOutAndDressTheirObjectsOnTheMenusCamera()
+    {
+        GameRun run = GameRun.Start();
+        foreach (string prefab in new[] { "FollowCamera", "ScreenQuad", "PlatformWall", "OffsetSign" })
+        {
+            EngineHost.Spawn("Platform/Common/Prefabs/" + prefab);
+        }
+        run.Frames(1);
+        List<string> screen = EngineHost.Screen();
+        Assert.Contains("camera FollowCamera(Clone) (512, -384, -1000) size 384", screen);
+        Assert.Contains("ScreenQuad(Clone) (640, 480)", screen);
+        Assert.Contains("material PlatformWall(Clone) Stone", screen);
+        Assert.Contains("OffsetSign(Clone) (512, 384)", screen);
+    }
+
+    [Fact]
     public void AssetLoaderSearchesThePlatformFoldersInOrderAndCachesOnlyFoundAssets()
     {
         GameRun run = GameRun.Start();

@@ -11,6 +11,8 @@ namespace UnityEngine
     public sealed class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        /// <summary>Prefabs that name an object of the loaded scene: read again at each load, as each placement is the author's own.</summary>
+        static readonly HashSet<string> sceneBound = new HashSet<string>();
 
         internal static void Reset()
         {
@@ -33,7 +35,7 @@ namespace UnityEngine
             if (!loaded.TryGetValue(key, out Object asset))
             {
                 asset = Make(path, systemTypeInstance);
-                if (asset != null)
+                if (asset != null && !sceneBound.Contains(path))
                 {
                     loaded[key] = asset;
                 }
@@ -72,7 +74,7 @@ namespace UnityEngine
 
         /// <summary>
         /// A prefab file: one line a component type name, `.field = value` lines under a component (`.list[i].field` for
-        /// an element of an array), `@position`
+        /// an element of an array; an object field takes a Resources path, else the name of an object of the loaded scene), `@position`
         /// and `@scale` for the object's transform, `child Name` with the child's lines indented under it; `#` comments.
         /// </summary>
         static GameObject Prefab(string name, string[] lines, string path)
@@ -178,7 +180,18 @@ namespace UnityEngine
             if (type == typeof(Vector2) && f.Length == 2) return new Vector2(f[0], f[1]);
             if (type == typeof(Vector3) && f.Length == 3) return new Vector3(f[0], f[1], f[2]);
             if (type == typeof(Color) && f.Length == 4) return new Color(f[0], f[1], f[2], f[3]);
-            if (typeof(Object).IsAssignableFrom(type)) return Load(value, type);
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                Object asset = Load(value, type);
+                if (asset != null || (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)))
+                {
+                    return asset;
+                }
+                // Not under Resources: the scene author's reference to the loaded scene's object of that name.
+                sceneBound.Add(path);
+                GameObject found = GameObject.Find(value);
+                return type == typeof(GameObject) || found == null ? found : found.GetComponent(type);
+            }
             throw new FormatException(path + ".prefab: cannot read '" + value + "' as " + type.Name);
         }
     }
