@@ -45,6 +45,15 @@ public class LevelTests
     }
 
     /// <summary>
+    /// The screen x of the worker shown, or null.
+    /// </summary>
+    static float? WorkerX()
+    {
+        string line = EngineHost.Screen().FirstOrDefault(l => l.StartsWith("Worker ("));
+        return line == null ? null : float.Parse(line.Split('(', ',')[1]);
+    }
+
+    /// <summary>
     /// Clicks a build site (at screen x, y) and builds a house on it.
     /// </summary>
     static void BuildHouse(GameRun run, float x, float y)
@@ -125,7 +134,7 @@ public class LevelTests
         Assert.IsType<SanctuaryBuildingInfo>(BuildingsInfoLoader.GetBuildingInfo("Sanctuary"));
         Assert.Equal(5, ((SanctuaryBuildingInfo)BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.Sanctuary)).MaximumWorker);
         QuarryBuildingInfo quarry = Assert.IsType<QuarryBuildingInfo>(BuildingsInfoLoader.GetBuildingInfo("Quarry"));
-        Assert.Equal(30.0f, quarry.Trade_3_Elephant_Stone);
+        Assert.Equal(60.0f, quarry.Trade_3_Elephant_Stone);
         Assert.Equal(typeof(BuildingInfo), BuildingsInfoLoader.GetBuildingInfo("House1").GetType());
         Assert.Equal(BuildingTypeID.HousingLevel1, BuildingsInfoLoader.GetBuildingInfo("House1").buildingTypeID);
         Assert.Equal("BuildSite", BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite).buildingType);
@@ -148,6 +157,17 @@ public class LevelTests
         Assert.True(Shows("action_progress_bar"));
         Assert.True(Shows("cancel_button"));
         Building site = BuildingManager.Instance().GetBuildings().First(b => b.GetUniqueID() == ((BottomMenuGUI)Object.FindObjectOfType(typeof(BottomMenuGUI))).GetCurrentBuildingID());
+        // The site waits for its worker, who walks the road from the sanctuary (x 208) to it (x 400)
+        // in about 3 seconds; its bar's one segment fills as he comes in, and the building starts.
+        Assert.Equal(Building.BuildingState.WaitingForWorker, site.GetCurrentState().Type);
+        Assert.True(Shows("worker_split_empty"));
+        Assert.InRange(WorkerX().Value, 208, 220);
+        run.Frames(60);
+        Assert.InRange(WorkerX().Value, 310, 330);
+        Assert.Equal(0.0f, site.GetProgress());
+        run.Frames(40);
+        Assert.Null(WorkerX());
+        Assert.True(Shows("worker_split"));
         Assert.Equal(Building.BuildingState.InConstruction, site.GetCurrentState().Type);
         run.Frames(60);
         Assert.InRange(site.GetProgress(), 0.35f, 0.45f);
@@ -155,12 +175,17 @@ public class LevelTests
         Assert.True(Shows("House1"));
         Assert.True(Shows("icon_house1"));
         Assert.True(Shows("rent_progress_bar"));
-        Assert.Equal("1/1", Workers());
         Assert.True(run.Printed("reportAchievement BuildBuildings"));
+        // The worker walks back; he is free again in the sanctuary.
+        Assert.True(WorkerX() < 400);
+        Assert.Equal("0/1", Workers());
+        run.Frames(90);
+        Assert.Null(WorkerX());
+        Assert.Equal("1/1", Workers());
         // The second house meets the first objective: its checkmark and glow show.
         Assert.False(Shows("objective_completed"));
         BuildHouse(run, 592, 432);
-        run.Frames(160);
+        run.Frames(350);
         Assert.True(Shows("objective_completed"));
         Assert.True(Shows("objective_glow"));
     }
@@ -181,6 +206,9 @@ public class LevelTests
         EngineHost.ClickText("cancel_button");
         run.Frames(2);
         Assert.Equal("150", Gold());
+        // The worker on his way turns back, and is free again in the sanctuary.
+        Assert.Equal("0/1", Workers());
+        run.Frames(15);
         Assert.Equal("1/1", Workers());
         Assert.True(Shows("house_button"));
         // Hiring a worker costs 30 gold: refused with less.
@@ -208,7 +236,7 @@ public class LevelTests
         Assert.True(Shows("hire_worker_button"));
 
         BuildHouse(run, 400, 432);
-        run.Frames(150 + 300);
+        run.Frames(100 + 150 + 300);
         EngineHost.Click(400, 432);
         run.Frames(2);
         EngineHost.ClickText("collect_button");
@@ -258,6 +286,7 @@ public class LevelTests
     {
         GameRun run = PlayLevel(1);
         BuildHouse(run, 400, 432);
+        run.Frames(100);
         Building site = BuildingManager.Instance().GetBuildings().First(b => b.GetCurrentState().Type == Building.BuildingState.InConstruction);
         float progress = site.GetProgress();
         int elapsed = ResourceManager.Instance().GetElapsedSeconds();
@@ -282,14 +311,15 @@ public class LevelTests
     }
 
     /// <summary>
-    /// Plays level 1 to its end: two houses, then their taxes until 200 gold.
+    /// Plays level 1 to its end: two houses (each with the worker's walk there and back), then their
+    /// taxes until 200 gold.
     /// </summary>
     static void WinLevelOne(GameRun run)
     {
         BuildHouse(run, 400, 432);
-        run.Frames(160);
+        run.Frames(350);
         BuildHouse(run, 592, 432);
-        run.Frames(160);
+        run.Frames(350);
         for (int i = 0; i < 6 && !ObjectiveManager.LevelCompleted; i++)
         {
             run.Frames(150);

@@ -6,7 +6,10 @@ using UnityEngine;
 /// sprite named after its type, is selected by a click (the bottom menu then shows its menu, whose
 /// ID is its type ID), and runs the actions of its menu's buttons (BuildingMenuButton): building
 /// and upgrading into another type, hiring workers and priests, collecting what it yields,
-/// demolishing. Each action takes its time in a state whose progress the menu's bars show.
+/// demolishing, the sanctuary's spruce-up and the quarry's trades. An action that takes workers or
+/// priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the sanctuary;
+/// once all are in, it takes its time in a state whose progress the menu's bars show, and then
+/// sends them back.
 /// </summary>
 public class Building : MonoBehaviour
 {
@@ -22,6 +25,11 @@ public class Building : MonoBehaviour
     private BuildingInfo mOrigInfo;
     private BuildingInfo mPendingInfo;
     private Building.State mState = new Building.StateWaiting();
+
+    /// <summary>
+    /// The action under way ("verb[:arg]", as the menu's buttons give it), null when none.
+    /// </summary>
+    private string mAction;
     private Sprite mSprite;
     private float mRentTime;
     private int mTempleGold;
@@ -29,6 +37,7 @@ public class Building : MonoBehaviour
     private int mBusyPriests;
     private int mSpentGold;
     private int mSpentStone;
+    private int mEaterCharacters;
 
     public static Building CreateBuilding(string type, int posX, int posY)
     {
@@ -79,9 +88,13 @@ public class Building : MonoBehaviour
     public string GetIconName() { return mInfo.IconName; }
 
     /// <summary>
-    /// Every building of the level can be reached.
+    /// A road joins the building's waypoint to the sanctuary's.
     /// </summary>
-    public bool IsAccessible() { return true; }
+    public bool IsAccessible()
+    {
+        RouteEngine.Location location = GetLocation();
+        return location != null && RouteEngine.FindPath(Character.GetSanctuaryLocation(), location) != null;
+    }
 
     public Vector3 GetPosition()
     {
@@ -128,9 +141,21 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// The characters walking into the building: none come to the actions run here.
+    /// The workers and priests of the action under way that have come into the building.
     /// </summary>
-    public int GetEaterCharacterCount() { return 0; }
+    public int GetEaterCharacterCount() { return mEaterCharacters; }
+
+    /// <summary>
+    /// A worker or priest of the action has come in: once all are there, the action starts.
+    /// </summary>
+    public void OnCharacterArrived()
+    {
+        mEaterCharacters++;
+        if (mEaterCharacters == mBusyBuilders + mBusyPriests)
+        {
+            StartAction();
+        }
+    }
 
     public float GetProgress() { return mState.GetProgress(); }
     public float GetTradeProgress() { return mState.GetProgress(); }
@@ -167,19 +192,18 @@ public class Building : MonoBehaviour
         }
         else if (mState.Advance(Time.deltaTime))
         {
-            Building.State done = mState;
-            mState = new Building.StateWaiting();
-            done.Done();
+            FinishAction();
         }
     }
 
     /// <summary>
-    /// Whether the action of a menu button can start now: the building waits, the resources it
-    /// costs are there and, to collect, what it yields is ready.
+    /// Whether the action of a menu button can start now: the building waits and a road reaches
+    /// it, the resources it costs are there, the workers ride the camel or the elephant its
+    /// building needs and, to collect, what it yields is ready.
     /// </summary>
     public bool CanDoAction(string action)
     {
-        if (mState.Type != Building.BuildingState.Waiting)
+        if (mState.Type != Building.BuildingState.Waiting || !IsAccessible())
         {
             return false;
         }
@@ -191,19 +215,27 @@ public class Building : MonoBehaviour
             return false;
         }
         string[] words = action.Split(':');
+        BuildingInfo needs = words[0] == "build" || words[0] == "upgrade" ? BuildingsInfoLoader.GetBuildingInfo(words[1]) : mInfo;
+        CharacterType mount = CharacterManager.Instance().GetCurrentSpruceType();
+        if ((needs.NeedCamel && mount < CharacterType.CharacterType_Camel) || (needs.NeedElephant && mount < CharacterType.CharacterType_Elephant))
+        {
+            return false;
+        }
         switch (words[0])
         {
             case "collect": return GetRentProgress() >= 1.0f;
             case "hire_worker": return resources.GetBuilders() < ((SanctuaryBuildingInfo)mInfo).MaximumWorker;
             case "hire_priest": return resources.GetPriests() < ((SanctuaryBuildingInfo)mInfo).MaximumPriest;
+            case "spruce_up": return mount == GetMount(words[1]) - 1;
         }
         return true;
     }
 
     /// <summary>
     /// Starts the action of a menu button ("build:TYPE", "upgrade:TYPE", "hire_worker",
-    /// "hire_priest", "collect", "demolish"), paying its cost; false, and nothing done, when it
-    /// cannot start (CanDoAction).
+    /// "hire_priest", "collect", "demolish", "spruce_up:Camel" or "spruce_up:Elephant",
+    /// "trade:1" to "trade:3"), paying its cost and sending for its workers and priests; false,
+    /// and nothing done, when it cannot start (CanDoAction).
     /// </summary>
     public bool DoAction(string action)
     {
@@ -213,73 +245,146 @@ public class Building : MonoBehaviour
         }
         GetActionCost(action, out mSpentGold, out mSpentStone, out mBusyBuilders, out mBusyPriests);
         ResourceManager.Instance().Spend(mSpentGold, mSpentStone, mBusyBuilders, mBusyPriests);
-        string[] words = action.Split(':');
+        mAction = action;
+        if (mBusyBuilders + mBusyPriests == 0)
+        {
+            StartAction();
+        }
+        else
+        {
+            // No time runs out while they walk: OnCharacterArrived starts the action.
+            mState = new Building.State(mBusyBuilders > 0 ? Building.BuildingState.WaitingForWorker : Building.BuildingState.WaitingForPriest, float.PositiveInfinity);
+            CharacterManager.Instance().DispatchWorkers(this, mBusyBuilders, mBusyPriests);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// The action's timed state, once its workers and priests are in.
+    /// </summary>
+    private void StartAction()
+    {
+        string[] words = mAction.Split(':');
         SanctuaryBuildingInfo sanctuary = mInfo as SanctuaryBuildingInfo;
         switch (words[0])
         {
             case "build":
             case "upgrade":
                 mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(words[1]);
-                mState = new Building.State(words[0] == "build" ? Building.BuildingState.InConstruction : Building.BuildingState.Upgrading,
-                    mPendingInfo.TimeToBuildInSeconds, OnBuilt);
+                mState = new Building.State(words[0] == "build" ? Building.BuildingState.InConstruction : Building.BuildingState.Upgrading, mPendingInfo.TimeToBuildInSeconds);
                 break;
             case "hire_worker":
-                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HireWorkerTimeInSecond,
-                    delegate { EndAction(); ResourceManager.Instance().AddResources(0, 0, 0, 1, 0); });
+                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HireWorkerTimeInSecond);
                 break;
             case "hire_priest":
-                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HirePriestTimeInSecond,
-                    delegate { EndAction(); ResourceManager.Instance().AddResources(0, 0, 0, 0, 1); });
+                mState = new Building.State(Building.BuildingState.InTraining, sanctuary.HirePriestTimeInSecond);
                 break;
             case "collect":
-                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds, delegate
-                {
-                    EndAction();
-                    mRentTime = 0.0f;
-                    ResourceManager.Instance().AddResources(mInfo.CollectedGold, mInfo.CollectedStone, mInfo.JoyPerHouse, 0, 0);
-                });
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds);
                 break;
             case "demolish":
                 mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
-                mState = new Building.State(Building.BuildingState.Demolishing, mInfo.TimeToBuildInSeconds, delegate
-                {
-                    AchievementManager.Instance().EventOnBuildingDestroyed(this);
-                    OnBuilt();
-                });
+                mState = new Building.State(Building.BuildingState.Demolishing, mInfo.TimeToBuildInSeconds);
+                break;
+            case "spruce_up":
+                mState = new Building.State(Building.BuildingState.SpruceUpTransition,
+                    GetMount(words[1]) == CharacterType.CharacterType_Camel ? sanctuary.TimeToSpruceToCamel : sanctuary.TimeToSpruceToElephant);
+                break;
+            case "trade":
+                int gold, stone, workers;
+                float time;
+                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out stone, out workers, out time);
+                mState = new Building.State(Building.BuildingState.ExtractingRessource_Level1 + int.Parse(words[1]) - 1, time);
                 break;
         }
-        return true;
+    }
+
+    /// <summary>
+    /// The action's time is over: its workers and priests go back and it gives what it yields.
+    /// </summary>
+    private void FinishAction()
+    {
+        string[] words = mAction.Split(':');
+        EndAction();
+        switch (words[0])
+        {
+            case "build":
+            case "upgrade":
+                OnBuilt();
+                break;
+            case "hire_worker":
+                ResourceManager.Instance().AddResources(0, 0, 0, 1, 0);
+                break;
+            case "hire_priest":
+                ResourceManager.Instance().AddResources(0, 0, 0, 0, 1);
+                break;
+            case "collect":
+                mRentTime = 0.0f;
+                ResourceManager.Instance().AddResources(mInfo.CollectedGold, mInfo.CollectedStone, mInfo.JoyPerHouse, 0, 0);
+                break;
+            case "demolish":
+                AchievementManager.Instance().EventOnBuildingDestroyed(this);
+                OnBuilt();
+                break;
+            case "spruce_up":
+                CharacterManager.Instance().SpruceUp(GetMount(words[1]));
+                AchievementManager.Instance().EventUpgradeToCamelOrElephant();
+                break;
+            case "trade":
+                int gold, stone, workers;
+                float time;
+                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out stone, out workers, out time);
+                ResourceManager.Instance().AddResources(0, stone, 0, 0, 0);
+                break;
+        }
     }
 
     /// <summary>
     /// Gold, stones, builders and priests an action takes: a building's costs for building into
-    /// it, the sanctuary's hiring cost, nothing for the others.
+    /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, nothing for the
+    /// others.
     /// </summary>
     private void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
     {
         gold = stone = builders = priests = 0;
         string[] words = action.Split(':');
-        if (words[0] == "build" || words[0] == "upgrade")
+        switch (words[0])
         {
-            BuildingInfo target = BuildingsInfoLoader.GetBuildingInfo(words[1]);
-            gold = target.GoldCost;
-            stone = target.StoneCost;
-            builders = target.WorkersCost;
-            priests = target.PriestCost;
+            case "build":
+            case "upgrade":
+                BuildingInfo target = BuildingsInfoLoader.GetBuildingInfo(words[1]);
+                gold = target.GoldCost;
+                stone = target.StoneCost;
+                builders = target.WorkersCost;
+                priests = target.PriestCost;
+                break;
+            case "hire_worker":
+                gold = ((SanctuaryBuildingInfo)mInfo).HireWorkerCost;
+                break;
+            case "hire_priest":
+                gold = ((SanctuaryBuildingInfo)mInfo).HirePriestCost;
+                break;
+            case "spruce_up":
+                gold = GetMount(words[1]) == CharacterType.CharacterType_Camel ? ((SanctuaryBuildingInfo)mInfo).CamelCost : ((SanctuaryBuildingInfo)mInfo).ElephantCost;
+                break;
+            case "trade":
+                int yield;
+                float time;
+                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out yield, out builders, out time);
+                break;
         }
-        else if (words[0] == "hire_worker")
-        {
-            gold = ((SanctuaryBuildingInfo)mInfo).HireWorkerCost;
-        }
-        else if (words[0] == "hire_priest")
-        {
-            gold = ((SanctuaryBuildingInfo)mInfo).HirePriestCost;
-        }
+    }
+
+    /// <summary>
+    /// The mount a spruce-up action names: "Camel" or "Elephant".
+    /// </summary>
+    private static CharacterType GetMount(string name)
+    {
+        return (CharacterType)Enum.Parse(typeof(CharacterType), "CharacterType_" + name);
     }
 
     private void OnBuilt()
     {
-        EndAction();
         SetBuildingInfo(mPendingInfo);
         mPendingInfo = null;
         mRentTime = 0.0f;
@@ -291,12 +396,15 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// The builders and priests of the action are free again.
+    /// The building waits again: the workers and priests of the action walk back to the
+    /// sanctuary, where they are free again.
     /// </summary>
     private void EndAction()
     {
-        ResourceManager.Instance().ReleaseWorkers(mBusyBuilders, mBusyPriests);
-        mBusyBuilders = mBusyPriests = mSpentGold = mSpentStone = 0;
+        CharacterManager.Instance().RecallWorkers(this);
+        mAction = null;
+        mState = new Building.StateWaiting();
+        mBusyBuilders = mBusyPriests = mSpentGold = mSpentStone = mEaterCharacters = 0;
     }
 
     /// <summary>
@@ -309,9 +417,8 @@ public class Building : MonoBehaviour
             return;
         }
         ResourceManager.Instance().AddResources(mSpentGold, mSpentStone, 0, 0, 0);
-        EndAction();
         mPendingInfo = null;
-        mState = new Building.StateWaiting();
+        EndAction();
     }
 
     public enum BuildingState
@@ -320,20 +427,19 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// What the building is doing: an action of some seconds, ended by its Done.
+    /// What the building is doing: an action of some seconds (its type and time, so that it can
+    /// be kept as plain values); the building's action says what it does at the end.
     /// </summary>
     public class State
     {
         public Building.BuildingState Type { get; private set; }
-        public readonly Action Done;
         private readonly float mDuration;
         private float mElapsed;
 
-        public State(Building.BuildingState type, float duration, Action done)
+        public State(Building.BuildingState type, float duration)
         {
             Type = type;
             mDuration = duration;
-            Done = done;
         }
 
         /// <summary>
@@ -353,7 +459,7 @@ public class Building : MonoBehaviour
 
     public class StateWaiting : Building.State
     {
-        public StateWaiting() : base(Building.BuildingState.Waiting, 0.0f, null)
+        public StateWaiting() : base(Building.BuildingState.Waiting, 0.0f)
         {
         }
     }

@@ -3,8 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The level's characters (each a GameObject of its own, which updates itself every frame): every
-/// frame it sends out the thieves of the thief buildings, making a thief for each; it answers where
-/// the characters are. A new level starts a new manager.
+/// frame it sends out the thieves of the thief buildings, making a thief for each; it sends the
+/// sanctuary's workers and priests to the buildings whose actions need them, making more as they
+/// are all out, and calls them back; it keeps the workers' spruce-up and answers where the
+/// characters are. A new level starts a new manager.
 /// </summary>
 public class CharacterManager
 {
@@ -20,7 +22,7 @@ public class CharacterManager
     private GameObject mUpdater;
 
     /// <summary>
-    /// The workers' look; nothing spruces them up yet.
+    /// The workers' mount: the sanctuary's spruce-up makes them camels, then elephants.
     /// </summary>
     private CharacterType mCurrentSpruceType = CharacterType.CharacterType_Worker;
 
@@ -54,8 +56,8 @@ public class CharacterManager
 
     /// <summary>
     /// Each thief building sends its thief to a sanctuary or a temple chosen at random, a random
-    /// time between its minimum and maximum frequency after the level starts or the thief last
-    /// went out, once the thief is back.
+    /// time between its minimum and maximum frequency after the level starts or the thief is
+    /// back from his last outing.
     /// </summary>
     public void Update()
     {
@@ -71,9 +73,13 @@ public class CharacterManager
                 mThieves[building] = CreateThief();
                 mThiefDelays[building] = Random.Range(info.MinimumFrequencyInSeconds, info.MaximumFrequencyInSeconds);
             }
-            mThiefDelays[building] -= Time.deltaTime;
             Character thief = mThieves[building];
-            if (mThiefDelays[building] > 0f || !(thief.State is Character.CharacterStateInactive || thief.State is Character.CharacterStateInvisible))
+            if (!(thief.State is Character.CharacterStateInactive || thief.State is Character.CharacterStateInvisible))
+            {
+                continue;
+            }
+            mThiefDelays[building] -= Time.deltaTime;
+            if (mThiefDelays[building] > 0f)
             {
                 continue;
             }
@@ -95,9 +101,51 @@ public class CharacterManager
         return thief;
     }
 
+    /// <summary>
+    /// Sends workers and priests from the sanctuary to the building, free ones first.
+    /// </summary>
+    public void DispatchWorkers(Building building, int workers, int priests)
+    {
+        Building sanctuary = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0];
+        for (int i = 0; i < workers + priests; i++)
+        {
+            bool priest = i >= workers;
+            WorkerCharacter worker = (WorkerCharacter)mCharacters.Find(character => character is WorkerCharacter
+                && ((WorkerCharacter)character).IsPriest == priest && character.State is Character.CharacterStateInactive);
+            if (worker == null)
+            {
+                worker = new GameObject(priest ? "Priest" : "Worker").AddComponent<WorkerCharacter>();
+                worker.IsPriest = priest;
+                worker.Init(mCharacters.Count);
+                mCharacters.Add(worker);
+            }
+            worker.Dispatch(new WorkerCharacter.CharacterAction_Work(), sanctuary, building);
+        }
+    }
+
+    /// <summary>
+    /// The building's action is over or cancelled: its workers and priests go back.
+    /// </summary>
+    public void RecallWorkers(Building building)
+    {
+        foreach (Character character in mCharacters)
+        {
+            WorkerCharacter worker = character as WorkerCharacter;
+            if (worker != null)
+            {
+                worker.Recall(building);
+            }
+        }
+    }
+
     public CharacterType GetCurrentSpruceType()
     {
         return mCurrentSpruceType;
+    }
+
+    public void SpruceUp(CharacterType mount)
+    {
+        mCurrentSpruceType = mount;
     }
 
     /// <summary>
