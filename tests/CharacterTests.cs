@@ -7,21 +7,54 @@ using Xunit;
 /// <summary>
 /// Characters in a level: level 3's thief, who hides in the palm (ThiefPalm, every 5 seconds, tree
 /// skin, steals at most 100 gold in 3 seconds, carries 50, caught for at most 10 seconds) and
-/// comes to the sanctuary by the road through M (the one through N is longer).
+/// comes to the sanctuary by the road through M (the one through N is longer); the workers who walk
+/// from the sanctuary (level 2's A) by the road through B and C to the quarry's site E.
 /// </summary>
 public class CharacterTests
 {
     const int Frame = 30;
 
-    /// <summary>Level 3 loaded as the game loads it, its scenario's first dialog faded in.</summary>
-    static GameRun LoadThiefLevel()
+    /// <summary>A level loaded as the game loads it (level 3's scenario's first dialog faded in).</summary>
+    static GameRun LoadLevel(int level)
     {
         GameRun run = FreshGame.MenuWithProfile();
         EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
         ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
-        LoadLevelHelper.LoadLevel(3);
+        LoadLevelHelper.LoadLevel(level);
         run.Frames(40);
         return run;
+    }
+
+    static GameRun LoadThiefLevel()
+    {
+        return LoadLevel(3);
+    }
+
+    /// <summary>Clicks a building at screen x, y, then each of the buttons.</summary>
+    static void Order(GameRun run, float x, float y, params string[] buttons)
+    {
+        EngineHost.Click(x, y);
+        run.Frames(2);
+        foreach (string button in buttons)
+        {
+            Assert.True(EngineHost.ClickText(button), button);
+            run.Frames(2);
+        }
+    }
+
+    static List<WorkerCharacter> Workers()
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(WorkerCharacter)).Cast<WorkerCharacter>().ToList();
+    }
+
+    static string Hud(float x)
+    {
+        return EngineHost.Screen().First(l => l.StartsWith("TextLithosBlack(Clone) (" + x + ", 758) \"")).Split('"')[1];
+    }
+
+    static Building Quarry()
+    {
+        return BuildingManager.Instance().GetBuildings().Single(b => b.GetBuildingInfo().buildingType == "Quarry" || b.GetPendingBuildingInfo() != null);
     }
 
     /// <summary>Level 3 with its scenario skipped, as the player skips it.</summary>
@@ -129,6 +162,135 @@ public class CharacterTests
         Until<Character.CharacterStateInvisible>(run, 2 * Frame);
         Assert.Null(ThiefShown());
         Assert.Equal("50", Gold());
+
+        // His next outing is 5 seconds after his return.
+        Assert.InRange(Until<ThiefCharacter.CharacterStateStepOut>(run), 5 * Frame - 2, 5 * Frame + 1);
+    }
+
+    [Fact]
+    public void TheThiefWhistlesWhenHeMeetsAWorkerOnTheRoad()
+    {
+        // A house ordered on W, off M, as the thief walks to M: the worker walks S, M, W. Near him
+        // the thief stops to whistle (his idle) for 2 seconds, then walks on.
+        GameRun run = PlayThiefLevel();
+        Until<Character.CharacterStateRunning>(run);
+        Order(run, 400, 272, "house_button", "house1_button");
+        Until<ThiefCharacter.CharacterStateThiefIdle>(run, 10 * Frame);
+        Assert.True((Thief().CenterPosition - Workers().Single().CenterPosition).sqrMagnitude < 10000);
+        Until<Character.CharacterStateRunning>(run, 2 * Frame + 2);
+    }
+
+    [Fact]
+    public void ABuildingThatNoRoadReachesShowsSoAndDoesNothing()
+    {
+        GameRun run = PlayThiefLevel();
+        Order(run, 656, 592);
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"No road leads here from the sanctuary.\""));
+        Assert.False(EngineHost.ClickText("house_button"));
+        Building site = BuildingManager.Instance().GetBuildings().Single(b => b.GetLocation() == null);
+        Assert.False(site.IsAccessible());
+        Assert.False(site.DoAction("build:House1"));
+        Order(run, 400, 272, "house_button");
+        Assert.True(EngineHost.ClickText("house1_button"));
+    }
+
+    [Fact]
+    public void AWorkerWalksTheRoadToTheSiteAndTheQuarrysTradesSendTheirWorkersAndYieldStones()
+    {
+        // The quarry's worker walks A, B, C, E (the road, not straight across), his feet on it.
+        GameRun run = LoadLevel(2);
+        Order(run, 464, 304, "house_button", "quarry_button");
+        Vector2 feet = new Vector2(0, 24);
+        List<Vector2> walk = new List<Vector2>();
+        while (Workers().Single().State is Character.CharacterStateRunning)
+        {
+            walk.Add(Workers().Single().CenterPosition + feet);
+            run.Frames(1);
+        }
+        Assert.InRange(walk[0].x, Waypoint("A").x, Waypoint("A").x + 8);
+        float length = (Waypoint("B") - walk[0]).magnitude + (Waypoint("C") - Waypoint("B")).magnitude + (Waypoint("E") - Waypoint("C")).magnitude;
+        Assert.InRange(walk.Count, length * Frame / 60 - 2, length * Frame / 60 + 2);
+        Assert.Contains(walk, p => p == Waypoint("B"));
+        Assert.Contains(walk, p => p == Waypoint("C"));
+        run.Frames(15 * Frame);
+
+        // Trade 3 takes 30 gold and two workers: refused with one, then a second one hired.
+        Order(run, 464, 304);
+        Assert.True(EngineHost.ClickText("trade3_button_disable"));
+        Assert.Equal("140", Hud(50));
+        Order(run, 176, 464, "hire_worker_button");
+        run.Frames(4 * Frame);
+        Order(run, 464, 304, "trade3_button");
+        Assert.Equal("80", Hud(50));
+        Assert.Equal("0/2", Hud(318));
+        Assert.Equal(Building.BuildingState.WaitingForWorker, Quarry().GetCurrentState().Type);
+        Assert.Equal(2, Workers().Count(w => w.State is Character.CharacterStateRunning));
+        Assert.Equal(0, Quarry().GetEaterCharacterCount());
+
+        // Both in, the quarry extracts for 12 seconds; its 30 stones, then the workers go back.
+        run.Frames(walk.Count + 2);
+        Assert.Equal(2, Quarry().GetEaterCharacterCount());
+        Assert.Equal(Building.BuildingState.ExtractingRessource_Level3, Quarry().GetCurrentState().Type);
+        Assert.Equal("0", Hud(177));
+        run.Frames(12 * Frame);
+        Assert.Equal("30", Hud(177));
+        Assert.Equal(0, Quarry().GetEaterCharacterCount());
+        Assert.Equal(2, Workers().Count(w => w.State is Character.CharacterStateRunning_Backhome));
+        run.Frames(walk.Count + 2);
+        Assert.Equal("2/2", Hud(318));
+    }
+
+    [Fact]
+    public void TheSanctuarySprucesTheWorkersUpToCamelsAndTheQuarryRunsItsCamelTrade()
+    {
+        // Camels cost 100 gold and 5 seconds, during which the sanctuary shows no menu; elephants
+        // wait for level 3.
+        GameRun run = LoadLevel(2);
+        Order(run, 176, 464);
+        Assert.True(EngineHost.ClickText("key_hole_button"));
+        Order(run, 176, 464, "camel_button");
+        Assert.Equal("100", Hud(50));
+        Building sanctuary = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0];
+        Assert.Equal(Building.BuildingState.SpruceUpTransition, sanctuary.GetCurrentState().Type);
+        Assert.DoesNotContain(EngineHost.Screen(), l => l.StartsWith("hire_worker_button"));
+        run.Frames(5 * Frame);
+        Assert.Equal(CharacterType.CharacterType_Camel, CharacterManager.Instance().GetCurrentSpruceType());
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("camel_resource_icon (284, 748)"));
+        Assert.True(run.Printed("reportAchievement MountUpgradesDone"));
+
+        // The quarry's camel trade 1: 10 gold for 15 stones in 3 seconds, the worker on his camel.
+        Order(run, 464, 304, "house_button", "quarry_button");
+        run.Frames(24 * Frame);
+        Order(run, 464, 304, "trade1_button");
+        Assert.Equal("30", Hud(50));
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("WorkerCamel ("));
+        run.Frames(262 + 3 * Frame + 2);
+        Assert.Equal("15", Hud(177));
+    }
+
+    [Fact]
+    public void TheSpruceUpGoesToCamelsThenElephantsAtTheirCostsAndABuildingWaitsForItsMount()
+    {
+        // The large house's stones come by camel.
+        LoadLevel(41);
+        Building sanctuary = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0];
+        Building site = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false)[0];
+        ResourceManager.Instance().AddResources(0, 20, 0, 0, 0);
+        Assert.True(site.CanDoAction("build:House1"));
+        Assert.False(site.CanDoAction("build:House1_1"));
+        Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
+        Assert.True(sanctuary.DoAction("spruce_up:Camel"));
+        Assert.Equal(100, ResourceManager.Instance().GetGold());
+        EngineHost.RunFrames(5 * Frame + 1);
+        Assert.True(site.CanDoAction("build:House1_1"));
+        Assert.False(sanctuary.CanDoAction("spruce_up:Camel"));
+        Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
+        ResourceManager.Instance().AddResources(100, 0, 0, 0, 0);
+        Assert.True(sanctuary.DoAction("spruce_up:Elephant"));
+        Assert.Equal(0, ResourceManager.Instance().GetGold());
+        EngineHost.RunFrames(8 * Frame + 1);
+        Assert.Equal(CharacterType.CharacterType_Elephant, CharacterManager.Instance().GetCurrentSpruceType());
+        Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
     }
 
     [Fact]

@@ -30,6 +30,12 @@ public class Building : MonoBehaviour
     /// The action under way ("verb[:arg]", as the menu's buttons give it), null when none.
     /// </summary>
     private string mAction;
+
+    /// <summary>
+    /// The workers' mount when the action was ordered: a trade runs as it was paid for.
+    /// </summary>
+    private CharacterType mActionMount;
+
     private Sprite mSprite;
     private float mRentTime;
     private int mTempleGold;
@@ -246,6 +252,7 @@ public class Building : MonoBehaviour
         GetActionCost(action, out mSpentGold, out mSpentStone, out mBusyBuilders, out mBusyPriests);
         ResourceManager.Instance().Spend(mSpentGold, mSpentStone, mBusyBuilders, mBusyPriests);
         mAction = action;
+        mActionMount = CharacterManager.Instance().GetCurrentSpruceType();
         if (mBusyBuilders + mBusyPriests == 0)
         {
             StartAction();
@@ -293,7 +300,7 @@ public class Building : MonoBehaviour
             case "trade":
                 int gold, stone, workers;
                 float time;
-                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out stone, out workers, out time);
+                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 mState = new Building.State(Building.BuildingState.ExtractingRessource_Level1 + int.Parse(words[1]) - 1, time);
                 break;
         }
@@ -333,7 +340,7 @@ public class Building : MonoBehaviour
             case "trade":
                 int gold, stone, workers;
                 float time;
-                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out stone, out workers, out time);
+                ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 ResourceManager.Instance().AddResources(0, stone, 0, 0, 0);
                 break;
         }
