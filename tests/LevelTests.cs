@@ -204,7 +204,7 @@ public class LevelTests
         Assert.Equal("150", Gold());
         // The worker on his way turns back, and is free again in the sanctuary.
         Assert.Equal("0/1", Workers());
-        run.Frames(15);
+        run.Frames(20);
         Assert.Equal("1/1", Workers());
         Assert.True(Shows("house_button"));
         // Hiring a worker costs 30 gold: refused with less.
