@@ -6,7 +6,8 @@ using UnityEngine;
 /// sprite named after its type, is selected by a click (the bottom menu then shows its menu, whose
 /// ID is its type ID), and runs the actions of its menu's buttons (BuildingMenuButton): building
 /// and upgrading into another type, hiring workers and priests, collecting what it yields,
-/// demolishing, the sanctuary's spruce-up and the quarry's trades. An action that takes workers or
+/// demolishing, the sanctuary's spruce-up, the quarry's trades, the temple's withdrawals, the
+/// market's sales and the port's activation and exchanges. An action that takes workers or
 /// priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the sanctuary;
 /// once all are in, it takes its time in a state whose progress the menu's bars show, and then
 /// sends them back.
@@ -45,6 +46,31 @@ public class Building : MonoBehaviour
     private int mSpentStone;
     private int mEaterCharacters;
 
+    /// <summary>
+    /// The market's deal: its place in its DealsOrder, the next one every TimeBeforeDeal seconds
+    /// of waiting (mRentTime).
+    /// </summary>
+    [SimpleAttribute]
+    private int mDeal;
+
+    /// <summary>
+    /// The port's offer, "kind:tier" (a kind of PortOffers), null when none stands.
+    /// </summary>
+    [SimpleAttribute]
+    private string mPortOffer;
+
+    /// <summary>
+    /// The market's deals, as DealsOrder numbers them; each names a stone percentage and a gold
+    /// multiplier of each trade (TradeBadStonePercentage1, ...).
+    /// </summary>
+    private static readonly string[] Deals = { "Bad", "Best", "Max" };
+
+    /// <summary>
+    /// What a port may offer: a priest, a worker, stones for gold, gold for stones, a camel or an
+    /// elephant (the workers' mount), each at one of its tiers (1 to 12 for the exchanges, else 1 to 3).
+    /// </summary>
+    private static readonly string[] PortOffers = { "Priest", "Worker", "StoneForGold", "GoldForStone", "Camel", "Elephant" };
+
     public static Building CreateBuilding(string type, int posX, int posY)
     {
         BuildingInfo info = BuildingsInfoLoader.GetBuildingInfo(type);
@@ -82,7 +108,7 @@ public class Building : MonoBehaviour
         box.center = new Vector3(info.ColliderOffsetX, -info.ColliderOffsetY, 0.0f);
         box.size = new Vector3(mSprite.width * info.ColliderScaleX, mSprite.height * info.ColliderScaleY, 1.0f);
         DisplayName = info.displayName;
-        InfoText = info.Description;
+        UpdateTradeText();
     }
 
     public BuildingInfo GetBuildingInfo() { return mInfo; }
@@ -164,7 +190,12 @@ public class Building : MonoBehaviour
     }
 
     public float GetProgress() { return mState.GetProgress(); }
-    public float GetTradeProgress() { return mState.GetProgress(); }
+    public float GetTradeProgress()
+    {
+        MarketBuildingInfo market = mInfo as MarketBuildingInfo;
+        return market == null || mState.Type != Building.BuildingState.Waiting ? mState.GetProgress() : Mathf.Clamp01(mRentTime / market.TimeBeforeDeal);
+    }
+
     public float GetTradePortProgress() { return mState.GetProgress(); }
 
     public float GetRentProgress()
@@ -192,26 +223,60 @@ public class Building : MonoBehaviour
         ((BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI))).SetCurrentMenu(this);
     }
 
+    /// <summary>
+    /// A waiting temple gains its COLLECTEDGOLD every TIMEBETWEENCOLLECTIONINSECONDS, up to what it
+    /// may keep, and a waiting market goes on to its next deal every TimeBeforeDeal seconds (the
+    /// deals shuffled again after the last); a port's offer comes, or the next replaces it, every
+    /// TimeBetweenOffersInSeconds.
+    /// </summary>
     private void Update()
     {
         if (mState.Type == Building.BuildingState.Waiting)
         {
             mRentTime += Time.deltaTime;
+            TempleBuildingInfo temple = mInfo as TempleBuildingInfo;
+            MarketBuildingInfo market = mInfo as MarketBuildingInfo;
+            if (temple != null && GetRentProgress() >= 1.0f)
+            {
+                mRentTime = 0.0f;
+                mTempleGold = Mathf.Min(mTempleGold + mInfo.CollectedGold, temple.MaximumGoldKept);
+                UpdateTempleContentText();
+            }
+            else if (market != null && mRentTime >= market.TimeBeforeDeal)
+            {
+                mRentTime = 0.0f;
+                if (++mDeal == market.DealsOrder.Length)
+                {
+                    mDeal = 0;
+                    market.ShuffleDeals();
+                }
+                UpdateTradeText();
+            }
         }
         else if (mState.Advance(Time.deltaTime))
         {
-            FinishAction();
+            if (mState.Type == Building.BuildingState.StatePortWaitingForTrade || mState.Type == Building.BuildingState.StatePortTradeAvailable)
+            {
+                string kind = PortOffers[UnityEngine.Random.Range(0, PortOffers.Length)];
+                mPortOffer = kind + ":" + UnityEngine.Random.Range(1, kind.Contains("For") ? 13 : 4);
+                mState = new Building.State(Building.BuildingState.StatePortTradeAvailable, ((PortBuildingInfo)mInfo).TimeBetweenOffersInSeconds);
+                UpdateTradeText();
+            }
+            else
+            {
+                FinishAction();
+            }
         }
     }
 
     /// <summary>
-    /// Whether the action of a menu button can start now: the building waits and a road reaches
-    /// it, the resources it costs are there, the workers ride the camel or the elephant its
-    /// building needs and, to collect, what it yields is ready.
+    /// Whether the action of a menu button can start now: the building waits (a port's exchange,
+    /// for its offer) and a road reaches it, the resources it costs are there, the workers ride the
+    /// camel or the elephant its building needs and, to collect, what it yields is ready.
     /// </summary>
     public bool CanDoAction(string action)
     {
-        if (mState.Type != Building.BuildingState.Waiting || !IsAccessible())
+        if (mState.Type != (action == "exchange" ? Building.BuildingState.StatePortTradeAvailable : Building.BuildingState.Waiting) || !IsAccessible())
         {
             return false;
         }
@@ -235,6 +300,10 @@ public class Building : MonoBehaviour
             case "hire_worker": return resources.GetBuilders() < ((SanctuaryBuildingInfo)mInfo).MaximumWorker;
             case "hire_priest": return resources.GetPriests() < ((SanctuaryBuildingInfo)mInfo).MaximumPriest;
             case "spruce_up": return mount == GetMount(words[1]) - 1;
+            case "withdraw": return mTempleGold > 0;
+            case "exchange":
+                string kind = mPortOffer.Split(':')[0];
+                return (kind != "Camel" && kind != "Elephant") || mount == GetMount(kind) - 1;
         }
         return true;
     }
@@ -242,8 +311,10 @@ public class Building : MonoBehaviour
     /// <summary>
     /// Starts the action of a menu button ("build:TYPE", "upgrade:TYPE", "hire_worker",
     /// "hire_priest", "collect", "demolish", "spruce_up:Camel" or "spruce_up:Elephant",
-    /// "trade:1" to "trade:3"), paying its cost and sending for its workers and priests; false,
-    /// and nothing done, when it cannot start (CanDoAction).
+    /// "trade:1" to "trade:3", the temple's "withdraw", the market's "sell:1" to "sell:3", the
+    /// port's "activate" and "exchange"), paying its cost and sending for its workers and priests
+    /// (a port waits for its priest in its own states); false, and nothing done, when it cannot
+    /// start (CanDoAction).
     /// </summary>
     public bool DoAction(string action)
     {
@@ -262,7 +333,12 @@ public class Building : MonoBehaviour
         else
         {
             // No time runs out while they walk: OnCharacterArrived starts the action.
-            mState = new Building.State(mBusyBuilders > 0 ? Building.BuildingState.WaitingForWorker : Building.BuildingState.WaitingForPriest, float.PositiveInfinity);
+            Building.BuildingState waiting = mBusyBuilders > 0 ? Building.BuildingState.WaitingForWorker : Building.BuildingState.WaitingForPriest;
+            if (mInfo.IsPort)
+            {
+                waiting = action == "activate" ? Building.BuildingState.StatePortWaitingForPriest : Building.BuildingState.StatePortWaitingForTradingPriest;
+            }
+            mState = new Building.State(waiting, float.PositiveInfinity);
             CharacterManager.Instance().DispatchWorkers(this, mBusyBuilders, mBusyPriests);
         }
         return true;
@@ -305,6 +381,20 @@ public class Building : MonoBehaviour
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 mState = new Building.State(Building.BuildingState.ExtractingRessource_Level1 + int.Parse(words[1]) - 1, time);
                 break;
+            case "withdraw":
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds);
+                break;
+            case "sell":
+                int stones, earned;
+                AchievementManager.Instance().OnEventStartedMarketDeal(GetMarketTrade(words[1], out stones, out earned));
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds);
+                break;
+            case "activate":
+                mState = new Building.State(Building.BuildingState.StatePortActivating, ((PortBuildingInfo)mInfo).TimeToActivateInSeconds);
+                break;
+            case "exchange":
+                mState = new Building.State(Building.BuildingState.StatePortWaitingAndTrading, ((PortBuildingInfo)mInfo).TimeToExchangeInSeconds);
+                break;
         }
     }
 
@@ -345,13 +435,44 @@ public class Building : MonoBehaviour
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 ResourceManager.Instance().AddResources(0, stone, 0, 0, 0);
                 break;
+            case "withdraw":
+                int withdrawn = Mathf.Min(mTempleGold, ((TempleBuildingInfo)mInfo).MaximumGoldPerCollect);
+                mTempleGold -= withdrawn;
+                UpdateTempleContentText();
+                ResourceManager.Instance().AddResources(withdrawn, 0, 0, 0, 0);
+                AchievementManager.Instance().EventOnBankWithdrawal();
+                break;
+            case "sell":
+                int stones, earned;
+                GetMarketTrade(words[1], out stones, out earned);
+                ResourceManager.Instance().AddResources(earned, 0, 0, 0, 0);
+                AchievementManager.Instance().EventOnMarketTradeDone(this);
+                break;
+            case "activate":
+                mState = new Building.State(Building.BuildingState.StatePortWaitingForTrade, ((PortBuildingInfo)mInfo).TimeBetweenOffersInSeconds);
+                break;
+            case "exchange":
+                int paidGold, paidStone, gainedGold, gainedStone;
+                string kind = GetPortOffer(out paidGold, out paidStone, out gainedGold, out gainedStone);
+                ResourceManager.Instance().AddResources(gainedGold, gainedStone, 0, kind == "Worker" ? 1 : 0, kind == "Priest" ? 1 : 0);
+                if (kind == "Camel" || kind == "Elephant")
+                {
+                    CharacterManager.Instance().SpruceUp(GetMount(kind));
+                    AchievementManager.Instance().EventUpgradeToCamelOrElephant();
+                }
+                AchievementManager.Instance().EventOnDealWithPort();
+                mPortOffer = null;
+                UpdateTradeText();
+                mState = new Building.State(Building.BuildingState.StatePortWaitingForTrade, ((PortBuildingInfo)mInfo).TimeBetweenOffersInSeconds);
+                break;
         }
     }
 
     /// <summary>
     /// Gold, stones, builders and priests an action takes: a building's costs for building into
-    /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, nothing for the
-    /// others.
+    /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, a sale's
+    /// stones, the port's activation gold and its offer's price (each with the port's priests),
+    /// nothing for the others.
     /// </summary>
     private void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
     {
@@ -381,6 +502,87 @@ public class Building : MonoBehaviour
                 float time;
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out yield, out builders, out time);
                 break;
+            case "sell":
+                GetMarketTrade(words[1], out stone, out yield);
+                break;
+            case "activate":
+                gold = ((PortBuildingInfo)mInfo).ActivationCostInGold;
+                priests = mInfo.PriestCost;
+                break;
+            case "exchange":
+                int gainedGold, gainedStone;
+                GetPortOffer(out gold, out stone, out gainedGold, out gainedStone);
+                priests = mInfo.PriestCost;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// A market's trade (1 to 3) at its deal: the stones it takes, its TRADE_N stone cost by the
+    /// deal's stone percentage but at most STONECAP, and the gold it gives, its TRADE_N gold by the
+    /// deal's gold multiplier; true when no deal gives more gold for that trade.
+    /// </summary>
+    private bool GetMarketTrade(string trade, out int stone, out int gold)
+    {
+        MarketBuildingInfo market = (MarketBuildingInfo)mInfo;
+        string deal = Deals[market.DealsOrder[mDeal]];
+        stone = Mathf.Min(market.StoneCap, Mathf.RoundToInt(GetInfoValue("Trade_" + trade + "_StoneCost") * GetInfoValue("Trade" + deal + "StonePercentage" + trade) / 100.0f));
+        float multiplier = GetInfoValue("Trade" + deal + "GoldMultiplier" + trade);
+        gold = Mathf.RoundToInt(GetInfoValue("Trade_" + trade + "_Gold") * multiplier);
+        return Array.TrueForAll(Deals, other => GetInfoValue("Trade" + other + "GoldMultiplier" + trade) <= multiplier);
+    }
+
+    /// <summary>
+    /// The port's offer at its tier: the gold and stones it takes and those it gives (stones for
+    /// gold, gold for stones; a priest, a worker, a camel or an elephant costs both); its kind.
+    /// </summary>
+    private string GetPortOffer(out int gold, out int stone, out int gainedGold, out int gainedStone)
+    {
+        string[] offer = mPortOffer.Split(':');
+        gold = stone = gainedGold = gainedStone = 0;
+        switch (offer[0])
+        {
+            case "StoneForGold":
+                stone = (int)GetInfoValue("StoneForGold_Stone_" + offer[1]);
+                gainedGold = (int)GetInfoValue("StoneForGold_Gold_" + offer[1]);
+                break;
+            case "GoldForStone":
+                gold = (int)GetInfoValue("GoldForStone_Gold_" + offer[1]);
+                gainedStone = (int)GetInfoValue("GoldForStone_Stone_" + offer[1]);
+                break;
+            default:
+                gold = (int)GetInfoValue("GoldFor" + offer[0] + "_" + offer[1]);
+                stone = (int)GetInfoValue("StoneFor" + offer[0] + "_" + offer[1]);
+                break;
+        }
+        return offer[0];
+    }
+
+    /// <summary>
+    /// The field of that name of the building's info (its tiers and deals are numbered fields).
+    /// </summary>
+    private float GetInfoValue(string field)
+    {
+        return Convert.ToSingle(mInfo.GetType().GetField(field).GetValue(mInfo));
+    }
+
+    /// <summary>
+    /// The building's text: its description, and the market's deal or the port's offer.
+    /// </summary>
+    private void UpdateTradeText()
+    {
+        InfoText = mInfo.Description;
+        if (mInfo is MarketBuildingInfo)
+        {
+            InfoText += "\n" + LocalizationManager.GetLocalizedText("MARKET_DEAL_" + Deals[((MarketBuildingInfo)mInfo).DealsOrder[mDeal]].ToUpperInvariant()).str;
+        }
+        else if (mPortOffer != null)
+        {
+            // Each offer takes or gives gold, and stones: the text shows both amounts.
+            int gold, stone, gainedGold, gainedStone;
+            string kind = GetPortOffer(out gold, out stone, out gainedGold, out gainedStone);
+            InfoText += "\n" + LocalizationManager.GetLocalizedText("PORT_OFFER_" + kind.ToUpperInvariant()).str
+                .Replace("%G", (gold + gainedGold).ToString()).Replace("%S", (stone + gainedStone).ToString());
         }
     }
 
@@ -417,17 +619,22 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the action running: what it cost is given back.
+    /// Stops the action running: what it cost is given back (a port's offer stands again).
     /// </summary>
     public void CancelAction()
     {
-        if (mState.Type == Building.BuildingState.Waiting)
+        if (mAction == null)
         {
             return;
         }
+        bool exchange = mAction == "exchange";
         ResourceManager.Instance().AddResources(mSpentGold, mSpentStone, 0, 0, 0);
         mPendingInfo = null;
         EndAction();
+        if (exchange)
+        {
+            mState = new Building.State(Building.BuildingState.StatePortTradeAvailable, ((PortBuildingInfo)mInfo).TimeBetweenOffersInSeconds);
+        }
     }
 
     public enum BuildingState

@@ -273,6 +273,7 @@ public class BuildingsInfoLoader : MonoBehaviour, IDisposable {
 					{
 						childInfo = new PortBuildingInfo()
 						{
+							IsPort								= true,
 							ActivationCostInGold 				= (buffer["ACTIVATIONCOSTINGOLD"] as IntNode).intValue,
 							TimeToActivateInSeconds 			= (buffer["TIMETOACTIVATEINSECONDS"] as FloatNode).floatValue,
 							TimeToExchangeInSeconds 			= (buffer["TIMETOEXCHANGEINSECONDS"] as FloatNode).floatValue,
