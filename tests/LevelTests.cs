@@ -47,8 +47,8 @@ public class LevelTests
         return line == null ? null : line.Substring(line.IndexOf(prefix) + prefix.Length).TrimEnd('"');
     }
 
-    static string Gold() { return Text(50, 758); }
-    static string Workers() { return Text(318, 758); }
+    internal static string Gold() { return Text(50, 758); }
+    internal static string Workers() { return Text(318, 758); }
 
     static bool Shows(string name)
     {
@@ -67,7 +67,7 @@ public class LevelTests
     /// <summary>
     /// Clicks a build site (at screen x, y) and builds a house on it.
     /// </summary>
-    static void BuildHouse(GameRun run, float x, float y)
+    internal static void BuildHouse(GameRun run, float x, float y)
     {
         EngineHost.Click(x, y);
         run.Frames(2);

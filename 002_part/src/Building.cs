@@ -19,30 +19,45 @@ public class Building : MonoBehaviour
     private static int mNextUniqueID;
 
     private int mUniqueID;
+    [SimpleAttribute]
     private int mGridX;
+    [SimpleAttribute]
     private int mGridY;
+    [SimpleAttribute]
     private BuildingInfo mInfo;
+    [SimpleAttribute]
     private BuildingInfo mOrigInfo;
+    [SimpleAttribute]
     private BuildingInfo mPendingInfo;
+    [SimpleAttribute]
     private Building.State mState = new Building.StateWaiting();
 
     /// <summary>
     /// The action under way ("verb[:arg]", as the menu's buttons give it), null when none.
     /// </summary>
+    [SimpleAttribute]
     private string mAction;
 
     /// <summary>
     /// The workers' mount when the action was ordered: a trade runs as it was paid for.
     /// </summary>
+    [SimpleAttribute]
     private CharacterType mActionMount;
 
     private Sprite mSprite;
+    [SimpleAttribute]
     private float mRentTime;
+    [SimpleAttribute]
     private int mTempleGold;
+    [SimpleAttribute]
     private int mBusyBuilders;
+    [SimpleAttribute]
     private int mBusyPriests;
+    [SimpleAttribute]
     private int mSpentGold;
+    [SimpleAttribute]
     private int mSpentStone;
+    [SimpleAttribute]
     private int mEaterCharacters;
 
     public static Building CreateBuilding(string type, int posX, int posY)
@@ -83,6 +98,15 @@ public class Building : MonoBehaviour
         box.size = new Vector3(mSprite.width * info.ColliderScaleX, mSprite.height * info.ColliderScaleY, 1.0f);
         DisplayName = info.displayName;
         InfoText = info.Description;
+    }
+
+    /// <summary>
+    /// Puts back what a saved building does not keep (its sprite, collider and texts) once its
+    /// fields are back (SavedGame).
+    /// </summary>
+    public void Restore()
+    {
+        SetBuildingInfo(mInfo);
     }
 
     public BuildingInfo GetBuildingInfo() { return mInfo; }
@@ -441,14 +465,22 @@ public class Building : MonoBehaviour
     /// </summary>
     public class State
     {
-        public Building.BuildingState Type { get; private set; }
-        private readonly float mDuration;
+        [SimpleAttribute]
+        private Building.BuildingState mType;
+        [SimpleAttribute]
+        private float mDuration;
+        [SimpleAttribute]
         private float mElapsed;
 
         public State(Building.BuildingState type, float duration)
         {
-            Type = type;
+            mType = type;
             mDuration = duration;
+        }
+
+        public Building.BuildingState Type
+        {
+            get { return mType; }
         }
 
         /// <summary>

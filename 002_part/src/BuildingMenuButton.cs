@@ -58,9 +58,11 @@ public class BuildingMenuButton : MonoBehaviour
     {
         BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
         MenuItemInfo item = GetItem(menu);
-        if (item != null && item.submenuID == 0 && item.action != "cancel" && item.action != "close")
+        Building building = GetBuilding(menu);
+        // On leaving the level the buildings are gone a frame before the menu.
+        if (item != null && building != null && item.submenuID == 0 && item.action != "cancel" && item.action != "close")
         {
-            GetComponent<Button>().SetEnabled(GetBuilding(menu).CanDoAction(item.action));
+            GetComponent<Button>().SetEnabled(building.CanDoAction(item.action));
         }
     }
 }

@@ -21,30 +21,41 @@ public class Character : MonoBehaviour
     /// <summary>
     /// Times the action in its building; the subclasses use it for their own states too.
     /// </summary>
+    [SimpleAttribute]
     protected Timer mCharacterTimer = new Timer();
 
     /// <summary>
     /// The time since the state was last set.
     /// </summary>
+    [SimpleAttribute]
     protected Timer mDelayTimer = new Timer();
+    [SimpleAttribute]
     protected Building mSource;
+    [SimpleAttribute]
     protected Building mDestination;
+    [SimpleAttribute]
     protected RouteEngine.Location mDestinationLocation;
+    [SimpleAttribute]
     protected List<RouteEngine.Location> mPath;
+    [SimpleAttribute]
     protected int mNextControlPoint;
 
     /// <summary>
     /// From a path point to the sprite's centre: the feet stand on the road.
     /// </summary>
     protected Vector2 mOffset;
+    [SimpleAttribute]
     protected float mActionDuration;
 
     /// <summary>
     /// The character's number among those its building employs.
     /// </summary>
+    [SimpleAttribute]
     protected int mCharacterID;
 
+    [SimpleAttribute]
     private Character.ActionType mAction;
+    [SimpleAttribute]
     private Character.CharacterState mState = new Character.CharacterStateInactive();
 
     public Character.ActionType Action
@@ -63,8 +74,10 @@ public class Character : MonoBehaviour
         }
     }
 
-    public Character.CharacterState PreviousState { get; set; }
-    public Payload Payload { get; set; }
+    [SimpleAttribute]
+    public Character.CharacterState PreviousState;
+    [SimpleAttribute]
+    public Payload Payload;
 
     public Vector2 Position
     {

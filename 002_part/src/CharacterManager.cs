@@ -24,6 +24,7 @@ public class CharacterManager
     /// <summary>
     /// The workers' mount: the sanctuary's spruce-up makes them camels, then elephants.
     /// </summary>
+    [SimpleAttribute]
     private CharacterType mCurrentSpruceType = CharacterType.CharacterType_Worker;
 
     public static CharacterManager Instance()
@@ -135,6 +136,27 @@ public class CharacterManager
             {
                 worker.Recall(building);
             }
+        }
+    }
+
+    public List<Character> GetCharacters()
+    {
+        return mCharacters;
+    }
+
+    /// <summary>
+    /// A character of a saved game, back in the level from the building he came from: he ends his
+    /// outing and is called back as the others; a thief is his building's again, out until he is
+    /// back.
+    /// </summary>
+    public void AddCharacter(Character character, Building source)
+    {
+        mCharacters.Add(character);
+        ThiefBuildingInfo info = source.GetBuildingInfo() as ThiefBuildingInfo;
+        if (info != null)
+        {
+            mThieves[source] = character;
+            mThiefDelays[source] = Random.Range(info.MinimumFrequencyInSeconds, info.MaximumFrequencyInSeconds);
         }
     }
 

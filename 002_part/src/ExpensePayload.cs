@@ -4,7 +4,9 @@
 /// </summary>
 public class ExpensePayload : Payload
 {
+    [SimpleAttribute]
     public int Gold;
+    [SimpleAttribute]
     public int Stone;
 
     public ExpensePayload(int gold, int stone) : this(gold, stone, null)

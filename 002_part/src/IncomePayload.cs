@@ -3,7 +3,9 @@
 /// </summary>
 public class IncomePayload : Payload
 {
+    [SimpleAttribute]
     public int Gold;
+    [SimpleAttribute]
     public int Stone;
 
     public IncomePayload(int gold, int stone)

@@ -11,7 +11,9 @@ using UnityEngine;
 /// LevelElementFactory as a table of its values' texts. It then bakes the background and starts the
 /// HUD and the level's scenario. While the level plays, it runs the level timer and the scenario,
 /// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves for the
-/// world map, or for the meta goal when gold was just won.
+/// world map, or for the meta goal when gold was just won. A level left unfinished (the HUD's menu
+/// button, the application paused or quit) is saved in the profile (SavedGame), and a continued
+/// game puts it back in place of the level's buildings.
 /// </summary>
 public class LevelLoader : MonoBehaviour
 {
@@ -23,6 +25,11 @@ public class LevelLoader : MonoBehaviour
     private const float EndDelay = 3.0f;
 
     private int mLevel;
+
+    /// <summary>
+    /// True once the level is in place, and so can be saved.
+    /// </summary>
+    private bool mLoaded;
 
     private void Awake()
     {
@@ -51,6 +58,11 @@ public class LevelLoader : MonoBehaviour
         {
             LevelElementFactory.CreateLevelElement(element);
         }
+        if (LoadLevelHelper.GetOrCreateParamObject().mContinueGame && !ConfigSwitcher.IsSerializationDisabled && SaveGameGlobals.Instance.CurrentProfile.IsValidResume)
+        {
+            SavedGame.Restore(SaveGameGlobals.Instance.CurrentProfile.GameSaved);
+        }
+        mLoaded = true;
 
         BackgroundBaker baker = (BackgroundBaker)FindObjectOfType(typeof(BackgroundBaker));
         foreach (LevelElementFactory.DecorElement decor in LevelElementFactory.DecorElements)
@@ -105,6 +117,38 @@ public class LevelLoader : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Saves the level in the profile, unless it is won or not in place yet.
+    /// </summary>
+    public void SaveGame()
+    {
+        if (mLoaded && !ObjectiveManager.LevelCompleted && !ConfigSwitcher.IsSerializationDisabled)
+        {
+            SavedGame.Save(GetEpisodeLevel());
+        }
+    }
+
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            SaveGame();
+        }
+    }
+
+    private void OnApplicationQuit()
+    {
+        SaveGame();
+    }
+
+    /// <summary>
+    /// The save counts the levels of each episode from 1: level 41 is the add-on's first.
+    /// </summary>
+    private int GetEpisodeLevel()
+    {
+        return mLevel > ConfigSwitcher.MaxLevel ? mLevel - ConfigSwitcher.MaxLevel : mLevel;
+    }
+
     private void OnLevelWon()
     {
         ObjectiveManager.LevelCompleted = true;
@@ -116,9 +160,9 @@ public class LevelLoader : MonoBehaviour
             ((ResourceGUI)FindObjectOfType(typeof(ResourceGUI))).StartWonWithGoldAnimation();
             AchievementManager.Instance().EventOnGotGold(time, resources.GetLevelTime());
         }
-        // The save counts the levels of each episode from 1: level 41 is the add-on's first.
-        int episodeLevel = mLevel > ConfigSwitcher.MaxLevel ? mLevel - ConfigSwitcher.MaxLevel : mLevel;
-        bool goldJustWon = ProgressManager.OnLevelCompleted(episodeLevel, gold, time);
+        bool goldJustWon = ProgressManager.OnLevelCompleted(GetEpisodeLevel(), gold, time);
+        SavedGame.End();
+        AchievementManager.Instance().SaveAchievementsToProfile();
         StartCoroutine(LeaveLevel(goldJustWon));
     }
 

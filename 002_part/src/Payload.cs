@@ -5,7 +5,9 @@
 /// </summary>
 public class Payload
 {
+    [SimpleAttribute]
     private bool mCharged;
+    [SimpleAttribute]
     private bool mDelivered;
 
     public bool IsCharged

@@ -9,15 +9,25 @@ public class ResourceManager
 {
     private static ResourceManager mInstance;
 
+    [SimpleAttribute]
     private int mGold;
+    [SimpleAttribute]
     private int mStone;
+    [SimpleAttribute]
     private int mJoy;
+    [SimpleAttribute]
     private int mPriests;
+    [SimpleAttribute]
     private int mBuilders;
+    [SimpleAttribute]
     private int mBusyPriests;
+    [SimpleAttribute]
     private int mBusyBuilders;
+    [SimpleAttribute]
     private float mLevelTime;
+    [SimpleAttribute]
     private float mTimerSoundThreshold;
+    [SimpleAttribute]
     private float mElapsedTime;
 
     public static ResourceManager Instance()

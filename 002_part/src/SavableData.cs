@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using UnityEngine;
 
@@ -58,7 +59,7 @@ public class SavableData
         {
             values[field.Name] = field.GetValue(this);
         }
-        Preferences.Data = JsonSerializer.Serialize(values);
+        Preferences.Data = JsonSerializer.Serialize(values, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
         IsCorrupted = false;
         PlayerPrefs.Save();
     }

@@ -97,11 +97,13 @@ public class SaveGameProfile : SavableData
     }
 
     /// <summary>
-    /// Also records the profile in its slot of the globals, so it is found at the next start.
+    /// Also records the profile in its slot of the globals, so it is found at the next start, and
+    /// under the slot's own key (SaveGames.SlotKey), so it is found without the globals too.
     /// </summary>
     public override void Save()
     {
         base.Save();
+        PlayerPrefs.SetString(SaveGames.SlotKey(Index), mProfileName);
         SaveGameGlobals.Instance.ProfileNames[Index] = mProfileName;
         SaveGameGlobals.Instance.Save();
     }

@@ -6,14 +6,27 @@ using UnityEngine;
 public static class SaveGames
 {
     /// <summary>
-    /// Loads the globals and every profile they list; the current profile stays null when its slot
-    /// is empty.
+    /// The PlayerPrefs key that keeps the name of the profile in a slot, beside the globals.
+    /// </summary>
+    public static string SlotKey(int index)
+    {
+        return "Slot" + index;
+    }
+
+    /// <summary>
+    /// Loads the globals and every profile they list; a slot they do not name (the globals lost or
+    /// reset as corrupted) takes the profile its own key names. The current profile stays null
+    /// when its slot is empty.
     /// </summary>
     public static void Init()
     {
         SaveGameGlobals globals = new SaveGameGlobals();
         for (int i = 0; i < globals.ProfileNames.Length; i++)
         {
+            if (globals.ProfileNames[i] == null && PlayerPrefs.HasKey(SlotKey(i)))
+            {
+                globals.ProfileNames[i] = PlayerPrefs.GetString(SlotKey(i));
+            }
             if (globals.ProfileNames[i] != null)
             {
                 SaveGameProfile profile = new SaveGameProfile(globals.ProfileNames[i]);
@@ -47,6 +60,7 @@ public static class SaveGames
         globals.Profiles[index].Delete();
         globals.Profiles.Remove(index);
         globals.ProfileNames[index] = null;
+        PlayerPrefs.DeleteKey(SlotKey(index));
         if (index == globals.CurrentProfileIndex)
         {
             globals.CurrentProfile = null;

@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Marks a field of a character's state (ThiefCharacter) that is kept as it is; nothing reads the
-/// mark yet.
+/// Marks a field of the level's state (a building's, a character's, the resources') that a saved
+/// game keeps as it is (SavedGame).
 /// </summary>
 [AttributeUsage(AttributeTargets.Field)]
 public class SimpleAttribute : Attribute

@@ -5,8 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Timer
 {
+    [SimpleAttribute]
     private float mTime;
+    [SimpleAttribute]
     private float mElapsed;
+    [SimpleAttribute]
     private bool mRunning;
 
     public void Update()

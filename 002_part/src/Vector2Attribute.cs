@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Marks a Vector2 field of a character's state (ThiefCharacter), kept as its two coordinates;
-/// nothing reads the mark yet.
+/// Marks a Vector2 field of a character's state (ThiefCharacter) that a saved game keeps as its two
+/// coordinates (SavedGame).
 /// </summary>
 [AttributeUsage(AttributeTargets.Field)]
 public class Vector2Attribute : Attribute

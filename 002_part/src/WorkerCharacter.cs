@@ -10,6 +10,7 @@ using UnityEngine;
 /// </summary>
 public class WorkerCharacter : Character
 {
+    [SimpleAttribute]
     public bool IsPriest;
 
     /// <summary>

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The world map's play control ("PlayiPad" under RadioButtonsAndFriends), on a Button: a click
 /// loads the level selected on the map (the last level played) through the loading screen into
-/// LevelLoader, numbering it after the levels of the episodes before this one, as resuming does.
+/// LevelLoader, numbering it after the levels of the episodes before this one, as resuming does;
+/// the level starts afresh, which ends a saved game.
 /// </summary>
 [RequireComponent(typeof(Button))]
 public class WorldMapPlayButton : MonoBehaviour
@@ -17,6 +18,7 @@ public class WorldMapPlayButton : MonoBehaviour
             level += ProgressManager.Episodes[EpisodesManager.Instance.ContentList[i].ProductIdentifier].MaxLevel;
         }
         LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad = level;
+        SavedGame.End();
         WorldMapPageHandler.Instance().UpdateCinematicUnlockValue();
         LoadLevelHelper.LoadLevel("LevelLoader", new List<LoadingScreenWaitableObject>(), true);
     }
