@@ -52,7 +52,7 @@ public class WorldMapTests
         Assert.False(MenuScreen.Shows("LevelNumber", "2"));
         Assert.NotNull(GameObject.Find("RadioButtonsAndFriends/CinematicRadioButton1"));
         Assert.Null(GameObject.Find("CinematicRadioButton2"));
-        Assert.Equal(new[] { "02'10", "--'--" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "03'00", "--'--" }, new[] { Time(0), Time(1) });
         Assert.Contains(EngineHost.Screen(), l => l.StartsWith("worldmap_arrow_right ("));
         Assert.DoesNotContain(EngineHost.Screen(), l => l.StartsWith("worldmap_arrow_left ("));
 
@@ -62,7 +62,7 @@ public class WorldMapTests
         Assert.True(GameObject.Find("AutoAdjustingCamera_menu").transform.position.x > 900f);
         Assert.Contains(EngineHost.Screen(), l => l.StartsWith("worldmap_arrow_left ("));
         Assert.False(MenuScreen.Shows("LevelNumber", "1") && MenuScreen.Position(MenuScreen.Line("LevelNumber", "1"))[0] >= before);
-        Assert.Equal(new[] { "02'10", "--'--" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "03'00", "--'--" }, new[] { Time(0), Time(1) });
     }
 
     [Fact]
@@ -72,7 +72,7 @@ public class WorldMapTests
         Assert.Equal(new[] { "1", "2", "3", "4" }, EngineHost.Screen().Where(l => l.StartsWith("LevelNumber (")).Select(l => l.Split('"')[1]));
 
         ClickLevel(2);
-        Assert.Equal(new[] { "02'20", "03'20" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "04'00", "03'20" }, new[] { Time(0), Time(1) });
         Assert.True(MenuScreen.Shows("ButtonText(Clone)", "2"));
         Assert.Contains(EngineHost.Screen(), l => l.StartsWith("worldmap_panel_norecord0 ("));
 
@@ -159,8 +159,8 @@ public class WorldMapTests
         {
             Complete(1, 1, 59);
             Complete(2, 2, 267);
-            Complete(3, 3, 150);
-            Complete(4, 4, 160);
+            Complete(3, 3, 300);
+            Complete(4, 4, 240);
             ProgressManager.CurrentProgress.OnLevelCompletedGold(4, true);
             // The city scene shows the new gold once, then the map comes back.
             SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.LastLevelGoldJustUnlocked = false;
@@ -170,9 +170,9 @@ public class WorldMapTests
         ClickLevel(2);
         Assert.Equal("04'27", Time(1));
         ClickLevel(3);
-        Assert.Equal(new[] { "02'30", "02'31" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "05'00", "05'01" }, new[] { Time(0), Time(1) });
         ClickLevel(4);
-        Assert.Equal(new[] { "02'40", "02'40" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "04'00", "04'00" }, new[] { Time(0), Time(1) });
         Assert.Contains(EngineHost.Screen(), l => l.StartsWith("worldmap_panel_record0 ("));
         ClickLevel(5);
         Assert.Equal("--'--", Time(1));
@@ -205,6 +205,6 @@ public class WorldMapTests
         LoadLevelHelper.LoadWorldMap();
         run.Frames(10);
         Assert.True(run.Printed("[Scene] WorldMap_1 loaded"));
-        Assert.Equal(new[] { "03'32", "--'--" }, new[] { Time(0), Time(1) });
+        Assert.Equal(new[] { "03'20", "--'--" }, new[] { Time(0), Time(1) });
     }
 }
