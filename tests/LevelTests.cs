@@ -307,6 +307,7 @@ public class LevelTests
     public void MeetingEveryObjectiveWinsTheLevelAndGoesBackToTheWorldMap()
     {
         GameRun run = PlayLevel(1);
+        ProgressManager.CurrentProgress.OnCinematicPlayed(1);
         WinLevelOne(run);
         Assert.True(ObjectiveManager.LevelCompleted);
         SaveGameProfileEpisode episode = SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode;
@@ -315,8 +316,9 @@ public class LevelTests
         Assert.InRange(episode.levelTime[1], 30, 60);
         Assert.Equal(1, episode.Gold[1]);
         Assert.True(run.Printed("LEVEL_TIME_1"));
+        // Through EpisodeInit, which opens the city for the gold just won.
         run.Frames(100);
-        Assert.True(run.Printed("[Scene] MetaGoal_0 loaded"));
+        Assert.Equal(new[] { "EpisodeInit", "MetaGoal_0" }, ScenesAfterTheLevel(run));
     }
 
     [Fact]
@@ -337,6 +339,50 @@ public class LevelTests
         Assert.Equal(1, SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.LevelCompleted[1]);
         run.Frames(100);
         Assert.True(run.Printed("[Scene] EpisodeInit loaded"));
+    }
+
+    /// <summary>
+    /// The scenes loaded since the level.
+    /// </summary>
+    static IEnumerable<string> ScenesAfterTheLevel(GameRun run)
+    {
+        return run.Lines.Where(l => l.StartsWith("[Scene] ")).Select(l => l.Split(' ')[1]).SkipWhile(l => l != "LevelLoader").Skip(1);
+    }
+
+    [Fact]
+    public void WinningAChaptersLastLevelPlaysItsNewCinematicThenOpensTheCityThenTheMapOffersThePostAndPostsTheChaptersTime()
+    {
+        GameRun run = PlayLevel(12);
+        // Levels 1 to 11 won with gold, in a minute each, after the first cinematic.
+        ProgressManager.CurrentProgress.OnCinematicPlayed(1);
+        for (int level = 1; level < 12; level++)
+        {
+            ProgressManager.OnLevelCompleted(level, true, 60);
+        }
+        foreach (string house in new[] { "House1", "House1", "House1", "House1", "House1_1" })
+        {
+            Building.CreateBuilding(house, 25, 14);
+        }
+        ResourceManager.Instance().AddResources(300, 0, 0, 0, 0);
+        run.Frames(1);
+        Assert.True(ObjectiveManager.LevelCompleted);
+        Assert.Equal(12, SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.HighestLevelCompleted);
+
+        // Cinematic 2 has no picture of its own: the first one's plays.
+        LoadingAndCinematicTests.FramesUntil("Cinematique", 200);
+        Assert.Equal(2, CinematicParamsObject.GetOrCreate().cinematicIndex);
+        Assert.Equal("Cinematics/Cinematique1", CinematicParamsObject.GetOrCreate().AssetToLoad);
+        run.Frames(2);
+        EngineHost.ClickText("CinematicSkip");
+        LoadingAndCinematicTests.FramesUntil("MetaGoal_0", 10);
+        Assert.Equal(2, ProgressManager.CurrentProgress.HighestCinematicPlayed);
+        run.Frames(200);
+        EngineHost.ClickText("Continue");
+        LoadingAndCinematicTests.FramesUntil("WorldMap_0", 10);
+        run.Frames(20);
+        Assert.Equal(new[] { "EpisodeInit", "LoadingScreen", "Cinematique", "EpisodeInit", "MetaGoal_0", "EpisodeInit", "WorldMap_0" }, ScenesAfterTheLevel(run));
+        Assert.Contains(EngineHost.Screen(), l => l.StartsWith("ScreenText (") && l.Contains("Chapter 1 is done!"));
+        Assert.True(run.Printed("GameCenter: reportScore 660 CHAP_1_android"));
     }
 
     /// <summary>

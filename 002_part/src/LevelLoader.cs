@@ -10,8 +10,8 @@ using UnityEngine;
 /// DECORS_ANIM, WAYPOINT, CONNECTION, OBJECTIVE), with the element's keys; each is handed to
 /// LevelElementFactory as a table of its values' texts. It then bakes the background and starts the
 /// HUD and the level's scenario. While the level plays, it runs the level timer and the scenario,
-/// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves for the
-/// world map, or for the meta goal when gold was just won.
+/// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves
+/// through EpisodeInit, which plays a newly unlocked cinematic and opens the meta goal when gold was just won.
 /// </summary>
 public class LevelLoader : MonoBehaviour
 {
@@ -118,20 +118,13 @@ public class LevelLoader : MonoBehaviour
         }
         // The save counts the levels of each episode from 1: level 41 is the add-on's first.
         int episodeLevel = mLevel > ConfigSwitcher.MaxLevel ? mLevel - ConfigSwitcher.MaxLevel : mLevel;
-        bool goldJustWon = ProgressManager.OnLevelCompleted(episodeLevel, gold, time);
-        StartCoroutine(LeaveLevel(goldJustWon));
+        ProgressManager.OnLevelCompleted(episodeLevel, gold, time);
+        StartCoroutine(LeaveLevel());
     }
 
-    private IEnumerator LeaveLevel(bool toMetaGoal)
+    private IEnumerator LeaveLevel()
     {
         yield return new WaitForSeconds(EndDelay);
-        if (toMetaGoal)
-        {
-            LoadLevelHelper.LoadLevel("MetaGoal_" + EpisodesManager.Instance.SelectedContent.SaveGameIndex);
-        }
-        else
-        {
-            LoadLevelHelper.LoadWorldMap();
-        }
+        LoadLevelHelper.LoadWorldMap();
     }
 }
