@@ -83,6 +83,22 @@ public class WorldMapTests
     }
 
     [Fact]
+    public void MyCityOpensTheEpisodesCityWithNothingToRevealWhoseButtonLeavesIt()
+    {
+        GameRun run = Map();
+        // Scrolled so that the map's camera sees the Play control's place under My City: the click is My City's.
+        EngineHost.Drag(800f, 400f, 570f, 400f, 10);
+        run.Frames(30);
+        EngineHost.ClickText("worldmap_mycity0");
+        LoadingAndCinematicTests.FramesUntil("MetaGoal_0", 3);
+        run.Frames(2);
+        Assert.True(MenuScreen.Shows("UnlockTotalLabel", "0 / 40"));
+        Assert.True(MenuScreen.Shows("Label", "Continue"));
+        EngineHost.ClickText("Continue");
+        LoadingAndCinematicTests.FramesUntil("Menu", 3);
+    }
+
+    [Fact]
     public void ACinematicClickedShowsTheCinematicPanelAndPlaysIt()
     {
         GameRun run = Map();

@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// Brings a click to the object under the mouse: when the button goes down, a ray is cast through
-/// each camera in turn, and the first collider hit gets OnHitByRayCast (Button, CustomButton,
-/// RadioButton, MenuManager's name box, the thief). Every scene change through LoadLevelHelper
-/// resets it; the first reset makes the object that casts the rays, kept across scenes.
+/// each camera in turn against the layers it shows, and the first collider hit gets OnHitByRayCast
+/// (Button, CustomButton, RadioButton, MenuManager's name box, the thief). Every scene change
+/// through LoadLevelHelper resets it; the first reset makes the object that casts the rays, kept
+/// across scenes.
 /// </summary>
 public static class RayCasterManager
 {
@@ -25,7 +26,7 @@ public static class RayCasterManager
         foreach (Camera camera in Camera.allCameras)
         {
             RaycastHit hit;
-            if (Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit))
+            if (Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, float.PositiveInfinity, camera.cullingMask))
             {
                 hit.collider.gameObject.SendMessage("OnHitByRayCast", SendMessageOptions.DontRequireReceiver);
                 return;

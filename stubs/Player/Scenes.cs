@@ -159,7 +159,7 @@ public static class Scenes
         Obj("Background_Worldmap_1", new Vector3(513f, -512f, -100f), typeof(MeshRenderer)).transform.localScale = new Vector3(1024f, 1024f, 1f);
         GameObject buttons = Child(Obj("WorldMapGui", typeof(WorldMapGUI)), "RadioButtonsAndFriends");
         PanelButton(buttons, "PlayiPad", "worldmap_play" + index, new Vector2(850f, 690f), "PLAY").AddComponent<WorldMapPlayButton>();
-        PanelButton(buttons, "MyCityiPad", "worldmap_mycity" + index, new Vector2(20f, 690f), null);
+        PanelButton(buttons, "MyCityiPad", "worldmap_mycity" + index, new Vector2(20f, 690f), null).AddComponent<WorldMapMyCityButton>();
         PanelButton(buttons, "GoToLevelButtoniPad", "worldmap_goto" + index, new Vector2(190f, 690f), null);
         EngineHost.Spawn("Platform/Common/Prefabs/ScenarioDisplay");
         Obj("TutorialAnimation", typeof(TutorialAnimation));
