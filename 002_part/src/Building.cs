@@ -591,12 +591,17 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// The building's text: its description, and the market's deal or the port's offer.
+    /// The building's text: its description, and the temple's gold, the market's deal or the
+    /// port's offer.
     /// </summary>
     private void UpdateTradeText()
     {
         InfoText = mInfo.Description;
-        if (mInfo is MarketBuildingInfo)
+        if (mInfo is TempleBuildingInfo)
+        {
+            UpdateTempleContentText();
+        }
+        else if (mInfo is MarketBuildingInfo)
         {
             InfoText += "\n" + LocalizationManager.GetLocalizedText("MARKET_DEAL_" + Deals[((MarketBuildingInfo)mInfo).DealsOrder[mDeal]].ToUpperInvariant()).str;
         }
