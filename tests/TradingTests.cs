@@ -85,7 +85,6 @@ public class TradingTests
     {
         // Level 6's thief goes out to the sanctuary or the temple, at random.
         GameRun run = PlayLevel(6);
-        ResourceManager.Instance().AddResources(0, 20, 0, 0, 0);
         Building temple = Order(run, 15, 14, "special_button", "temple_button");
         int before = 0;
         for (int i = 0; i < 200 * Frame && temple.GetTempleGoldTotal() >= before; i++)
