@@ -196,12 +196,13 @@ public class LevelTests
         Assert.True(Shows("house1_button_disable"));
         Assert.Equal("100", Gold());
         Assert.Equal(1, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count(b => b.GetCurrentState().Type == Building.BuildingState.Waiting));
-        // Cancelling the first one gives back its gold and worker.
+        // Cancelling the first one gives back its gold and worker, which is no gold earned.
         EngineHost.Click(400, 432);
         run.Frames(2);
         EngineHost.ClickText("cancel_button");
         run.Frames(2);
         Assert.Equal("150", Gold());
+        Assert.False(run.Printed("reportAchievement CollectedMoney"));
         // The worker on his way turns back, and is free again in the sanctuary.
         Assert.Equal("0/1", Workers());
         run.Frames(20);

@@ -6,10 +6,11 @@ using UnityEngine;
 /// sprite named after its type, is selected by a click (the bottom menu then shows its menu, whose
 /// ID is its type ID), and runs the actions of its menu's buttons (BuildingMenuButton): building
 /// and upgrading into another type, hiring workers and priests, collecting what it yields,
-/// demolishing, the sanctuary's spruce-up and the quarry's trades. An action that takes workers or
-/// priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the sanctuary;
-/// once all are in, it takes its time in a state whose progress the menu's bars show, and then
-/// sends them back.
+/// demolishing, the sanctuary's spruce-up and the quarry's trades, clearing an obstacle (a rock, a
+/// crocodile, a nomad) and opening a treasure, which leave a building site. An action that takes
+/// workers or priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the
+/// sanctuary; once all are in, it takes its time in a state whose progress the menu's bars show,
+/// and then sends them back.
 /// </summary>
 public class Building : MonoBehaviour
 {
@@ -242,8 +243,9 @@ public class Building : MonoBehaviour
     /// <summary>
     /// Starts the action of a menu button ("build:TYPE", "upgrade:TYPE", "hire_worker",
     /// "hire_priest", "collect", "demolish", "spruce_up:Camel" or "spruce_up:Elephant",
-    /// "trade:1" to "trade:3"), paying its cost and sending for its workers and priests; false,
-    /// and nothing done, when it cannot start (CanDoAction).
+    /// "trade:1" to "trade:3", "demolish_rock", "remove_crocodile", "pay_nomad", "open"), paying its
+    /// cost and sending for its workers and priests; false, and nothing done, when it cannot start
+    /// (CanDoAction).
     /// </summary>
     public bool DoAction(string action)
     {
@@ -305,6 +307,22 @@ public class Building : MonoBehaviour
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 mState = new Building.State(Building.BuildingState.ExtractingRessource_Level1 + int.Parse(words[1]) - 1, time);
                 break;
+            case "demolish_rock":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.DemolishingRock, mInfo.TimeToBuildInSeconds);
+                break;
+            case "remove_crocodile":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.RemoveCrocodile, mInfo.TimeToBuildInSeconds);
+                break;
+            case "pay_nomad":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.PayingNomad, mInfo.TimeToBuildInSeconds);
+                break;
+            case "open":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds);
+                break;
         }
     }
 
@@ -320,6 +338,15 @@ public class Building : MonoBehaviour
             case "build":
             case "upgrade":
                 OnBuilt();
+                if (mInfo.IsEmbelish)
+                {
+                    AchievementManager.Instance().OnEmbelishBuilt(mInfo.buildingTypeID);
+                    ResourceManager.Instance().AddResources(0, 0, mInfo.JoyPerHouse, 0, 0);
+                }
+                else if (mInfo.buildingTypeID == BuildingTypeID.Bridge)
+                {
+                    AchievementManager.Instance().EventOnBridgeBuilt();
+                }
                 break;
             case "hire_worker":
                 ResourceManager.Instance().AddResources(0, 0, 0, 1, 0);
@@ -345,15 +372,32 @@ public class Building : MonoBehaviour
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), mActionMount, out gold, out stone, out workers, out time);
                 ResourceManager.Instance().AddResources(0, stone, 0, 0, 0);
                 break;
+            case "demolish_rock":
+                AchievementManager.Instance().EventOnRockDestroyed();
+                OnBuilt();
+                break;
+            case "remove_crocodile":
+                AchievementManager.Instance().EventOnCrocodileScared();
+                OnBuilt();
+                break;
+            case "pay_nomad":
+                AchievementManager.Instance().EventOnNomadPayed(this);
+                OnBuilt();
+                break;
+            case "open":
+                ResourceManager.Instance().AddResources(mInfo.CollectedGold, mInfo.CollectedStone, 0, 0, 0);
+                AchievementManager.Instance().EventOnTreasureOpened(this);
+                OnBuilt();
+                break;
         }
     }
 
     /// <summary>
     /// Gold, stones, builders and priests an action takes: a building's costs for building into
-    /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, nothing for the
-    /// others.
+    /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, an obstacle's or
+    /// a treasure's own costs for clearing or opening it, nothing for the others.
     /// </summary>
-    private void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
+    public void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
     {
         gold = stone = builders = priests = 0;
         string[] words = action.Split(':');
@@ -380,6 +424,15 @@ public class Building : MonoBehaviour
                 int yield;
                 float time;
                 ((QuarryBuildingInfo)mInfo).GetTrade(int.Parse(words[1]), CharacterManager.Instance().GetCurrentSpruceType(), out gold, out yield, out builders, out time);
+                break;
+            case "demolish_rock":
+            case "remove_crocodile":
+            case "pay_nomad":
+            case "open":
+                gold = mInfo.GoldCost;
+                stone = mInfo.StoneCost;
+                builders = mInfo.WorkersCost;
+                priests = mInfo.PriestCost;
                 break;
         }
     }
@@ -417,7 +470,7 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the action running: what it cost is given back.
+    /// Stops the action running: what it cost is given back, which is no gain.
     /// </summary>
     public void CancelAction()
     {
@@ -425,7 +478,7 @@ public class Building : MonoBehaviour
         {
             return;
         }
-        ResourceManager.Instance().AddResources(mSpentGold, mSpentStone, 0, 0, 0);
+        ResourceManager.Instance().GiveBack(mSpentGold, mSpentStone);
         mPendingInfo = null;
         EndAction();
     }

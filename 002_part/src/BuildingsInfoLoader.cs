@@ -403,6 +403,12 @@ public class BuildingsInfoLoader : MonoBehaviour, IDisposable {
 				// "@@" in the config text stands for a line break. For example, "Gives gold@@Needs
 				// workers" becomes two lines.
 				childInfo.Description 				= (buffer["DESCRIPTION"] as StringNode).stringValue.Replace("@@", "\n");
+				// The kinds that the achievements, objectives and roads tell apart follow from the
+				// type ID.
+				childInfo.IsEmbelish				= typeID >= BuildingTypeID.Fountain && typeID <= BuildingTypeID.Wall_Level3;
+				childInfo.IsObstacle				= typeID == BuildingTypeID.Rock || typeID == BuildingTypeID.Crocodile || typeID == BuildingTypeID.Nomad || typeID == BuildingTypeID.BridgeSite;
+				childInfo.IsHiddenTreasure			= typeID == BuildingTypeID.HiddenTreasure;
+				childInfo.IsSpecial					= typeID == BuildingTypeID.Pyramid;
 
 				// Add throws ArgumentException when two sections share a BUILDINGTYPE, which ends
 				// the parse at that point.

@@ -6,7 +6,8 @@ using UnityEngine;
 /// its label and a box collider of its sprite's size. A click that reaches it (OnHitByRayCast,
 /// from RayCasterManager) while it is enabled and visible shows the down sprite until the mouse
 /// button is released; the release raises OnButtonClicked and sends OnButtonClicked to the
-/// scripts on its object.
+/// scripts on its object. While a bottom-menu button is pressed, the menu's popups show above it
+/// the cost of its action and its tooltip, as its menu item asks.
 /// </summary>
 public class Button : MonoBehaviour
 {
@@ -36,6 +37,11 @@ public class Button : MonoBehaviour
     private bool mEnabled = true;
     private bool mVisible = true;
     private bool mPressed;
+    private string mAction;
+    private bool mHasResourcePopup;
+    private bool mHasTextPopup;
+    private string mTooltipTextID;
+    private string mTooltipTitleID;
 
     /// <summary>
     /// The top-left corner of the button, in screen units with y pointing down.
@@ -54,12 +60,17 @@ public class Button : MonoBehaviour
 
     /// <summary>
     /// A sprite name may be empty (no sprite for that state: the up sprite shows) or repeated.
-    /// The action, the auto play, the popups and the tooltips are the concern of the scripts
-    /// added to the button's object.
+    /// The action and the auto play are the concern of the scripts added to the button's object;
+    /// the popups show the action's cost and the tooltip.
     /// </summary>
     public void Init(string upSprite, string downSprite, string overSprite, string disabledSprite, Vector2 position, string action, int submenuID, bool autoPlay, bool hasResourcePopup, bool hasTextPopup, string tooltipTextID, string tooltipTitleID, Button.TextLabel label)
     {
         mSubMenuID = submenuID;
+        mAction = action;
+        mHasResourcePopup = hasResourcePopup;
+        mHasTextPopup = hasTextPopup;
+        mTooltipTextID = tooltipTextID;
+        mTooltipTitleID = tooltipTitleID;
         mUpSprite = CreateSprite(upSprite);
         mDownSprite = CreateSprite(downSprite) ?? mUpSprite;
         mDisabledSprite = CreateSprite(disabledSprite) ?? mUpSprite;
@@ -184,6 +195,38 @@ public class Button : MonoBehaviour
         }
         mPressed = true;
         Refresh();
+        ShowPopups(true);
+    }
+
+    /// <summary>
+    /// Shows the bottom menu's popups above the button, or hides them: the resource popup with
+    /// what the action costs the selected building, the text popup (above it) with the tooltip.
+    /// </summary>
+    private void ShowPopups(bool show)
+    {
+        if (!mHasResourcePopup && !mHasTextPopup)
+        {
+            return;
+        }
+        BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
+        if (!show)
+        {
+            menu.mResourcePopup.ShowPopup(false);
+            menu.mTextPopup.ShowPopup(false);
+            return;
+        }
+        Vector2 top = GetCenterPosition() - new Vector2(0.0f, mUpSprite.height / 2);
+        if (mHasResourcePopup)
+        {
+            Building building = BuildingManager.Instance().GetBuildings().Find(b => b.GetUniqueID() == menu.GetCurrentBuildingID());
+            int gold, stone, builders, priests;
+            building.GetActionCost(mAction, out gold, out stone, out builders, out priests);
+            top = menu.mResourcePopup.ShowCost(top, gold, stone, builders, priests);
+        }
+        if (mHasTextPopup)
+        {
+            menu.mTextPopup.ShowText(top, mTooltipTitleID, mTooltipTextID);
+        }
     }
 
     private void Update()
@@ -192,6 +235,7 @@ public class Button : MonoBehaviour
         {
             mPressed = false;
             Refresh();
+            ShowPopups(false);
             if (OnButtonClicked != null)
             {
                 OnButtonClicked(this);

@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// An animated decor: its sprite plays the animation, looping, or once every minFrequency to
 /// maxFrequency seconds with its action sound, and moves from its position to its destination
-/// while it plays. A loop sound plays all along.
+/// while it plays. A loop sound plays all along. The decors are the level's animals: a click on one
+/// counts for the animal achievements under its sprite's name (fish, fish_flip, hippo, fennec,
+/// cobra, ...).
 /// </summary>
 public class DecorAnim : MonoBehaviour
 {
@@ -18,6 +20,7 @@ public class DecorAnim : MonoBehaviour
         mSprite = SpriteSet.InstanciateAnimatedSprite(info.spriteName);
         mSprite.SetDrawLayer(info.layer);
         mSprite.SetPosition(info.position);
+        CustomButton.AddTo(mSprite).OnClick += () => AchievementManager.Instance().EventOnAnimalClicked(info.spriteName);
         if (!string.IsNullOrEmpty(info.loopSoundName))
         {
             AudioManager.PlayLoopingSFX(info.loopSoundName);

@@ -46,6 +46,11 @@ public class MenuGUIAnimatedObject
         }
     }
 
+    public Sprite GetSprite()
+    {
+        return mSprite;
+    }
+
     public void Update()
     {
         if (mPlaying)

@@ -105,6 +105,15 @@ public class MenuManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A click on the cat makes it purr: its mouth plays again.
+	/// </summary>
+	private void OnCatClicked()
+	{
+		ForceCatMouthAnim();
+		AchievementManager.Instance().EventOnKittyPurr();
+	}
+
 	public void ForceCatMouthAnim()
 	{
 		// The cat-mouth animation is forced on every frame of the animation array.
@@ -164,6 +173,7 @@ public class MenuManager : MonoBehaviour
 		RestorePurchases();
 
 		mGUIManager = new MenuGUIManager();
+		CustomButton.AddTo(mGUIManager.GetCatMouthAnimation().GetSprite()).OnClick += OnCatClicked;
 		CreateTitle();
 		CreateProfileLabel();
 		CreateAndroidButtons();

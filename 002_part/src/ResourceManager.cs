@@ -70,6 +70,16 @@ public class ResourceManager
         return true;
     }
 
+    /// <summary>
+    /// Gives back the gold and stones of a cancelled action: nothing is won, so no achievement
+    /// counts them.
+    /// </summary>
+    public void GiveBack(int gold, int stone)
+    {
+        mGold += gold;
+        mStone += stone;
+    }
+
     public void ReleaseWorkers(int builders, int priests)
     {
         mBusyBuilders -= builders;
@@ -90,6 +100,10 @@ public class ResourceManager
         if (stone > 0)
         {
             AchievementManager.Instance().EventOnStonesIncrease(stone);
+        }
+        if (joy > 0)
+        {
+            AchievementManager.Instance().EventOnJoyUpdate(joy);
         }
         if (builders > 0 || priests > 0)
         {

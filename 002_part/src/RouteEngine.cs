@@ -34,10 +34,13 @@ public class RouteEngine
 
     /// <summary>
     /// The cheapest path from one location to another (Dijkstra over the connection costs), both
-    /// ends included; null when no road joins them.
+    /// ends included; null when no road joins them. A location where an obstacle stands (a rock, a
+    /// crocodile, a nomad, a bridge not built yet) may end a path, but no road leads through it.
     /// </summary>
     public static List<RouteEngine.Location> FindPath(RouteEngine.Location from, RouteEngine.Location to)
     {
+        List<RouteEngine.Location> blocked = BuildingManager.Instance().GetBuildings()
+            .FindAll(building => building.GetBuildingInfo().IsObstacle).ConvertAll(building => building.GetLocation());
         Dictionary<RouteEngine.Location, int> cost = new Dictionary<RouteEngine.Location, int>();
         Dictionary<RouteEngine.Location, RouteEngine.Location> previous = new Dictionary<RouteEngine.Location, RouteEngine.Location>();
         List<RouteEngine.Location> open = new List<RouteEngine.Location>();
@@ -63,6 +66,10 @@ public class RouteEngine
                 }
                 path.Insert(0, from);
                 return path;
+            }
+            if (current != from && blocked.Contains(current))
+            {
+                continue;
             }
             foreach (RouteEngine.Connection connection in Connections)
             {
