@@ -10,9 +10,9 @@ using UnityEngine;
 /// DECORS_ANIM, WAYPOINT, CONNECTION, OBJECTIVE), with the element's keys; each is handed to
 /// LevelElementFactory as a table of its values' texts. It then bakes the background and starts the
 /// HUD and the level's scenario. While the level plays, it runs the level timer and the scenario,
-/// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves for the
-/// world map, or for the meta goal when gold was just won. A level left unfinished (the HUD's menu
-/// button, the application paused or quit) is saved in the profile (SavedGame), and a continued
+/// pauses on the back key, and when every objective is met records the level won (with gold if the time was not over) and leaves
+/// through EpisodeInit, which plays a newly unlocked cinematic and opens the meta goal when gold was just won. A level left
+/// unfinished (the HUD's menu button, the application paused or quit) is saved in the profile (SavedGame), and a continued
 /// game puts it back in place of the level's buildings.
 /// </summary>
 public class LevelLoader : MonoBehaviour
@@ -160,22 +160,15 @@ public class LevelLoader : MonoBehaviour
             ((ResourceGUI)FindObjectOfType(typeof(ResourceGUI))).StartWonWithGoldAnimation();
             AchievementManager.Instance().EventOnGotGold(time, resources.GetLevelTime());
         }
-        bool goldJustWon = ProgressManager.OnLevelCompleted(GetEpisodeLevel(), gold, time);
+        ProgressManager.OnLevelCompleted(GetEpisodeLevel(), gold, time);
         SavedGame.End();
         AchievementManager.Instance().SaveAchievementsToProfile();
-        StartCoroutine(LeaveLevel(goldJustWon));
+        StartCoroutine(LeaveLevel());
     }
 
-    private IEnumerator LeaveLevel(bool toMetaGoal)
+    private IEnumerator LeaveLevel()
     {
         yield return new WaitForSeconds(EndDelay);
-        if (toMetaGoal)
-        {
-            LoadLevelHelper.LoadLevel("MetaGoal_" + EpisodesManager.Instance.SelectedContent.SaveGameIndex);
-        }
-        else
-        {
-            LoadLevelHelper.LoadWorldMap();
-        }
+        LoadLevelHelper.LoadWorldMap();
     }
 }
