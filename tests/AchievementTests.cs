@@ -190,6 +190,15 @@ public class AchievementTests : IDisposable
     }
 
     [Fact]
+    public void TheMainMenusCatPurrsWhenClicked()
+    {
+        GameRun run = FreshGame.MenuWithProfile();
+        Assert.True(EngineHost.ClickText("menu_cat_mouth"));
+        Assert.True(run.Printed("reportAchievement PurrPurrKitty_android 10"));
+        Assert.True(run.Printed("Metrics: Trigger CAT_CLICKED"));
+    }
+
+    [Fact]
     public void UnlocksShowOneBannerAtATimeAndNoneForPartialProgressOrAnAchievementAlreadyComplete()
     {
         GameRun run = FreshGame.MenuWithProfile();

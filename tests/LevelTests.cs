@@ -250,6 +250,108 @@ public class LevelTests
         Assert.Equal(2, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count);
     }
 
+    /// <summary>
+    /// Clicks the building on a grid cell (its waypoint's, 32 screen units a cell from the top-left).
+    /// </summary>
+    static void ClickCell(GameRun run, int x, int y)
+    {
+        EngineHost.Click(x * 32 + 16, 768 - (y * 32 + 16));
+        run.Frames(2);
+    }
+
+    static Building At(int x, int y)
+    {
+        return BuildingManager.Instance().GetBuildings().First(b => b.GetPosition() == new Vector3(x * 32 + 16, y * 32 + 16, 0));
+    }
+
+    /// <summary>
+    /// Runs the action of the button of the building on a cell, and waits the frames of its walk and time.
+    /// </summary>
+    static void ActOn(GameRun run, int x, int y, string button, int frames)
+    {
+        ClickCell(run, x, y);
+        Assert.True(EngineHost.ClickText(button));
+        run.Frames(frames);
+    }
+
+    /// <summary>
+    /// The mouse button held down at a screen point, or lifted, for one frame: the player's click
+    /// does both in two frames, with no screen between.
+    /// </summary>
+    static void Hold(bool down, float x, float y)
+    {
+        typeof(Input).GetMethod("Press", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .Invoke(null, new object[] { new Vector3(x, y, 0f), down });
+        EngineHost.RunFrame();
+    }
+
+    [Fact]
+    public void AnEmbellishmentSiteBuildsAFountainForItsJoyItsButtonsPopupsShowWhilePressedAndAnAnimalAnswersAClick()
+    {
+        GameRun run = PlayLevel(7);
+        ClickCell(run, 15, 14);
+        Hold(true, 420, 38);
+        Assert.True(Shows("resource_popup"));
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"60\""));
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"Brings 10 joy.\""));
+        Hold(false, 420, 38);
+        Assert.False(Shows("resource_popup"));
+        Assert.False(Shows("text_popup"));
+        // The worker walks from the sanctuary by A and D to the site, then builds for 5 seconds.
+        run.Frames(420);
+        Assert.True(Shows("Fountain"));
+        Assert.Equal("140", Gold());
+        Assert.Equal(10, ResourceManager.Instance().GetJoy());
+        Assert.True(run.Printed("reportAchievement BuildEveryEmbelish_android 16.66"));
+        Assert.True(run.Printed("reportAchievement CollectJoy_android 0.2"));
+        Assert.True(ObjectiveManager.GetObjectives()[2].IsCompleted());
+
+        Assert.True(EngineHost.ClickText("fennec"));
+        Assert.True(run.Printed("reportAchievement ClickedAllAnimals_android 25"));
+    }
+
+    [Fact]
+    public void ObstaclesClearedAndABridgeBuiltOpenTheRoadsTheyBlockAndTreasuresGiveWhatTheyHold()
+    {
+        GameRun run = PlayLevel(9);
+        Assert.False(At(5, 14).IsAccessible());
+        ActOn(run, 5, 12, "rock_button", 200);
+        Assert.True(At(5, 14).IsAccessible());
+        Assert.Equal(BuildingTypeID.BuildSite, At(5, 12).GetBuildingInfo().buildingTypeID);
+        Assert.True(run.Printed("reportAchievement RocksDestroyed_android 2"));
+
+        // A priest, hired first, scares the crocodile away.
+        run = PlayLevel(10);
+        Assert.False(At(20, 9).IsAccessible());
+        ActOn(run, 5, 9, "hire_priest_button", 130);
+        ActOn(run, 17, 9, "crocodile_button", 360);
+        Assert.True(At(20, 9).IsAccessible());
+        Assert.True(run.Printed("reportAchievement CrocodilesScared_android 5"));
+
+        run = PlayLevel(11);
+        ActOn(run, 17, 9, "nomad_button", 2);
+        Assert.Equal("200", Gold());
+        run.Frames(70);
+        Assert.True(At(20, 9).IsAccessible());
+        Assert.True(run.Printed("reportAchievement MoneySpentOnNomads_android 2"));
+
+        run = PlayLevel(13);
+        Assert.False(At(15, 14).IsAccessible());
+        ActOn(run, 15, 12, "bridge_button", 420);
+        Assert.True(Shows("Bridge"));
+        Assert.True(At(15, 14).IsAccessible());
+        Assert.True(run.Printed("reportAchievement BridgesBuilt_android 10"));
+
+        // A treasure's 150 gold, a hidden one's 200 gold and 20 stones.
+        run = PlayLevel(14);
+        ActOn(run, 20, 14, "open_button", 2);
+        ActOn(run, 10, 4, "open_button", 420);
+        Assert.Equal("20", Text(177, 758));
+        Assert.True(run.Printed("reportAchievement CollectedMoney_android 3.5"));
+        Assert.True(run.Printed("reportAchievement TreasuresOpened_android 10"));
+        Assert.True(run.Printed("reportAchievement HiddenTreasures_android 10"));
+    }
+
     [Fact]
     public void MenuItemsAboveTheCurrentLevelShowTheKeyholeAndDoNothing()
     {
