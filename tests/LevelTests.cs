@@ -330,7 +330,7 @@ public class LevelTests
 
         run = PlayLevel(11);
         ActOn(run, 17, 9, "nomad_button", 2);
-        Assert.Equal("200", Gold());
+        Assert.Equal("300", Gold());
         run.Frames(70);
         Assert.True(At(20, 9).IsAccessible());
         Assert.True(run.Printed("reportAchievement MoneySpentOnNomads_android 2"));
