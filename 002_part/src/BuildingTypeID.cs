@@ -3,7 +3,8 @@
 /// the same number (BottomMenuGUI.MenuUniqueID), and houses are the types up to 1012: three house
 /// kinds of four levels each, 1001 to 1004 being the first kind. The embellishments are the types
 /// from Fountain to Wall_Level3 (an embellishment site builds them); rocks, crocodiles, nomads and
-/// bridge sites are obstacles on the roads; a treasure, hidden or not, is opened for what it holds.
+/// bridge sites are obstacles on the roads; a treasure, hidden or not, is opened for what it holds;
+/// the pyramid is the special building (an objective's REQUIRED_PYRAMID).
 /// </summary>
 public enum BuildingTypeID
 {
