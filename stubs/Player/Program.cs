@@ -64,13 +64,17 @@ public static class Program
                 EngineHost.RunFrames(n);
                 return null;
             case "click":
+            case "hold":
                 if (words.Length == 2 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
                     && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
                 {
-                    EngineHost.Click(x, y);
+                    (command == "click" ? (Action<float, float>)EngineHost.Click : EngineHost.Hold)(x, y);
                     return null;
                 }
-                return EngineHost.ClickText(rest) ? null : "no visible object \"" + rest + "\"";
+                return (command == "click" ? EngineHost.ClickText(rest) : EngineHost.HoldText(rest)) ? null : "no visible object \"" + rest + "\"";
+            case "release":
+                EngineHost.Release();
+                return null;
             case "press":
                 return EngineHost.Press(rest) ? null : "no button \"" + rest + "\"";
             case "type":

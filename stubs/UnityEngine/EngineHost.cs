@@ -126,9 +126,21 @@ namespace UnityEngine
 
         public static void Click(float x, float y)
         {
+            Hold(x, y);
+            Release();
+        }
+
+        /// <summary>A finger pressed at the point and kept down through the frames that follow, until Release.</summary>
+        public static void Hold(float x, float y)
+        {
             Input.Press(new Vector3(x, y, 0f), true);
             RunFrame();
-            Input.Press(new Vector3(x, y, 0f), false);
+        }
+
+        /// <summary>The finger lifted where it is.</summary>
+        public static void Release()
+        {
+            Input.Press(Input.mousePosition, false);
             RunFrame();
         }
 
@@ -149,13 +161,24 @@ namespace UnityEngine
 
         public static bool ClickText(string text)
         {
+            return OnText(text, Click);
+        }
+
+        public static bool HoldText(string text)
+        {
+            return OnText(text, Hold);
+        }
+
+        /// <summary>Gives the screen centre of the visible object whose label text or name is text to the gesture; false when there is none.</summary>
+        static bool OnText(string text, Action<float, float> gesture)
+        {
             List<Shown> shown = Visible();
             Shown target = shown.FirstOrDefault(s => s.text == text) ?? shown.FirstOrDefault(s => s.obj.name == text);
             if (target == null)
             {
                 return false;
             }
-            Click(target.screen.x, target.screen.y);
+            gesture(target.screen.x, target.screen.y);
             return true;
         }
 
