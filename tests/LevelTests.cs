@@ -274,27 +274,16 @@ public class LevelTests
         run.Frames(frames);
     }
 
-    /// <summary>
-    /// The mouse button held down at a screen point, or lifted, for one frame: the player's click
-    /// does both in two frames, with no screen between.
-    /// </summary>
-    static void Hold(bool down, float x, float y)
-    {
-        typeof(Input).GetMethod("Press", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .Invoke(null, new object[] { new Vector3(x, y, 0f), down });
-        EngineHost.RunFrame();
-    }
-
     [Fact]
     public void AnEmbellishmentSiteBuildsAFountainForItsJoyItsButtonsPopupsShowWhilePressedAndAnAnimalAnswersAClick()
     {
         GameRun run = PlayLevel(7);
         ClickCell(run, 15, 14);
-        Hold(true, 420, 38);
+        EngineHost.Hold(420, 38);
         Assert.True(Shows("resource_popup"));
         Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"60\""));
         Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"Brings 10 joy.\""));
-        Hold(false, 420, 38);
+        EngineHost.Release();
         Assert.False(Shows("resource_popup"));
         Assert.False(Shows("text_popup"));
         // The worker walks from the sanctuary by A and D to the site, then builds for 5 seconds.
