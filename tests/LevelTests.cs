@@ -196,12 +196,13 @@ public class LevelTests
         Assert.True(Shows("house1_button_disable"));
         Assert.Equal("100", Gold());
         Assert.Equal(1, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count(b => b.GetCurrentState().Type == Building.BuildingState.Waiting));
-        // Cancelling the first one gives back its gold and worker.
+        // Cancelling the first one gives back its gold and worker, which is no gold earned.
         EngineHost.Click(400, 432);
         run.Frames(2);
         EngineHost.ClickText("cancel_button");
         run.Frames(2);
         Assert.Equal("150", Gold());
+        Assert.False(run.Printed("reportAchievement CollectedMoney"));
         // The worker on his way turns back, and is free again in the sanctuary.
         Assert.Equal("0/1", Workers());
         run.Frames(20);
@@ -247,6 +248,97 @@ public class LevelTests
         Assert.True(Shows("BuildSite"));
         Assert.False(Shows("House1"));
         Assert.Equal(2, BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false).Count);
+    }
+
+    /// <summary>
+    /// Clicks the building on a grid cell (its waypoint's, 32 screen units a cell from the top-left).
+    /// </summary>
+    static void ClickCell(GameRun run, int x, int y)
+    {
+        EngineHost.Click(x * 32 + 16, 768 - (y * 32 + 16));
+        run.Frames(2);
+    }
+
+    static Building At(int x, int y)
+    {
+        return BuildingManager.Instance().GetBuildings().First(b => b.GetPosition() == new Vector3(x * 32 + 16, y * 32 + 16, 0));
+    }
+
+    /// <summary>
+    /// Runs the action of the button of the building on a cell, and waits the frames of its walk and time.
+    /// </summary>
+    static void ActOn(GameRun run, int x, int y, string button, int frames)
+    {
+        ClickCell(run, x, y);
+        Assert.True(EngineHost.ClickText(button));
+        run.Frames(frames);
+    }
+
+    [Fact]
+    public void AnEmbellishmentSiteBuildsAFountainForItsJoyItsButtonsPopupsShowWhilePressedAndAnAnimalAnswersAClick()
+    {
+        GameRun run = PlayLevel(7);
+        ClickCell(run, 15, 14);
+        EngineHost.Hold(420, 38);
+        Assert.True(Shows("resource_popup"));
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"60\""));
+        Assert.Contains(EngineHost.Screen(), l => l.EndsWith("\"Brings 10 joy.\""));
+        EngineHost.Release();
+        Assert.False(Shows("resource_popup"));
+        Assert.False(Shows("text_popup"));
+        // The worker walks from the sanctuary by A and D to the site, then builds for 5 seconds.
+        run.Frames(420);
+        Assert.True(Shows("Fountain"));
+        Assert.Equal("140", Gold());
+        Assert.Equal(10, ResourceManager.Instance().GetJoy());
+        Assert.True(run.Printed("reportAchievement BuildEveryEmbelish_android 16.66"));
+        Assert.True(run.Printed("reportAchievement CollectJoy_android 0.2"));
+        Assert.True(ObjectiveManager.GetObjectives()[2].IsCompleted());
+
+        Assert.True(EngineHost.ClickText("fennec"));
+        Assert.True(run.Printed("reportAchievement ClickedAllAnimals_android 25"));
+    }
+
+    [Fact]
+    public void ObstaclesClearedAndABridgeBuiltOpenTheRoadsTheyBlockAndTreasuresGiveWhatTheyHold()
+    {
+        GameRun run = PlayLevel(9);
+        Assert.False(At(5, 14).IsAccessible());
+        ActOn(run, 5, 12, "rock_button", 200);
+        Assert.True(At(5, 14).IsAccessible());
+        Assert.Equal(BuildingTypeID.BuildSite, At(5, 12).GetBuildingInfo().buildingTypeID);
+        Assert.True(run.Printed("reportAchievement RocksDestroyed_android 2"));
+
+        // A priest, hired first, scares the crocodile away.
+        run = PlayLevel(10);
+        Assert.False(At(20, 9).IsAccessible());
+        ActOn(run, 5, 9, "hire_priest_button", 130);
+        ActOn(run, 17, 9, "crocodile_button", 360);
+        Assert.True(At(20, 9).IsAccessible());
+        Assert.True(run.Printed("reportAchievement CrocodilesScared_android 5"));
+
+        run = PlayLevel(11);
+        ActOn(run, 17, 9, "nomad_button", 2);
+        Assert.Equal("300", Gold());
+        run.Frames(70);
+        Assert.True(At(20, 9).IsAccessible());
+        Assert.True(run.Printed("reportAchievement MoneySpentOnNomads_android 2"));
+
+        run = PlayLevel(13);
+        Assert.False(At(15, 14).IsAccessible());
+        ActOn(run, 15, 12, "bridge_button", 420);
+        Assert.True(Shows("Bridge"));
+        Assert.True(At(15, 14).IsAccessible());
+        Assert.True(run.Printed("reportAchievement BridgesBuilt_android 10"));
+
+        // A treasure's 150 gold, a hidden one's 200 gold and 20 stones.
+        run = PlayLevel(14);
+        ActOn(run, 20, 14, "open_button", 2);
+        ActOn(run, 10, 4, "open_button", 420);
+        Assert.Equal("20", Text(177, 758));
+        Assert.True(run.Printed("reportAchievement CollectedMoney_android 3.5"));
+        Assert.True(run.Printed("reportAchievement TreasuresOpened_android 10"));
+        Assert.True(run.Printed("reportAchievement HiddenTreasures_android 10"));
     }
 
     [Fact]

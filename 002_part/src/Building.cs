@@ -7,10 +7,11 @@ using UnityEngine;
 /// ID is its type ID), and runs the actions of its menu's buttons (BuildingMenuButton): building
 /// and upgrading into another type, hiring workers and priests, collecting what it yields,
 /// demolishing, the sanctuary's spruce-up, the quarry's trades, the temple's withdrawals, the
-/// market's sales and the port's activation and exchanges. An action that takes workers or
-/// priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the sanctuary;
-/// once all are in, it takes its time in a state whose progress the menu's bars show, and then
-/// sends them back.
+/// market's sales and the port's activation and exchanges, clearing an obstacle (a rock, a
+/// crocodile, a nomad) and opening a treasure, which leave a building site. An action that takes
+/// workers or priests waits for them (WaitingForWorker, WaitingForPriest) as they walk from the
+/// sanctuary; once all are in, it takes its time in a state whose progress the menu's bars show,
+/// and then sends them back.
 /// </summary>
 public class Building : MonoBehaviour
 {
@@ -336,9 +337,9 @@ public class Building : MonoBehaviour
     /// Starts the action of a menu button ("build:TYPE", "upgrade:TYPE", "hire_worker",
     /// "hire_priest", "collect", "demolish", "spruce_up:Camel" or "spruce_up:Elephant",
     /// "trade:1" to "trade:3", the temple's "withdraw", the market's "sell:1" to "sell:3", the
-    /// port's "activate" and "exchange"), paying its cost and sending for its workers and priests
-    /// (a port waits for its priest in its own states); false, and nothing done, when it cannot
-    /// start (CanDoAction).
+    /// port's "activate" and "exchange", "demolish_rock", "remove_crocodile", "pay_nomad", "open"),
+    /// paying its cost and sending for its workers and priests (a port waits for its priest in its
+    /// own states); false, and nothing done, when it cannot start (CanDoAction).
     /// </summary>
     public bool DoAction(string action)
     {
@@ -419,6 +420,22 @@ public class Building : MonoBehaviour
             case "exchange":
                 mState = new Building.State(Building.BuildingState.StatePortWaitingAndTrading, ((PortBuildingInfo)mInfo).TimeToExchangeInSeconds);
                 break;
+            case "demolish_rock":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.DemolishingRock, mInfo.TimeToBuildInSeconds);
+                break;
+            case "remove_crocodile":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.RemoveCrocodile, mInfo.TimeToBuildInSeconds);
+                break;
+            case "pay_nomad":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.PayingNomad, mInfo.TimeToBuildInSeconds);
+                break;
+            case "open":
+                mPendingInfo = BuildingsInfoLoader.GetBuildingInfo(BuildingTypeID.BuildSite);
+                mState = new Building.State(Building.BuildingState.Collecting, mInfo.TimeToCollectInSeconds);
+                break;
         }
     }
 
@@ -434,6 +451,15 @@ public class Building : MonoBehaviour
             case "build":
             case "upgrade":
                 OnBuilt();
+                if (mInfo.IsEmbelish)
+                {
+                    AchievementManager.Instance().OnEmbelishBuilt(mInfo.buildingTypeID);
+                    ResourceManager.Instance().AddResources(0, 0, mInfo.JoyPerHouse, 0, 0);
+                }
+                else if (mInfo.buildingTypeID == BuildingTypeID.Bridge)
+                {
+                    AchievementManager.Instance().EventOnBridgeBuilt();
+                }
                 break;
             case "hire_worker":
                 ResourceManager.Instance().AddResources(0, 0, 0, 1, 0);
@@ -489,16 +515,33 @@ public class Building : MonoBehaviour
                 UpdateTradeText();
                 mState = new Building.State(Building.BuildingState.StatePortWaitingForTrade, ((PortBuildingInfo)mInfo).TimeBetweenOffersInSeconds);
                 break;
+            case "demolish_rock":
+                AchievementManager.Instance().EventOnRockDestroyed();
+                OnBuilt();
+                break;
+            case "remove_crocodile":
+                AchievementManager.Instance().EventOnCrocodileScared();
+                OnBuilt();
+                break;
+            case "pay_nomad":
+                AchievementManager.Instance().EventOnNomadPayed(this);
+                OnBuilt();
+                break;
+            case "open":
+                ResourceManager.Instance().AddResources(mInfo.CollectedGold, mInfo.CollectedStone, 0, 0, 0);
+                AchievementManager.Instance().EventOnTreasureOpened(this);
+                OnBuilt();
+                break;
         }
     }
 
     /// <summary>
     /// Gold, stones, builders and priests an action takes: a building's costs for building into
     /// it, the sanctuary's hiring and spruce-up costs, a trade's gold and workers, a sale's
-    /// stones, the port's activation gold and its offer's price (each with the port's priests),
-    /// nothing for the others.
+    /// stones, the port's activation gold and its offer's price (each with the port's priests), an
+    /// obstacle's or a treasure's own costs for clearing or opening it, nothing for the others.
     /// </summary>
-    private void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
+    public void GetActionCost(string action, out int gold, out int stone, out int builders, out int priests)
     {
         gold = stone = builders = priests = 0;
         string[] words = action.Split(':');
@@ -536,6 +579,15 @@ public class Building : MonoBehaviour
             case "exchange":
                 int gainedGold, gainedStone;
                 GetPortOffer(out gold, out stone, out gainedGold, out gainedStone);
+                priests = mInfo.PriestCost;
+                break;
+            case "demolish_rock":
+            case "remove_crocodile":
+            case "pay_nomad":
+            case "open":
+                gold = mInfo.GoldCost;
+                stone = mInfo.StoneCost;
+                builders = mInfo.WorkersCost;
                 priests = mInfo.PriestCost;
                 break;
         }
@@ -648,7 +700,8 @@ public class Building : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the action running: what it cost is given back (a port's offer stands again).
+    /// Stops the action running: what it cost is given back, which is no gain (a port's offer
+    /// stands again).
     /// </summary>
     public void CancelAction()
     {
@@ -657,7 +710,7 @@ public class Building : MonoBehaviour
             return;
         }
         bool exchange = mAction == "exchange";
-        ResourceManager.Instance().AddResources(mSpentGold, mSpentStone, 0, 0, 0);
+        ResourceManager.Instance().GiveBack(mSpentGold, mSpentStone);
         mPendingInfo = null;
         EndAction();
         if (exchange)
