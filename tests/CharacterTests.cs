@@ -14,20 +14,9 @@ public class CharacterTests
 {
     const int Frame = 30;
 
-    /// <summary>A level loaded as the game loads it (level 3's scenario's first dialog faded in).</summary>
-    static GameRun LoadLevel(int level)
-    {
-        GameRun run = FreshGame.MenuWithProfile();
-        EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
-        ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
-        LoadLevelHelper.LoadLevel(level);
-        run.Frames(40);
-        return run;
-    }
-
     static GameRun LoadThiefLevel()
     {
-        return LoadLevel(3);
+        return FreshGame.Level(3);
     }
 
     /// <summary>Clicks a building at screen x, y, then each of the buttons.</summary>
@@ -198,7 +187,7 @@ public class CharacterTests
     public void AWorkerWalksTheRoadToTheSiteAndTheQuarrysTradesSendTheirWorkersAndYieldStones()
     {
         // The quarry's worker walks A, B, C, E (the road, not straight across), his feet on it.
-        GameRun run = LoadLevel(2);
+        GameRun run = FreshGame.Level(2);
         Order(run, 464, 304, "house_button", "quarry_button");
         Vector2 feet = new Vector2(0, 24);
         List<Vector2> walk = new List<Vector2>();
@@ -245,7 +234,7 @@ public class CharacterTests
     {
         // Camels cost 100 gold and 5 seconds, during which the sanctuary shows no menu; elephants
         // wait for level 3.
-        GameRun run = LoadLevel(2);
+        GameRun run = FreshGame.Level(2);
         Order(run, 176, 464);
         Assert.True(EngineHost.ClickText("key_hole_button"));
         Order(run, 176, 464, "camel_button");
@@ -272,7 +261,7 @@ public class CharacterTests
     public void TheSpruceUpGoesToCamelsThenElephantsAtTheirCostsAndABuildingWaitsForItsMount()
     {
         // The large house's stones come by camel.
-        LoadLevel(41);
+        FreshGame.Level(41);
         Building sanctuary = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0];
         Building site = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false)[0];
         ResourceManager.Instance().AddResources(0, 20, 0, 0, 0);

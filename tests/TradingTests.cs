@@ -18,16 +18,6 @@ public class TradingTests
     /// <summary>The market's texts of its deals 0 (bad), 1 (best) and 2 (max).</summary>
     static readonly string[] Deals = { "Deal: a bad one", "Deal: a good one", "Deal: the biggest" };
 
-    static GameRun PlayLevel(int level)
-    {
-        GameRun run = FreshGame.MenuWithProfile();
-        EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
-        ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
-        LoadLevelHelper.LoadLevel(level);
-        run.Frames(40);
-        return run;
-    }
-
     /// <summary>Clicks the building on the cell x, y, then each of the buttons.</summary>
     static Building Order(GameRun run, int x, int y, params string[] buttons)
     {
@@ -57,7 +47,7 @@ public class TradingTests
     public void TheTempleFillsUpToWhatItKeepsAndAWithdrawalTakesAtMostFiftyOfWhatItHolds()
     {
         // Level 8's site A.
-        GameRun run = PlayLevel(8);
+        GameRun run = FreshGame.Level(8);
         Order(run, 10, 9, "special_button", "temple_button");
         run.Frames(11 * Frame);
         Building temple = Order(run, 10, 9);
@@ -84,7 +74,7 @@ public class TradingTests
     public void TheThiefSentToTheTempleStealsFromWhatItKeeps()
     {
         // Level 6's thief goes out to the sanctuary or the temple, at random.
-        GameRun run = PlayLevel(6);
+        GameRun run = FreshGame.Level(6);
         Building temple = Order(run, 15, 14, "special_button", "temple_button");
         int before = 0;
         for (int i = 0; i < 200 * Frame && temple.GetTempleGoldTotal() >= before; i++)
@@ -100,7 +90,7 @@ public class TradingTests
     [Fact]
     public void TheMarketSellsStonesForGoldAtItsDealsInTheirOrderWithTheirPercentagesAndCapAndRefusesATradeWithTooFewStones()
     {
-        GameRun run = PlayLevel(8);
+        GameRun run = FreshGame.Level(8);
         Order(run, 10, 14, "special_button", "market_button");
         run.Frames(14 * Frame);
         Building market = Order(run, 10, 14);
@@ -151,7 +141,7 @@ public class TradingTests
     public void ThePortActivatedWithItsPriestOffersExchangesAndTheOneTakenExchangesItsResources()
     {
         // Level 15's port, below the sanctuary: its priest walks there and back.
-        GameRun run = PlayLevel(15);
+        GameRun run = FreshGame.Level(15);
         Building port = Order(run, 5, 18, "activate_button");
         Assert.Equal("200", Hud(50));
         Assert.Equal(Building.BuildingState.StatePortWaitingForPriest, port.GetCurrentState().Type);

@@ -22,6 +22,17 @@ internal static class FreshGame
         return run;
     }
 
+    /// <summary>A new profile's game of the first episode in the level, loaded as the game loads one (its scenario's first dialog faded in).</summary>
+    public static GameRun Level(int level)
+    {
+        GameRun run = MenuWithProfile();
+        EpisodesManager.Instance.SelectContent(EpisodesManager.Instance.ContentList[0]);
+        ProgressManager.SetCurrentEpisode(EpisodesManager.Instance.SelectedContent.ProductIdentifier);
+        LoadLevelHelper.LoadLevel(level);
+        run.Frames(40);
+        return run;
+    }
+
     public static void ForgetStandIns()
     {
         const BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic;
