@@ -35,6 +35,14 @@ public class BuildingManager
     }
 
     /// <summary>
+    /// The building of that unique ID; null when there is none.
+    /// </summary>
+    public Building GetBuilding(int uniqueID)
+    {
+        return mBuildings.Find(building => building.GetUniqueID() == uniqueID);
+    }
+
+    /// <summary>
     /// The buildings of that type; with includePending, also those being built or changed into it.
     /// </summary>
     public List<Building> GetBuildingsOfType(BuildingTypeID type, bool includePending)

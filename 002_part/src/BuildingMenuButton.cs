@@ -18,8 +18,7 @@ public class BuildingMenuButton : MonoBehaviour
 
     private static Building GetBuilding(BottomMenuGUI menu)
     {
-        int id = menu.GetCurrentBuildingID();
-        return BuildingManager.Instance().GetBuildings().Find(building => building.GetUniqueID() == id);
+        return BuildingManager.Instance().GetBuilding(menu.GetCurrentBuildingID());
     }
 
     private void OnHitByRayCast()

@@ -218,7 +218,7 @@ public class Button : MonoBehaviour
         Vector2 top = GetCenterPosition() - new Vector2(0.0f, mUpSprite.height / 2);
         if (mHasResourcePopup)
         {
-            Building building = BuildingManager.Instance().GetBuildings().Find(b => b.GetUniqueID() == menu.GetCurrentBuildingID());
+            Building building = BuildingManager.Instance().GetBuilding(menu.GetCurrentBuildingID());
             int gold, stone, builders, priests;
             building.GetActionCost(mAction, out gold, out stone, out builders, out priests);
             top = menu.mResourcePopup.ShowCost(top, gold, stone, builders, priests);

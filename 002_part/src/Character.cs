@@ -287,14 +287,8 @@ public class Character : MonoBehaviour
 
     public static RouteEngine.Location GetBuildingLocation(int buildingID)
     {
-        foreach (Building building in Object.FindObjectsOfType(typeof(Building)))
-        {
-            if (building.GetUniqueID() == buildingID)
-            {
-                return building.GetLocation();
-            }
-        }
-        return null;
+        Building building = BuildingManager.Instance().GetBuilding(buildingID);
+        return building == null ? null : building.GetLocation();
     }
 
     public static RouteEngine.Location GetSanctuaryLocation()
