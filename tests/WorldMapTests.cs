@@ -163,9 +163,21 @@ public class WorldMapTests
         EngineHost.ClickText("Post");
         EngineHost.Press("Log In");
         run.Frames(2);
-        Assert.True(SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostSent[1]);
         Assert.True(run.Printed("Facebook: GraphRequest POST feed"));
         Assert.Null(GameObject.Find("ModalScreen"));
+
+        // The post is kept with the episode: after a restart it is neither offered nor sent again.
+        EngineHost.Quit();
+        run = MenuScreen.Start(run.SaveDir);
+        EngineHost.ClickText("Play");
+        run.Frames(10);
+        LoadLevelHelper.LoadLevel(12);
+        run.Frames(3);
+        Complete(12, 12, 100);
+        LoadLevelHelper.LoadWorldMap();
+        run.Frames(20);
+        Assert.DoesNotContain(EngineHost.Screen(), l => l.Contains("Chapter 1 is done!"));
+        Assert.True(SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostSent[1]);
     }
 
     [Fact]

@@ -51,6 +51,19 @@ public class SaveGameGlobals : SavableData
     }
 
     /// <summary>
+    /// Also saves the current profile's current episode: its callers set a value of the episode
+    /// (its Facebook post) and then save the globals.
+    /// </summary>
+    public override void Save()
+    {
+        base.Save();
+        if (CurrentProfile != null)
+        {
+            CurrentProfile.CurrentEpisode.Save();
+        }
+    }
+
+    /// <summary>
     /// Hands the language and the contents bought to the push system, when one is running, as its
     /// tags.
     /// </summary>
