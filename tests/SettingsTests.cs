@@ -69,6 +69,13 @@ public class SettingsTests
         Assert.True(MenuScreen.Shows("ENTER_NAME_QUESTION", "Entrez votre nom"));
         EngineHost.Type("Ann");
         EngineHost.ClickText("OK");
+        run.Frames(40);
+        EngineHost.ClickText("Jouer");
+        run.Frames(60);
+        EngineHost.ClickText("CinematicSkip");
+        run.Frames(80);
+        Assert.True(MenuScreen.Shows("ScenarioDisplay(Clone)", "Voici la carte de votre voyage."));
+        Assert.True(MenuScreen.Shows("Label", "Touchez pour continuer"));
 
         MenuScreen.Start(run.SaveDir, "de_DE.UTF-8");
         Assert.True(MenuScreen.Shows("Title", "Menu principal"));
