@@ -300,6 +300,34 @@ public class LevelTests
     }
 
     [Fact]
+    public void AMenuButtonHeldWhileAnotherBuildingIsBuiltActsOnItsRelease()
+    {
+        GameRun run = PlayLevel(6);
+        ActOn(run, 15, 14, "special_button", 2);
+        Assert.True(EngineHost.ClickText("temple_button"));
+        run.Frames(2);
+        BuildHouse(run, 336, 464);
+        for (int i = 0; i < 600 && Workers() != "1/2"; i++)
+        {
+            run.Frames(1);
+        }
+        ClickCell(run, 15, 9);
+        Assert.True(EngineHost.ClickText("house_button"));
+        run.Frames(2);
+        // Held from before the temple is built until after it: its menu is not this site's.
+        Assert.True(EngineHost.HoldText("house1_button"));
+        Assert.NotEqual(BuildingTypeID.Temple, At(15, 14).GetBuildingInfo().buildingTypeID);
+        for (int i = 0; i < 600 && At(15, 14).GetBuildingInfo().buildingTypeID != BuildingTypeID.Temple; i++)
+        {
+            run.Frames(1);
+        }
+        run.Frames(2);
+        EngineHost.Release();
+        run.Frames(1);
+        Assert.Equal(Building.BuildingState.WaitingForWorker, At(15, 9).GetCurrentState().Type);
+    }
+
+    [Fact]
     public void ObstaclesClearedAndABridgeBuiltOpenTheRoadsTheyBlockAndTreasuresGiveWhatTheyHold()
     {
         GameRun run = PlayLevel(9);

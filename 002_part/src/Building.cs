@@ -680,7 +680,12 @@ public class Building : MonoBehaviour
         SetBuildingInfo(mPendingInfo);
         mPendingInfo = null;
         mRentTime = 0.0f;
-        ((BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI))).UpdateMenu();
+        // Only the menu of this building changes; another's, rebuilt, would lose a button held down.
+        BottomMenuGUI menu = (BottomMenuGUI)FindObjectOfType(typeof(BottomMenuGUI));
+        if (menu.GetCurrentMenu() != 0 && menu.GetCurrentBuildingID() == mUniqueID)
+        {
+            menu.UpdateMenu();
+        }
         if (mInfo.buildingTypeID != BuildingTypeID.BuildSite)
         {
             AchievementManager.Instance().EventOnBuildingsBuilt();
