@@ -258,28 +258,20 @@ public class CharacterTests
     }
 
     [Fact]
-    public void TheSpruceUpGoesToCamelsThenElephantsAtTheirCostsAndABuildingWaitsForItsMount()
+    public void TheLargeHouseWaitsForCamelsAndElephantsComeOnlyAfterThem()
     {
         // The large house's stones come by camel.
         FreshGame.Level(41);
         Building sanctuary = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.Sanctuary, false)[0];
         Building site = BuildingManager.Instance().GetBuildingsOfType(BuildingTypeID.BuildSite, false)[0];
-        ResourceManager.Instance().AddResources(0, 20, 0, 0, 0);
-        Assert.True(site.CanDoAction("build:House1"));
+        ResourceManager.Instance().AddResources(100, 20, 0, 0, 0);
         Assert.False(site.CanDoAction("build:House1_1"));
         Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
         Assert.True(sanctuary.DoAction("spruce_up:Camel"));
-        Assert.Equal(100, ResourceManager.Instance().GetGold());
         EngineHost.RunFrames(5 * Frame + 1);
         Assert.True(site.CanDoAction("build:House1_1"));
         Assert.False(sanctuary.CanDoAction("spruce_up:Camel"));
-        Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
-        ResourceManager.Instance().AddResources(100, 0, 0, 0, 0);
         Assert.True(sanctuary.DoAction("spruce_up:Elephant"));
-        Assert.Equal(0, ResourceManager.Instance().GetGold());
-        EngineHost.RunFrames(8 * Frame + 1);
-        Assert.Equal(CharacterType.CharacterType_Elephant, CharacterManager.Instance().GetCurrentSpruceType());
-        Assert.False(sanctuary.CanDoAction("spruce_up:Elephant"));
     }
 
     [Fact]

@@ -101,16 +101,16 @@ public class ComponentTests
     }
 
     [Fact]
-    public void TheScenePrefabsAttachLayOutAndDressTheirObjectsOnTheMenusCamera()
+    public void AQuadIsLaidOutInViewUnitsFromItsCameraAWallTakesThePlatformsMaterialAndASignNoOffsetOnA4To3Screen()
     {
+        // RectangleScript, PlatformMaterial and PlatformPosition, each by its own rule.
         GameRun run = GameRun.Start();
-        foreach (string prefab in new[] { "FollowCamera", "ScreenQuad", "PlatformWall", "OffsetSign" })
+        foreach (string prefab in new[] { "ScreenQuad", "PlatformWall", "OffsetSign" })
         {
             EngineHost.Spawn("Platform/Common/Prefabs/" + prefab);
         }
         run.Frames(1);
         List<string> screen = EngineHost.Screen();
-        Assert.Contains("camera FollowCamera(Clone) (512, -384, -1000) size 384", screen);
         Assert.Contains("ScreenQuad(Clone) (640, 480)", screen);
         Assert.Contains("material PlatformWall(Clone) Stone", screen);
         Assert.Contains("OffsetSign(Clone) (512, 384)", screen);

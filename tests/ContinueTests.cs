@@ -38,25 +38,16 @@ public class ContinueTests
     }
 
     [Fact]
-    public void ALevelLeftUnfinishedIsSavedAndTheNextStartAsksToContinueIt()
-    {
-        GameRun run = WorldMapTests.Map();
-        HouseThenMenu(run);
-        EngineHost.Quit();
-
-        MenuScreen.Start(run.SaveDir);
-        EngineHost.ClickText("Play");
-        run.Frames(2);
-        Assert.True(MenuScreen.Shows("CONTINUE_QUESTION", "Continue level 1 of\\nMy City?"));
-    }
-
-    [Fact]
-    public void YesPutsBackTheLevelAndALevelStartedFromTheMapEndsTheSavedGame()
+    public void ALevelLeftUnfinishedIsAskedToContinueAtTheNextStartYesPutsItBackAndALevelStartedFromTheMapEndsIt()
     {
         GameRun run = WorldMapTests.Map();
         int elapsed = HouseThenMenu(run);
+        EngineHost.Quit();
+
+        run = MenuScreen.Start(run.SaveDir);
         EngineHost.ClickText("Play");
         run.Frames(2);
+        Assert.True(MenuScreen.Shows("CONTINUE_QUESTION", "Continue level 1 of\\nMy City?"));
         EngineHost.ClickText("Yes");
         InLevel(run);
         Assert.Contains("House1 (400, 432)", EngineHost.Screen());

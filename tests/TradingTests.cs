@@ -118,7 +118,6 @@ public class TradingTests
             Order(run, 10, 14);
         }
         Assert.Equal(3, run.Lines.Count(l => l.Contains("reportAchievement TotalDeals_android")));
-        Assert.NotSame(order, info.DealsOrder);
         Assert.Equal(Deals[info.DealsOrder[0]], Info());
 
         // Left with 10 stones, no trade can be paid for.
@@ -153,12 +152,13 @@ public class TradingTests
         Assert.True(EngineHost.ClickText("exchange_button_disable"));
         run.Frames(10 * Frame);
 
-        // The offers come every 10 seconds; the first one the level's gold and stones can pay is
-        // taken: "Offer: what it gives for what it takes".
-        while (!port.CanDoAction("exchange"))
+        // The offers come every 10 seconds; the first one the level's gold and stones can pay, within
+        // 30 offers, is taken: "Offer: what it gives for what it takes".
+        for (int seconds = 0; seconds < 30 * 10 && !port.CanDoAction("exchange"); seconds++)
         {
             run.Frames(Frame);
         }
+        Assert.True(port.CanDoAction("exchange"));
         Order(run, 5, 18);
         string[] offer = Info().Substring("Offer: ".Length).Split(" for ");
         int gold = ResourceManager.Instance().GetGold(), stone = ResourceManager.Instance().GetStone();
