@@ -294,6 +294,7 @@ public class CharacterTests
         Assert.False(ScenarioManager.ScenarioActivated);
         Until<ThiefCharacter.CharacterStateStepOut>(run, 5 * Frame);
         Assert.Equal(new Vector2(856, 304), ThiefShown());
+        Assert.DoesNotContain(EngineHost.Screen(), l => l.StartsWith("material ThiefTree ") && l.Contains(" color "));
     }
 
     [Fact]

@@ -110,7 +110,7 @@ public class LevelTests
         GameRun run = PlayLevel(1);
         LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "BUILDING" }, { "BUILDINGTYPE", "House1" }, { "POSX", "20" }, { "POSY", "15" } });
         LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "OBJECTIVE" }, { "DESCRIPTION", "OBJ_GOLD" }, { "REQUIRED_GOLD", "5" } });
-        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "DECORS" }, { "SPRITE", "rock" }, { "POSX", "10" }, { "POSY", "20" }, { "LAYER", "2" } });
+        LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "DECORS" }, { "SPRITE", "rock" }, { "POSX", "10.5" }, { "POSY", "20" }, { "LAYER", "2" } });
         LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "STARTINGRESOURCES" }, { "GOLD", "7" }, { "LEVELTIMEINSECOND", "60" } });
         LevelElementFactory.CreateLevelElement(new Hashtable { { "TYPE", "LAKE" } });
         run.Frames(2);
@@ -119,6 +119,7 @@ public class LevelTests
         Assert.Contains("House1 (656, 272)", EngineHost.Screen());
         Assert.Equal(3, ObjectiveManager.GetObjectives().Count);
         Assert.Equal(3, LevelElementFactory.DecorElements.Count);
+        Assert.Equal(10, LevelElementFactory.DecorElements.Last().x);
         Assert.Equal("7", Gold());
         Assert.True(run.Printed("[Log] Unknown Element : LAKE"));
     }
@@ -332,8 +333,13 @@ public class LevelTests
     {
         GameRun run = PlayLevel(9);
         Assert.False(At(5, 14).IsAccessible());
-        ActOn(run, 5, 12, "rock_button", 200);
+        // The site shown meanwhile goes from the inaccessible text to its own menu.
+        ActOn(run, 5, 12, "rock_button", 2);
+        ClickCell(run, 5, 14);
+        Assert.False(Shows("house_button"));
+        run.Frames(200);
         Assert.True(At(5, 14).IsAccessible());
+        Assert.True(Shows("house_button"));
         Assert.Equal(BuildingTypeID.BuildSite, At(5, 12).GetBuildingInfo().buildingTypeID);
         Assert.True(run.Printed("reportAchievement RocksDestroyed_android 2"));
 

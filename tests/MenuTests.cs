@@ -187,10 +187,12 @@ public class MenuTests
     public void TheOtherMainMenuButtonsReachTheirScreensAndStandIns()
     {
         MenuScreen.StartWithProfile("Ann");
+        Assert.True(AdManagerScript.IsBannerActive);
 
         EngineHost.ClickText("Extras");
         Assert.True(MenuScreen.Shows("Title", "Extras"));
         EngineHost.ClickText("Back");
+        Assert.True(AdManagerScript.IsBannerActive);
         EngineHost.ClickText("Settings");
         Assert.True(MenuScreen.Shows("Title", "Settings"));
         EngineHost.ClickText("Back");

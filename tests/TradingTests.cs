@@ -127,6 +127,9 @@ public class TradingTests
         run.Frames(2);
         Assert.Equal("10", Hud(177));
         Assert.False(market.DoAction("sell:1"));
+
+        // A shuffle can give each of the six orders of the deals.
+        Assert.Equal(6, Enumerable.Range(0, 60).Select(i => { info.ShuffleDeals(); return string.Join(",", info.DealsOrder); }).Distinct().Count());
     }
 
     /// <summary>The gold or stones named in an offer's text ("N gold", "N stones"), 0 if none.</summary>

@@ -113,10 +113,10 @@ public static class AssetLoader
 	
 	private static void ForceRead(UnityEngine.Object asset, string assetpath)
 	{
-		if (asset == null)
-			return;
-		// Throws KeyNotFoundException for asset types missing from the table.
-		mObjectTypesToConsider[asset.GetType()](asset, assetpath);		
+		ForceReadDelegate forceRead;
+		// Asset types missing from the table are loaded and not read further.
+		if (asset != null && mObjectTypesToConsider.TryGetValue(asset.GetType(), out forceRead))
+			forceRead(asset, assetpath);
 	}
 	
 	private static void ForceReadNone(UnityEngine.Object asset, string assetpath)

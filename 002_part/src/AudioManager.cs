@@ -134,9 +134,9 @@ public class AudioManager
         
         audiosource.PlayOneShot(clip);
         
-        // The source is removed once the clip length has passed, so one-shot sources do not pile
-        // up on the owner.
-        UnityEngine.Object.Destroy(audiosource, clip.length);
+        // The source is removed once the clip length has passed (at once with no clip), so
+        // one-shot sources do not pile up on the owner.
+        UnityEngine.Object.Destroy(audiosource, clip != null ? clip.length : 0f);
 	}
 
 	/// <summary>

@@ -26,12 +26,13 @@ public class AudioSourceFader : MonoBehaviour {
 	public void InitFade(float fromVolume, float targetVolume, float duration, bool destroyWhenDone) {
 
 		isDestroyedWhenDone = destroyWhenDone;
-		// A zero duration or no change finishes at once; the fields below are still set because
-		// execution continues after Destroy.
+		// A zero duration or no change finishes at once, at the target volume.
 		if (duration <= float.Epsilon || fromVolume == targetVolume) {
+			audio.volume = targetVolume;
 			if (destroyWhenDone)
 			        Destroy(this.gameObject);
 			else Destroy(this);
+			return;
 		}
 
 		this.targetVolume = targetVolume; 

@@ -153,14 +153,14 @@ public class BackgroundBaker : MonoBehaviour
 
             Rect pixelRect = cameras.camera.pixelRect;
 
-            Texture2D tex = new Texture2D(rt.renderer.sharedMaterial.mainTexture.width, rt.renderer.material.mainTexture.height, TextureFormat.RGB24, false);
+            Texture2D tex = new Texture2D(rt.renderer.sharedMaterial.mainTexture.width, rt.renderer.sharedMaterial.mainTexture.height, TextureFormat.RGB24, false);
             tex.filterMode = FilterMode.Bilinear;
             tex.wrapMode = TextureWrapMode.Clamp;
             tex.anisoLevel = 0;
             tex.ReadPixels(pixelRect, 0, 0, false);
             tex.Apply();
 
-            rt.renderer.material.mainTexture = tex;
+            rt.renderer.sharedMaterial.mainTexture = tex;
         }
         else
         {

@@ -849,9 +849,9 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
                     {
                         case Building.BuildingState.Waiting:
                             {
-                                // In Waiting, a build site leaves the progress bar for its own
-                                // menu, but an open submenu stays.
-                                if (mCurrentMenu == (int)MenuUniqueID.ProgressBar)
+                                // In Waiting, a build site leaves the progress bar or the
+                                // inaccessible text for its own menu, but an open submenu stays.
+                                if (mCurrentMenu == (int)MenuUniqueID.ProgressBar || mCurrentMenu == (int)MenuUniqueID.InnaccessibleText)
                                 {
                                     SetCurrentMenu(mCurrentBuilding.GetMenuID());
                                 }

@@ -50,7 +50,7 @@ public static class ConfigSwitcher {
         private static string _BundleIdentifier = string.Empty;
         private static string _AchievementSuffix = string.Empty;
 
-        private static Dictionary<string, string> mIdentifierToEpisodeName;
+        private static Dictionary<string, string> mIdentifierToEpisodeName = new Dictionary<string, string>();
 
         private static bool mIsInit = false;
         private static bool _isFreemium = false;
@@ -115,8 +115,8 @@ public static class ConfigSwitcher {
         private static void FillDictionary()
         {
             mIdentifierToEpisodeName = new Dictionary<string, string>();
-            mIdentifierToEpisodeName.Add(FreemiumProductIdentifier, "Default");
-            mIdentifierToEpisodeName.Add(NileChaosProductIdentifier, "NileChaos");
+            mIdentifierToEpisodeName[FreemiumProductIdentifier] = "Default";
+            mIdentifierToEpisodeName[NileChaosProductIdentifier] = "NileChaos";
         }
 
         public static string GetEpisodeName(string identifier)

@@ -263,10 +263,9 @@ public class LevelElementFactory
 		// is null.
 		DecorElement decorElt;
 		decorElt.spriteInfo = SpriteSet.GetSpriteInfo((string)element["SPRITE"]);
-		// Unlike the editor path, this needs POSX and POSY to be whole-number strings. "12.5"
-		// throws here, while the editor truncates it to 12.
-		decorElt.x = int.Parse((string)element["POSX"], CultureInfo.InvariantCulture);
-		decorElt.y = int.Parse((string)element["POSY"], CultureInfo.InvariantCulture);
+		// As in the editor path, coordinates are truncated toward zero, so "12.5" becomes 12.
+		decorElt.x = (int)System.Convert.ToDouble(element["POSX"], CultureInfo.InvariantCulture);
+		decorElt.y = (int)System.Convert.ToDouble(element["POSY"], CultureInfo.InvariantCulture);
 		decorElt.layer = int.Parse((string)element["LAYER"]);
 
 		DecorElements.Add(decorElt);

@@ -56,7 +56,7 @@ public class LoadingScreen : MonoBehaviour
 
     /// <summary>
     /// The mean progress of the waitable objects, on the scale they report (LoadingTimer gives a
-    /// 0 to 1 ratio while waiting, then 100 once done).
+    /// percent, 100 once done).
     /// </summary>
     public float GetProgress()
     {

@@ -30,9 +30,8 @@ public class LoadingTimer : MonoBehaviour {
 			GetComponent<LoadingScreenWaitableObject>().SetProgress(100f);
 			GetComponent<LoadingScreenWaitableObject>().SetDoneLoaded(true);
 	}else {
-			// Ratio in 0 to 1 while waiting, e.g. 1.25 s of 2.5 s gives 0.5, but 100 once done, so
-			// the scale jumps.
-			GetComponent<LoadingScreenWaitableObject>().SetProgress(mTimer.getTime()/MIN_LOADING_TIME);
+			// Percent while waiting, e.g. 1.25 s of 2.5 s gives 50, and 100 once done.
+			GetComponent<LoadingScreenWaitableObject>().SetProgress(100f * mTimer.getTime()/MIN_LOADING_TIME);
 	}
 	}
 }

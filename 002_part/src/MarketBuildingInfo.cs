@@ -62,9 +62,9 @@ public class MarketBuildingInfo : BuildingInfo
 		
 		for (int i = 0; i < DealsOrder.Length; ++i)
 		{
-			// The integer overload of Random.Range excludes its upper bound, so the swap partner
-			// is always index 0 or 1.
-			int random = Random.Range(0, DealsOrder.Length-1);
+			// The integer overload of Random.Range excludes its upper bound: the partner is one of
+			// the indices from i to the last, so each order is equally likely.
+			int random = Random.Range(i, DealsOrder.Length);
 			int tmp = DealsOrder[i];
 			DealsOrder[i] = DealsOrder[random];
 			DealsOrder[random] = tmp;

@@ -759,14 +759,15 @@ public class MenuManager : MonoBehaviour
 	public void StartAdIfRequired()
 	{
 		// The channel and the banner are exclusive: the channel is enabled when configured,
-		// otherwise the banner is shown only for freemium players and only when not already up.
+		// otherwise the banner is shown only for freemium players, and kept when already up.
 		if (BlooBuzzChannelEnabled)
 		{
 			BlooBuzzChannelContainer.Enabled = true;
 		}
-		else if (SaveGameGlobals.Instance.isFreemium == 1 && !AdManagerScript.IsBannerActive)
+		else if (SaveGameGlobals.Instance.isFreemium == 1)
 		{
-			AdManagerScript.ShowAd();
+			if (!AdManagerScript.IsBannerActive)
+				AdManagerScript.ShowAd();
 		}
 		else
 		{
@@ -1401,9 +1402,9 @@ public class MenuManager : MonoBehaviour
 				mScreenHasFocus = true;
 			}
 
-			// The roll starts only once, on the first focused frame. While a modal is open, this
-			// delays the credits until the modal is dismissed.
-			if (mScreenHasFocus == true && mCreditHasBeenStarted == false) {
+			// The roll starts only once, on the first focused frame, and only with the credits
+			// loaded. While a modal is open, this delays the credits until the modal is dismissed.
+			if (mScreenHasFocus == true && mCreditHasBeenStarted == false && creditEntries != null) {
 				mCreditHasBeenStarted = true;
 				mm.StartCoroutine(spawn());
 			}

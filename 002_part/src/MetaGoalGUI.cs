@@ -520,9 +520,8 @@ public class MetaGoalGUI : MonoBehaviour
             metaGoalAnimation.SetGlowSize(eh.GetUnlockedSpriteSize());
             metaGoalAnimation.StartAnimation();
 
-            // The final spot of either content hides the animation sprite. The test compares with
-            // both 20 and 15 whatever the selected content is.
-            if (eh.lastUnlocked == (int)SpotEnum.Pyramid || eh.lastUnlocked == (int)SpotEnumDLC1.Maxiumum)
+            // The final spot of the selected content hides the animation sprite.
+            if (eh.lastUnlocked == (EpisodesManager.Instance.SelectedContent.SaveGameIndex == 0 ? (int)SpotEnum.Pyramid : (int)SpotEnumDLC1.Maxiumum))
             {
                 metaGoalAnimation.HideSprite();
             }

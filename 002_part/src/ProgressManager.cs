@@ -516,8 +516,8 @@ public static class ProgressManager
             return 0;
         }
         SaveGameProfileEpisode episode = saveGameProfile.Episodes[DefaultEpisodeProductIdentifier];
-        // 2.5 per level assumes 40 levels: 40 completed gives 100.
-        return episode.HighestLevelCompleted * 2.50f;
+        // The share of the default episode's levels, 100 at most.
+        return Mathf.Min(episode.HighestLevelCompleted * 100f / Episodes[DefaultEpisodeProductIdentifier].MaxLevel, 100f);
     }
 
     public static string GetEpisodePercent(SaveGameProfile profile, int contentIndex)

@@ -63,8 +63,7 @@ public class SaveGameProfileEpisode : SavableData
             levelTime[i] = 0;
         }
 
-        // Stops one short of the end, so the last slot keeps its current value.
-        for (int i = 0; i < FacebookPostSent.Length - 1 ; i++)
+        for (int i = 0; i < FacebookPostSent.Length; i++)
         {
             FacebookPostSent[i] = false;
         }

@@ -496,7 +496,7 @@ public class ThiefCharacter : Character
 		// The alpha tween is removed so that a later ThiefDisapear adds a fresh one. The colour is
 		// reset because the tween faded the sprite out.
 		UnityEngine.Object.Destroy(this.mSprite.GetGameObject().GetComponent<UnityTween>());
-		this.mSprite.SetColor(new Color(0f, 0f, 0f, 1f));
+		this.mSprite.SetColor(new Color(1f, 1f, 1f, 1f));
 		this.StopAnimation();
 		this.mSprite.hidden = true;
 		if (this.mAmountBack > 0)
