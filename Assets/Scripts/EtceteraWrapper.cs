@@ -1,9 +1,6 @@
 using UnityEngine;
 
 
-
- 
-
 public class EtceteraWrapper
 {
 	/// <summary>
@@ -13,15 +10,13 @@ public class EtceteraWrapper
 	static EtceteraWrapper()
 	{
 		// forward all Etcetera flavored events
-		 
-			EtceteraAndroidManager.askForReviewWillOpenMarketEvent += OnAskForReviewWillOpenMarketEvent;
-			EtceteraAndroidManager.askForReviewRemindMeLaterEvent += OnAskForReviewRemindMeLaterEvent;
-			EtceteraAndroidManager.askForReviewDontAskAgainEvent += OnAskForReviewDontAskAgainEvent;
-			EtceteraAndroidManager.promptFinishedWithTextEvent += OnPromptFinishedWithTextEvent;
-			EtceteraAndroidManager.promptCancelledEvent += OnPromptCanceled;
-			EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClickedEvent;
-			EtceteraManager.mailComposerFinished += OnMailComposerFinished;
-	 
+		EtceteraAndroidManager.askForReviewWillOpenMarketEvent += OnAskForReviewWillOpenMarketEvent;
+		EtceteraAndroidManager.askForReviewRemindMeLaterEvent += OnAskForReviewRemindMeLaterEvent;
+		EtceteraAndroidManager.askForReviewDontAskAgainEvent += OnAskForReviewDontAskAgainEvent;
+		EtceteraAndroidManager.promptFinishedWithTextEvent += OnPromptFinishedWithTextEvent;
+		EtceteraAndroidManager.promptCancelledEvent += OnPromptCanceled;
+		EtceteraAndroidManager.alertButtonClickedEvent += OnAlertButtonClickedEvent;
+		EtceteraManager.mailComposerFinished += OnMailComposerFinished;
 	}
 
 	#region Events

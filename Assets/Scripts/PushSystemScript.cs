@@ -124,8 +124,8 @@ public class PushSystemScript : MonoBehaviour
 
     public void FetchTags(Action<string[]> tagsReceivedEvent)
     {
-        var tags = pushManager.Call<AndroidJavaObject>("getTags");
-        var strings = tags.Call<string[]>("toArray");
+        var tagSet = pushManager.Call<AndroidJavaObject>("getTags");
+        var strings = tagSet.Call<string[]>("toArray");
         _tags = strings;
         if (tagsReceivedEvent != null)
         {
@@ -142,7 +142,7 @@ public class PushSystemScript : MonoBehaviour
         // Goes through the tags getter, so it throws if no tag array is stored.
         foreach (var tag in tags)
         {
-            AndroidJNI.CallVoidMethod(rawObject, add, AndroidJNIHelper.CreateJNIArgArray(new object[1] { tag }));
+            AndroidJNI.CallVoidMethod(rawObject, add, AndroidJNIHelper.CreateJNIArgArray(new object[] { tag }));
         }
         
         pushManager.Call("setTags", set);
