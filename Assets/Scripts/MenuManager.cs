@@ -138,8 +138,8 @@ public class MenuManager : MonoBehaviour
 		title.characterSize = 32;
 		title.textFromLocal = false;
 		title.textMeshPrefab = "Prefabs/ButtonText";
-		title.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-		title.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+		title.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+		title.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 		title.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 		title.WrapText = false;
 		title.MaxWidth = 0.0f;
@@ -241,10 +241,10 @@ public class MenuManager : MonoBehaviour
 				new Vector2(0.0f, 573.0f),
 				new Button.ButtonEmptyDelegate(OnRateClicked));
 		}
-		FacebookButton = (GameObject)Instantiate((GameObject)AssetLoader.Load<GameObject>("Prefabs/Facebook_Button"));
+		FacebookButton = (GameObject)Instantiate(AssetLoader.Load<GameObject>("Prefabs/Facebook_Button"));
 		FacebookButton.transform.position = new Vector3(970.0f, -52.0f, -650.0f).Offset3_2(new Vector3(0.0f, -64.0f, 0.0f));
 		FacebookButton.GetComponent<CustomButton>().OnClick += new System.Action(OnFacebookClicked);
-		newsletterbutton = (GameObject)Instantiate((GameObject)AssetLoader.Load<GameObject>("Prefabs/Newsletter_Button"));
+		newsletterbutton = (GameObject)Instantiate(AssetLoader.Load<GameObject>("Prefabs/Newsletter_Button"));
 		newsletterbutton.transform.position = new Vector3(972.0f, -136.0f, -650.0f).Offset3_2(new Vector3(0.0f, -64.0f, 0.0f));
 		newsletterbutton.GetComponent<CustomButton>().OnClick += new System.Action(OnNewsletterbuttonClicked);
 	}
@@ -610,8 +610,8 @@ public class MenuManager : MonoBehaviour
 		label.characterSize = locale.fontSize;
 		label.text = locale.str;
 		label.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f);
-		label.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
-		label.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+		label.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
+		label.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
 		label.position = new Vector2(0.0f, 0.0f);
 		label.pressedPositionScale = 0.9f;
 		label.pressedScale = 0.9f;
@@ -625,9 +625,9 @@ public class MenuManager : MonoBehaviour
 		label.characterSize = locale.fontSize;
 		label.text = locale.str;
 		label.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f);
-		label.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+		label.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 		label.textMeshPrefab = "Prefabs/MultiLineParagraphMiddleCenter";
-		label.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+		label.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
 		label.position = new Vector2(0.0f, 0.0f);
 		label.pressedPositionScale = 0.9f;
 		label.pressedScale = 0.9f;
@@ -672,8 +672,8 @@ public class MenuManager : MonoBehaviour
 		textLabel.characterSize = profileLabel.fontSize;
 		textLabel.textFromLocal = false;
 		textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-		textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-		textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+		textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+		textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 		textLabel.color = new Color(117.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f, 1.0f);
 		textLabel.WrapText = false;
 		textLabel.MaxWidth = 0.0f;
@@ -865,8 +865,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = 28;
 			textLabel.textFromLocal = true;
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 308.0f;
@@ -991,8 +991,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = 28;
 			textLabel.textFromLocal = true;
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 308.0f;
@@ -1090,8 +1090,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = msg.fontSize;
 			textLabel.textFromLocal = false;
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 300.0f;
@@ -1255,8 +1255,8 @@ public class MenuManager : MonoBehaviour
 				textLabel.text = text;
 				textLabel.characterSize = textSize;
 				textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-				textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlackInGame");
-				textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+				textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlackInGame");
+				textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 				// Alpha starts at 0 so the label is invisible until the first tween fades it in.
 				textLabel.color = new Color(120.0f / 255.0f, 79.0f / 255.0f, 32.0f / 255.0f, 0.0f);
 				textLabel.WrapText = true;
@@ -1582,8 +1582,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = question.fontSize;
 			textLabel.textFromLocal = false;
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 378.0f;
@@ -1603,8 +1603,8 @@ public class MenuManager : MonoBehaviour
 			errorObject.transform.position = pos;
 			TextLabel textLabel = errorObject.AddComponent<TextLabel>();
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 378.0f;
@@ -1929,8 +1929,8 @@ public class MenuManager : MonoBehaviour
 				textLabel.characterSize = FontSize;
 				textLabel.textFromLocal = false;
 				textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-				textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-				textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+				textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+				textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 				textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 				textLabel.WrapText = true;
 				textLabel.MaxWidth = 378.0f;
@@ -2031,7 +2031,7 @@ public class MenuManager : MonoBehaviour
 
 			CreateText();
 
-			bg = (GameObject)Instantiate((GameObject)AssetLoader.Load<GameObject>("Prefabs/Background_Purchase_" + dlc.SaveGameIndex));
+			bg = (GameObject)Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Purchase_" + dlc.SaveGameIndex));
 			bg.transform.position = new Vector3(512.0f, -512.0f, -800.0f);
 
 			// Only the first, unpurchased episode offers a demo, and not when the screen was
@@ -2250,8 +2250,8 @@ public class MenuManager : MonoBehaviour
 
 			text.textFromLocal = false;
 			text.textMeshPrefab = "Prefabs/MultiLineParagraph";
-			text.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			text.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			text.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			text.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			text.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			text.WrapText = true;
 			text.MaxWidth = 250.0f;
@@ -3111,8 +3111,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = 28;
 			textLabel.textFromLocal = true;
 			textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = true;
 			textLabel.MaxWidth = 308.0f;
@@ -3228,7 +3228,7 @@ public class MenuManager : MonoBehaviour
 
 			this.mm = mm;
 			mm.SetTitle(string.Empty);
-			bg = (GameObject)Instantiate((GameObject)AssetLoader.Load<GameObject>("Prefabs/Background_Purchase_0"));
+			bg = (GameObject)Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Purchase_0"));
 			bg.transform.position = new Vector3(512.0f, -512.0f, -800.0f);
 			mm.ToggleMenuAssets(false);
 			CreateText();
@@ -3289,8 +3289,8 @@ public class MenuManager : MonoBehaviour
 
 			text.textFromLocal = false;
 			text.textMeshPrefab = "Prefabs/MultiLineParagraph";
-			text.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			text.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			text.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			text.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			text.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			text.WrapText = true;
 			text.MaxWidth = 250.0f;
@@ -3421,8 +3421,8 @@ public class MenuManager : MonoBehaviour
 			textLabel.characterSize = 28;
 			textLabel.textFromLocal = true;
 			textLabel.textMeshPrefab = "Prefabs/ButtonText";
-			textLabel.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
-			textLabel.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			textLabel.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			textLabel.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
 			textLabel.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f, 1.0f);
 			textLabel.WrapText = false;
 			textLabel.MaxWidth = 0.0f;
@@ -3437,8 +3437,8 @@ public class MenuManager : MonoBehaviour
 			label.characterSize = 28;
 			label.text = string.Empty;
 			label.color = new Color(125.0f / 255.0f, 5.0f / 255.0f, 0.0f);
-			label.font = (Font)AssetLoader.Load<Font>("GUI/LithosPro-Black");
-			label.material = (Material)AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
+			label.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
+			label.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
 			label.position = new Vector2(0.0f, 0.0f);
 			label.pressedPositionScale = 0.9f;
 			label.pressedScale = 0.9f;
@@ -3582,7 +3582,7 @@ public class MenuManager : MonoBehaviour
 			}
 			else
 			{
-				TextAsset text = (TextAsset)AssetLoader.Load<TextAsset>("Configs/Version");
+				TextAsset text = AssetLoader.Load<TextAsset>("Configs/Version");
 
 				List<Node> n = new List<Node>();
 				if (text != null)
