@@ -642,24 +642,24 @@ public class MenuManager : MonoBehaviour
 	private void CreateProfileLabel()
 	{
 		StringSizePair profileLabel = LocalizationManager.GetLocalizedText("CURRENT_PROFILE_ON_WAX");
-		float getPercentage = ProgressManager.GetProfileProgressPercent(SaveGameGlobals.Instance.CurrentProfile);
+		float percentage = ProgressManager.GetProfileProgressPercent(SaveGameGlobals.Instance.CurrentProfile);
 
 		// Progress between 99 and 100 is clamped to 99, so Mathf.RoundToInt cannot display 100%
 		// for an unfinished profile. For example, 99.6 shows 99.
-		if (getPercentage < 100 && getPercentage > 99)
+		if (percentage < 100 && percentage > 99)
 		{
-			getPercentage = 99.0f;
+			percentage = 99.0f;
 		}
-		string profileName;
+		string labelText;
 		if (SaveGameGlobals.Instance.CurrentProfile != null)
 		{
 			// The localized label takes {0} for the name and {1} for the rounded percentage.
-			profileName = string.Format(profileLabel.str, SaveGameGlobals.Instance.CurrentProfile.ProfileName, Mathf.RoundToInt(getPercentage));
+			labelText = string.Format(profileLabel.str, SaveGameGlobals.Instance.CurrentProfile.ProfileName, Mathf.RoundToInt(percentage));
 		}
 		else
 		{
 			// Without a current profile, the name slot is filled with an empty string.
-			profileName = string.Format(profileLabel.str, (""), Mathf.RoundToInt(getPercentage));
+			labelText = string.Format(profileLabel.str, (""), Mathf.RoundToInt(percentage));
 		}
 
 		// The Y offset adapts the label to the canvas variant from Offset3_2Y.
@@ -668,7 +668,7 @@ public class MenuManager : MonoBehaviour
 		mProfileDisplay.transform.position = new Vector3(302.0f, -660.0f + canvasOffsetY, 0.0f);
 
 		TextLabel textLabel = mProfileDisplay.AddComponent<TextLabel>();
-		textLabel.text = profileName;
+		textLabel.text = labelText;
 		textLabel.characterSize = profileLabel.fontSize;
 		textLabel.textFromLocal = false;
 		textLabel.textMeshPrefab = "Prefabs/MultiLineParagraphCenter";
@@ -686,8 +686,8 @@ public class MenuManager : MonoBehaviour
 		StringSizePair profileLabel = LocalizationManager.GetLocalizedText("CURRENT_PROFILE_ON_WAX");
 		// Unlike CreateProfileLabel, this formats the raw percentage without clamping or rounding,
 		// and it requires a current profile.
-		string profileName = string.Format(profileLabel.str, SaveGameGlobals.Instance.CurrentProfile.ProfileName, ProgressManager.GetProfileProgressPercent(SaveGameGlobals.Instance.CurrentProfile));
-		mProfileDisplay.GetComponent<TextLabel>().text = profileName;
+		string labelText = string.Format(profileLabel.str, SaveGameGlobals.Instance.CurrentProfile.ProfileName, ProgressManager.GetProfileProgressPercent(SaveGameGlobals.Instance.CurrentProfile));
+		mProfileDisplay.GetComponent<TextLabel>().text = labelText;
 		mProfileDisplay.GetComponent<TextLabel>().Recreate();
 	}
 
@@ -926,23 +926,23 @@ public class MenuManager : MonoBehaviour
 		{
 			// The 50 ms wait lets the click sound start before the scene load tears the menu down.
 			yield return new WaitForSeconds(0.05f);
-			ParamsObject obj = LoadLevelHelper.GetOrCreateParamObject();
+			ParamsObject loadParams = LoadLevelHelper.GetOrCreateParamObject();
 			// GameStateLevelToLoad is episode-relative. The loop below converts it to a global
 			// level index by adding the MaxLevel of every earlier episode in ContentList order.
-			int Level = SaveGameGlobals.Instance.CurrentProfile.GameStateLevelToLoad;
-			int iteration = EpisodesManager.Instance.SelectedContent.SaveGameIndex;
+			int level = SaveGameGlobals.Instance.CurrentProfile.GameStateLevelToLoad;
+			int episodeIndex = EpisodesManager.Instance.SelectedContent.SaveGameIndex;
 			// The episode-relative number is stored as the last level played before it is offset.
-			SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.LastLevelPlayed = Level;
+			SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.LastLevelPlayed = level;
 			// Example: resuming level 5 of the episode at SaveGameIndex 1, after an episode with
 			// MaxLevel 40, loads global level 45. This relies on ContentList order matching
 			// SaveGameIndex.
-			for (int i = 0; i < iteration; i++)
+			for (int i = 0; i < episodeIndex; i++)
 			{
-				Level += ProgressManager.Episodes[EpisodesManager.Instance.ContentList[i].ProductIdentifier].MaxLevel;
+				level += ProgressManager.Episodes[EpisodesManager.Instance.ContentList[i].ProductIdentifier].MaxLevel;
 			}
 
-			obj.mLevelToLoad = Level;
-			obj.mContinueGame = true;
+			loadParams.mLevelToLoad = level;
+			loadParams.mContinueGame = true;
 			LoadLevelHelper.LoadLevel("LevelLoader", new List<LoadingScreenWaitableObject>(), true);
 			WorldMapPageHandler.Instance().UpdateCinematicUnlockValue();
 		}
@@ -1194,14 +1194,14 @@ public class MenuManager : MonoBehaviour
 
 		bool mScreenHasFocus = true;
 
-		private System.Collections.IEnumerator destroyLater(GameObject obj)
+		private System.Collections.IEnumerator destroyLater(GameObject creditObject)
 		{
 			yield return new WaitForSeconds(6.0f);
 			// If we're leaving soon, just stop the timer... it'll destroy anyway.
 			if (!quit)
 			{
-				mTexts.Remove(obj);
-				UnityEngine.Object.Destroy(obj);
+				mTexts.Remove(creditObject);
+				UnityEngine.Object.Destroy(creditObject);
 			}
 		}
 
@@ -1320,17 +1320,17 @@ public class MenuManager : MonoBehaviour
 		{
 			// Back is ignored while the social-post modal holds focus.
 			if (mScreenHasFocus == true) {
-				ParamsObject obj = LoadLevelHelper.GetOrCreateParamObject();
+				ParamsObject loadParams = LoadLevelHelper.GetOrCreateParamObject();
 				// Credits opened from the world map return there. A just-unlocked final cinematic
 				// sends the player to that episode's MetaGoal level and flags the game as
 				// finished.
-				if (obj.mCameFromWorldMap)
+				if (loadParams.mCameFromWorldMap)
 				{
-					obj.mCameFromWorldMap = false;
+					loadParams.mCameFromWorldMap = false;
 					// The flag is cleared first so a later credits visit from the main menu is not
 					// treated as coming from the world map.
 					if (WorldMapPageHandler.Instance().IsLastCinematicJustUnlocked()) {
-							obj.mGameFinished = true;
+							loadParams.mGameFinished = true;
 							LoadLevelHelper.LoadLevel("MetaGoal_" + EpisodesManager.Instance.SelectedContent.SaveGameIndex);
 					} else {
 							LoadLevelHelper.LoadWorldMap();
@@ -1383,8 +1383,8 @@ public class MenuManager : MonoBehaviour
 				// back from the profile.
 				SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostLevel = 40;
 				SaveGameGlobals.Instance.Save();
-				int Chapter = ProgressManager.CurrentProgress.episode.GetChapterOfLevel(SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostLevel);
-				if (SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostSent[Chapter] == false) {
+				int chapter = ProgressManager.CurrentProgress.episode.GetChapterOfLevel(SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostLevel);
+				if (SaveGameGlobals.Instance.CurrentProfile.CurrentEpisode.FacebookPostSent[chapter] == false) {
 					GameObject.Instantiate(AssetLoader.Load<UnityEngine.Object>("FacebookPost"));
 					mScreenHasFocus = false;
 					mModalScreenHasJustBeenLaunched = true;
@@ -2094,9 +2094,9 @@ public class MenuManager : MonoBehaviour
 			Update(mm);
 		}
 
-		private static EpisodeButton CreateEpisodeButton(GameObject obj)
+		private static EpisodeButton CreateEpisodeButton(GameObject buttonObject)
 		{
-			return obj.AddComponent<EpisodeButtonAndroid>();
+			return buttonObject.AddComponent<EpisodeButtonAndroid>();
 		}
 
 		private System.Collections.IEnumerator DoReload()
@@ -2337,7 +2337,7 @@ public class MenuManager : MonoBehaviour
 			// Episode buttons use their own three slots, 102 units apart, so the content list must
 			// not exceed three entries.
 			int position = 0;
-			Vector2[] ButtonPositions = new Vector2[]
+			Vector2[] episodeButtonPositions = new Vector2[]
 			{
 				new Vector2(615.0f, 176.0f),
 				new Vector2(615.0f, 278.0f),
@@ -2345,8 +2345,8 @@ public class MenuManager : MonoBehaviour
 			};
 			foreach (EpisodesManager.GameContent content in EpisodesManager.Instance.ContentList)
 			{
-				var gameObject = mm.CreateEpisodeButton(ButtonPositions[position++], LocalizationManager.GetLocalizedText(ConfigSwitcher.BuildConfig.GetEpisodeName(content.ProductIdentifier)), OnEpisodeClicked, content);
-				var button = gameObject.GetComponent<Button>();
+				var buttonObject = mm.CreateEpisodeButton(episodeButtonPositions[position++], LocalizationManager.GetLocalizedText(ConfigSwitcher.BuildConfig.GetEpisodeName(content.ProductIdentifier)), OnEpisodeClicked, content);
+				var button = buttonObject.GetComponent<Button>();
 				purchaseButtons.Add(button);
 				buttonConfigMap.Add(button, content);
 			}
@@ -3582,28 +3582,28 @@ public class MenuManager : MonoBehaviour
 			}
 			else
 			{
-				TextAsset text = AssetLoader.Load<TextAsset>("Configs/Version");
+				TextAsset versionConfig = AssetLoader.Load<TextAsset>("Configs/Version");
 
-				List<Node> n = new List<Node>();
-				if (text != null)
+				List<Node> nodes = new List<Node>();
+				if (versionConfig != null)
 				{
-					n = ConfigManager.getConfig(text);
+					nodes = ConfigManager.getConfig(versionConfig);
 				}
 
-				foreach (Node m in n)
+				foreach (Node node in nodes)
 				{
-					switch (m.name)
+					switch (node.name)
 					{
 						case "MAJOR":
-							version += (m as ValueNode).value;
+							version += (node as ValueNode).value;
 							version += ".";
 							break;
 						case "MINOR":
-							version += (m as ValueNode).value;
+							version += (node as ValueNode).value;
 							version += ".";
 							break;
 						case "ASSET_SERVER_REVISION":
-							version += (m as ValueNode).value;
+							version += (node as ValueNode).value;
 							break;
 					}
 				}
