@@ -16,9 +16,9 @@ public class AchievementFirstScarab : Achievement
 	{
 		// Recounted from the profile on every call, so repeated reports never add up twice.
 		amount = 0;
-		int[] Gold = SaveGameGlobals.Instance.CurrentProfile.Episodes[ProgressManager.DefaultEpisodeProductIdentifier].Gold;
+		int[] gold = SaveGameGlobals.Instance.CurrentProfile.Episodes[ProgressManager.DefaultEpisodeProductIdentifier].Gold;
 		
-		foreach(int v in Gold)
+		foreach(int v in gold)
 		{
 			if(v == 1)
 			{
@@ -30,8 +30,8 @@ public class AchievementFirstScarab : Achievement
 		// The Nile Chaos episode only counts when it exists in the profile.
 		if(SaveGameGlobals.Instance.CurrentProfile.Episodes.ContainsKey(ConfigSwitcher.BuildConfig.NileChaosProductIdentifier))
 		{
-			int[] Gold2 = SaveGameGlobals.Instance.CurrentProfile.Episodes[ConfigSwitcher.BuildConfig.NileChaosProductIdentifier].Gold;
-			foreach (int c in Gold2)
+			int[] nileChaosGold = SaveGameGlobals.Instance.CurrentProfile.Episodes[ConfigSwitcher.BuildConfig.NileChaosProductIdentifier].Gold;
+			foreach (int c in nileChaosGold)
 			{
 				if(c == 1)
 					amount++;
