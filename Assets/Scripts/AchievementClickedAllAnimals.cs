@@ -51,15 +51,15 @@ public class AchievementClickedAllAnimals : Achievement
 
     public override void ReportProgress()
 	{
-		float values = 0;
+		float clickedCount = 0;
 		for(int i = 0; i < animalsClicked.Length; i++)
 		{
 			if(animalsClicked[i] == 1)
-				values++;
+				clickedCount++;
 		}
 		
 		// Each animal adds a quarter, e.g. 3 of 4 gives 75.
-		float amount = (values / animalsClicked.Length) * 100;
+		float amount = (clickedCount / animalsClicked.Length) * 100;
 		AchievementManager.Instance().ReportAchievement(ID, amount);
 	}
 }
