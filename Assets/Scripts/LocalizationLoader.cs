@@ -17,12 +17,12 @@ public class LocalizationLoader : MonoBehaviour
     {
         // Throws KeyNotFoundException if the language has no code in LanguageBinding.
         string localeText = string.Empty;
-        string[] path = {
+        string[] paths = {
                             "Locale/" + LanguageBinding.LanguageToCode[language] + "/Localizable-IOS." + LanguageBinding.LanguageToCode[language]
                         };
-        foreach (string p in path)
+        foreach (string path in paths)
         {
-            WWW loadingFile = ExternalData.LoadAsyncWWW(p + ".txt");
+            WWW loadingFile = ExternalData.LoadAsyncWWW(path + ".txt");
             yield return loadingFile;
             localeText += loadingFile.text;
         }
