@@ -27,14 +27,14 @@ public class CinematicParamsObject : MonoBehaviour
     /// </summary>
     public static CinematicParamsObject GetOrCreate()
     {
-        GameObject obj = GameObject.Find("CinematicParamObject");
+        GameObject paramsObject = GameObject.Find("CinematicParamObject");
 
-        if (obj == null)
+        if (paramsObject == null)
         {
-            obj = new GameObject("CinematicParamObject");
-            obj.AddComponent<CinematicParamsObject>();
+            paramsObject = new GameObject("CinematicParamObject");
+            paramsObject.AddComponent<CinematicParamsObject>();
         }
 
-        return obj.GetComponent<CinematicParamsObject>();
+        return paramsObject.GetComponent<CinematicParamsObject>();
     }
 }
