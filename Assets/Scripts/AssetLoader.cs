@@ -13,8 +13,8 @@ public static class AssetLoader
 	/// </summary>
 	public static void AddBundle(AssetBundle bundle)
 	{
-		foreach (AssetBundle unique in assetBundles)
-			if (unique.name == bundle.name) 
+		foreach (AssetBundle existing in assetBundles)
+			if (existing.name == bundle.name) 
 				return;
 		assetBundles.Add(bundle);
 	}
@@ -125,7 +125,7 @@ public static class AssetLoader
 
 	private static List<AssetBundle> assetBundles = new List<AssetBundle>();
 	
-	private delegate void ForceReadDelegate(UnityEngine.Object obj, string assetpath);
+	private delegate void ForceReadDelegate(UnityEngine.Object asset, string assetpath);
 	
 	private static readonly Dictionary<Type, ForceReadDelegate> mObjectTypesToConsider
 		= new Dictionary<Type, ForceReadDelegate>()
