@@ -25,33 +25,33 @@ public class LprojParser
 
     public static Dictionary<string, StringSizePair> ParseLORVOZAFormatWithFile(string fileContent)
     {
-        Dictionary<string, StringSizePair> returnVal = new Dictionary<string, StringSizePair>();
-        returnVal.Clear();
+        Dictionary<string, StringSizePair> translations = new Dictionary<string, StringSizePair>();
+        translations.Clear();
 
         try
         {
             // Entries start with a semicolon at the start of a line; splitting on newline plus
             // semicolon separates them while keeping multi-line texts together.
             Regex newLines = new Regex(@"\n;");
-            string[] _allRows = newLines.Split(fileContent);
+            string[] entries = newLines.Split(fileContent);
             string[] parts;
 
-            foreach(string str in _allRows)
+            foreach(string entry in entries)
             {
                 // The first line of an entry is the header, with key, font size, modifier and
                 // reference text separated by pipes.
-                parts = str.TrimStart(';').Split('|');
+                parts = entry.TrimStart(';').Split('|');
 
-                StringReader strReader = new StringReader(str);
+                StringReader strReader = new StringReader(entry);
                 /*Skip the first line*/
                 strReader.ReadLine();
                 // Everything after the header is the text; newlines become "@@" and carriage
                 // returns are dropped, so Windows and Unix files give the same result.
-                string secondLine = strReader.ReadToEnd();
-                secondLine = secondLine.Replace("\n", "@@");
-                secondLine = secondLine.Replace("\r", string.Empty);
+                string entryText = strReader.ReadToEnd();
+                entryText = entryText.Replace("\n", "@@");
+                entryText = entryText.Replace("\r", string.Empty);
                 /*Just in case the comment row is at the end, although such a thing is not expected*/
-                secondLine = secondLine.Trim().Trim('@');
+                entryText = entryText.Trim().Trim('@');
 
                 int size = 0;
 
@@ -63,26 +63,26 @@ public class LprojParser
                 }
                 catch
                 {
-                    Debug.LogError("Invalid font size for key: " + parts[(int)TranslationValues.Key] + " with line " + str);
+                    Debug.LogError("Invalid font size for key: " + parts[(int)TranslationValues.Key] + " with line " + entry);
                     continue;
                 }
                 
-                StringSizePair returnValue = new StringSizePair(secondLine, size);
+                StringSizePair pair = new StringSizePair(entryText, size);
 
                 try
                 {
                     // On a duplicate key the first text stays and the later one is only logged.
-                    returnVal.Add(parts[(int)TranslationValues.Key], returnValue);
+                    translations.Add(parts[(int)TranslationValues.Key], pair);
                 }
                 catch
                 {
-                    if (returnVal[parts[(int)TranslationValues.Key]].str == returnValue.str)
+                    if (translations[parts[(int)TranslationValues.Key]].str == pair.str)
                     {
-                        Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - SAME TEXT\n" + returnVal[parts[(int)TranslationValues.Key]].str);
+                        Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - SAME TEXT\n" + translations[parts[(int)TranslationValues.Key]].str);
                     }
                     else
                     {
-                        Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - DIFFERENT TEXT\n1st Text : " + returnVal[parts[(int)TranslationValues.Key]].str + "\n2nd Text : " + returnValue.str);
+                        Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - DIFFERENT TEXT\n1st Text : " + translations[parts[(int)TranslationValues.Key]].str + "\n2nd Text : " + pair.str);
                     }
                 }
             }
@@ -92,7 +92,7 @@ public class LprojParser
             Debug.Log("Exception: " + ex.ToString());
         }
 
-        return returnVal;
+        return translations;
     }
 
     /// <summary>
@@ -101,21 +101,21 @@ public class LprojParser
     /// </summary>
     public static Dictionary<string, StringSizePair> ParseLprojWithFile(string filename)
     {
-        Dictionary<string, StringSizePair> returnVal = new Dictionary<string, StringSizePair>();
-        returnVal.Clear();
+        Dictionary<string, StringSizePair> translations = new Dictionary<string, StringSizePair>();
+        translations.Clear();
 
         try
         {
             using (StringReader reader = new StringReader(ExternalData.LoadTextFromExternalData(filename)))
             {
-                string temp;
+                string line;
 
-                while ((temp = reader.ReadLine()) != null)
+                while ((line = reader.ReadLine()) != null)
                 {
                     try
                     {
                         // Splits only at the first '=', so the text may contain '='.
-                        string[] parts = temp.Split(new char[] { '=' }, 2);
+                        string[] parts = line.Split(new char[] { '=' }, 2);
 
                         parts[0] = parts[0].Trim().Trim(new char[] { '"' });
                         // Escaped quotes become plain quotes before the surrounding quotes are
@@ -129,28 +129,28 @@ public class LprojParser
                         parts[1] = parts[1].Trim(new char[] { '"' });
 
                         // Limit of 3 keeps pipes inside the text intact.
-                        string[] fontSizeStr = parts[1].Split(new char[] { '|' }, 3);
+                        string[] fields = parts[1].Split(new char[] { '|' }, 3);
 
-                        int size = int.Parse(fontSizeStr[0], CultureInfo.InvariantCulture);
+                        int size = int.Parse(fields[0], CultureInfo.InvariantCulture);
 
-                        string translateValue = fontSizeStr[2];
+                        string translateValue = fields[2];
 
-                        StringSizePair returnValue = new StringSizePair(translateValue, size);
+                        StringSizePair pair = new StringSizePair(translateValue, size);
 
                         try
                         {
-                            returnVal.Add(parts[0], returnValue);
+                            translations.Add(parts[0], pair);
                         }
                         catch
                         {
                             // Index 0 here means the key, matching parts[0].
-                            if (returnVal[parts[(int)TranslationValues.Key]].str == returnValue.str)
+                            if (translations[parts[(int)TranslationValues.Key]].str == pair.str)
                             {
-                                Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - SAME TEXT\n" + returnVal[parts[(int)TranslationValues.Key]].str);
+                                Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - SAME TEXT\n" + translations[parts[(int)TranslationValues.Key]].str);
                             }
                             else
                             {
-                                Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - DIFFERENT TEXT\n1st Text : " + returnVal[parts[(int)TranslationValues.Key]].str + "\n2nd Text : " + returnValue.str);
+                                Debug.LogError("Duplicate Key (" + parts[(int)TranslationValues.Key] + ") - DIFFERENT TEXT\n1st Text : " + translations[parts[(int)TranslationValues.Key]].str + "\n2nd Text : " + pair.str);
                             }
                         }
                     }
@@ -165,7 +165,7 @@ public class LprojParser
         {
             Debug.Log("Exception: " + ex.ToString());
         }
-        return returnVal;
+        return translations;
     }
 
     /// <summary>
