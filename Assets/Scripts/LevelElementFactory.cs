@@ -190,16 +190,16 @@ public class LevelElementFactory
             if (waterText == null) Debug.Log(" Water IsNull");
             if (waterMaskText == null) Debug.Log(" WaterMask IsNull");
 
-            Vector2 scaleWater = new Vector2(1, 1);
-            // The water scale comes from the water texture's size but is applied to "_WaterTex".
+            Vector2 scaleWaterMask = new Vector2(1, 1);
+            // The water scale comes from the water texture's size, applied to "_WaterTex".
             // The blend mask always stays at scale (1, 1).
-            Vector2 scaleWatherMask = GetTextureScale(waterText);
+            Vector2 scaleWater = GetTextureScale(waterText);
 
             gameBackground.renderer.material.SetTexture("_WaterBlendTex", waterMaskText);
             gameBackground.renderer.material.SetTexture("_WaterTex", waterText);
 
-            gameBackground.renderer.material.SetTextureScale("_WaterBlendTex", scaleWater);
-            gameBackground.renderer.material.SetTextureScale("_WaterTex", scaleWatherMask);
+            gameBackground.renderer.material.SetTextureScale("_WaterBlendTex", scaleWaterMask);
+            gameBackground.renderer.material.SetTextureScale("_WaterTex", scaleWater);
         }
 
         // Positions are parsed with the invariant culture, so "1.5" reads the same on any device
@@ -390,10 +390,10 @@ public class LevelElementFactory
 
         // The cost is the screen distance cut to an int. For example, points 3 and 4 apart cost 5.
         // Abs has no effect on a magnitude, which is never negative.
-        RouteEngine.Connection connection1 = new RouteEngine.Connection(a, b, Mathf.Abs((int)(a.Position - b.Position).magnitude));
-        RouteEngine.Add(connection1);
+        RouteEngine.Connection newConnection = new RouteEngine.Connection(a, b, Mathf.Abs((int)(a.Position - b.Position).magnitude));
+        RouteEngine.Add(newConnection);
 
-        return connection1;
+        return newConnection;
     }
 
 	public static Objective CreateObjective(Hashtable element)
