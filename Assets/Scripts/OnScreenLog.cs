@@ -87,12 +87,12 @@ public class OnScreenLog : MonoBehaviour
 		public void Update()
 		{
 			// Converts bytes to MB. Example: 52428800 bytes gives 50.000.
-			double curFreeMemMB = (double)MemoryBinding.AvailableMemory/(1024.0*1024.0);
+			double curFreeMemMB = MemoryBinding.AvailableMemory/(1024.0*1024.0);
 			maxMemory = Math.Max(curFreeMemMB,maxMemory);
 			minMemory = Math.Min(curFreeMemMB,minMemory);
 			
-			int textMemory = GetTextureMemory();
-			maxTexMem = Math.Max(textMemory,maxTexMem);
+			int textureMemory = GetTextureMemory();
+			maxTexMem = Math.Max(textureMemory,maxTexMem);
 			
 			labelStatShadow.text = labelStat.text = string.Format("Current Free Memory: {0,8:0.000} MB\n" +
 			                                                      " Lowest Free Memory: {1,8:0.000} MB\n" +
@@ -102,7 +102,7 @@ public class OnScreenLog : MonoBehaviour
 			                                          curFreeMemMB,
 			                                          minMemory,
 			                                          maxMemory,
-			                                          textMemory/(1024.0*1024.0),
+			                                          textureMemory/(1024.0*1024.0),
 			                                          maxTexMem/(1024.0*1024.0)
 			                                         );
 		}
@@ -268,13 +268,13 @@ public class OnScreenLog : MonoBehaviour
 	/// </summary>
 	private static int GetTextureMemory()
 	{
-		UnityEngine.Object[] res = FindObjectsOfType(typeof(Renderer));
+		UnityEngine.Object[] renderers = FindObjectsOfType(typeof(Renderer));
 		HashSet<Texture2D> TextureSet = new HashSet<Texture2D>();
 		HashSet<RenderTexture> RenderSet = new HashSet<RenderTexture>();
 		int memory = 0;
-		foreach(var lit in res)
+		foreach(var found in renderers)
 		{
-			var ren = lit as Renderer;
+			var ren = found as Renderer;
 			if(!ren.enabled)
 			{
 				continue;
@@ -287,14 +287,14 @@ public class OnScreenLog : MonoBehaviour
 				}
 				Texture t = mat.GetTexture("_MainTex");
 				Texture2D tex2d = t as Texture2D;
-				RenderTexture tex = t as RenderTexture;
+				RenderTexture renderTexture = t as RenderTexture;
 				if(tex2d != null)
 				{
 					TextureSet.Add (tex2d);	
 				}
-				if(tex != null)
+				if(renderTexture != null)
 				{
-					RenderSet.Add(tex);	
+					RenderSet.Add(renderTexture);	
 				}
 			}
 		}
