@@ -36,9 +36,9 @@ public class AchievementDLCCompleted : Achievement
             }
 
 		    // A full run leaves index at max + 1, which yields 100%.
-		    float totalCompleted = index - 1;
-		    float testAmount = totalCompleted - min + 1;
-		    float rightPercent = testAmount / episodeTotalLevels * 100;
+		    float lastCompleted = index - 1;
+		    float completedCount = lastCompleted - min + 1;
+		    float rightPercent = completedCount / episodeTotalLevels * 100;
 
 		    AchievementManager.Instance ().ReportAchievement (ID, rightPercent);
         }
