@@ -8,7 +8,7 @@ public class FullScreenHandler : MonoBehaviour
         {
             // At 4:3 or wider, height sets the scale and the 1024x768 layout is centered
             // horizontally; e.g. 1136x640 gives scale 0.833 and an x offset of 141.3.
-            if ((float)Screen.width / (float)Screen.height >= 1.3333334f)
+            if ((float)Screen.width / Screen.height >= 1.3333334f)
             {
                 float scaleAll = Screen.height / 768f;
                 Vector3 globalScaleVector = new Vector3(scaleAll, scaleAll, 1.0f);

@@ -14,7 +14,7 @@ public class PlatformPosition : MonoBehaviour
 		{
 			// Buttons are placed by ScreenPosition, so the offset is applied there instead of to
 			// the transform.
-			button.ScreenPosition += Vector2.zero.Offset3_2((Vector2)iPhoneOffset);	
+			button.ScreenPosition += Vector2.zero.Offset3_2(iPhoneOffset);	
 		}
 		else
 		{
