@@ -58,7 +58,7 @@ public class Objective
         int[] houses = GetRequiredHouses();
         for (int i = 0; i < houses.Length; ++i)
         {
-            if (Count((BuildingTypeID)(1001 + i)) < houses[i])
+            if (Count(BuildingTypeID.HousingLevel1 + i) < houses[i])
             {
                 return false;
             }
