@@ -14,7 +14,7 @@ public abstract class AchievementChapter : Achievement
 		int[] chapterMinMax = ProgressManager.Episodes [ProgressManager.DefaultEpisodeProductIdentifier].GetChapterMinMax (chapter);
 		int min = chapterMinMax [0];
 		int max = chapterMinMax [1];
-		float episodeTotalLevels = max - min + 1;
+		float chapterLevels = max - min + 1;
 		int[] completed = SaveGameGlobals.Instance.CurrentProfile.Episodes [ProgressManager.DefaultEpisodeProductIdentifier].LevelCompleted;
 		bool done = true;
 		int index = min;
@@ -30,11 +30,11 @@ public abstract class AchievementChapter : Achievement
 
 		// When every level is done the loop exits with index = max + 1, giving 100%; a break
 		// leaves index one past the first gap.
-		float totalCompleted = index - 1;
-		float testAmount = totalCompleted - min + 1;
+		float lastCompleted = index - 1;
+		float completedCount = lastCompleted - min + 1;
 		// Example: chapter 5..14 (10 levels), first gap at 8, index ends at 9, so (8-5)/10*100 =
 		// 30%.
-		float rightPercent = testAmount / episodeTotalLevels * 100;
+		float rightPercent = completedCount / chapterLevels * 100;
 
 		AchievementManager.Instance ().ReportAchievement (ID, rightPercent);
 	}
