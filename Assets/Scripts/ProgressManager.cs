@@ -230,7 +230,7 @@ public static class ProgressManager
         private void CheckFacebookPost(int level)
         {
             // sorry about the freemium special case ...
-            if (EpisodesManager.Instance.SelectedContent.SaveGameIndex != 0 || level == 40)
+            if (EpisodesManager.Instance.SelectedContent.SaveGameIndex != 0 || level == ConfigSwitcher.MaxLevel)
             {
                 return;
             }
@@ -373,12 +373,12 @@ public static class ProgressManager
         CurrentProgress.OnLevelCompletedLevel(level,levelTime);
         AchievementManager.Instance().EventOnLevelCompleted();
 
-        bool cinematicUnlocked = CurrentProgress.OnLevelCompletedGold(level, gold);
-        if(cinematicUnlocked)
+        bool firstGold = CurrentProgress.OnLevelCompletedGold(level, gold);
+        if(firstGold)
         {
             AchievementManager.Instance().EventOnScarabObtained();
         }
-        return cinematicUnlocked;
+        return firstGold;
     }
 
     public static int HighestLevelPlayable
@@ -400,7 +400,7 @@ public static class ProgressManager
     public static void Init()
     {
         // Review builds cut the default episode to the first chapter's 12 levels.
-        int maxLevel = 40;
+        int maxLevel = ConfigSwitcher.MaxLevel;
         if (ConfigSwitcher.IsPellaRaReviewBuild)
         {
             maxLevel = 12;
