@@ -302,9 +302,9 @@ public class WorldMapGUI : MonoBehaviour
                      cinematicId <= ProgressManager.CurrentProgress.HighestCinematicPlayable;
                      ++cinematicId)
                 {
-                    GameObject obj = CinematicRadioButton.CreateLoadLevelButton(cinematicId, OnCinematicClicked);
-                    obj.transform.parent = root;
-                    RadioButton radioButton = obj.GetComponent<RadioButton>();
+                    GameObject cinematicButton = CinematicRadioButton.CreateLoadLevelButton(cinematicId, OnCinematicClicked);
+                    cinematicButton.transform.parent = root;
+                    RadioButton radioButton = cinematicButton.GetComponent<RadioButton>();
                     // Cinematic positions are looked up by cinematicId - 1, so the position list
                     // for the current map needs at least HighestCinematicPlayable entries; the
                     // second map's list is empty.
@@ -371,11 +371,11 @@ public class WorldMapGUI : MonoBehaviour
         {
             // The extra background pieces only exist on the first map and sit 1024 units apart, at
             // the width of one screen.
-            var obj = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Worldmap_2")) as GameObject);
-            obj.transform.position = new Vector3(1537f, -512, -100f);
+            var background = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Worldmap_2")) as GameObject);
+            background.transform.position = new Vector3(1537f, -512, -100f);
 
-            obj = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Worldmap_3")) as GameObject);
-            obj.transform.position = new Vector3(2561f, -512, -100f);
+            background = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/Background_Worldmap_3")) as GameObject);
+            background.transform.position = new Vector3(2561f, -512, -100f);
         }
 
         // Arrows are created last, after the map and panels.
@@ -399,9 +399,7 @@ public class WorldMapGUI : MonoBehaviour
 
                     // If LEVELTIMEINSECOND was never set, the lookup yields null and
                     // Convert.ToInt32 returns 0.
-                    int bonus = Convert.ToInt32(hashTable["LEVELTIMEINSECOND"]);
-
-                    return bonus;
+                    return Convert.ToInt32(hashTable["LEVELTIMEINSECOND"]);
                 }
             }
             else if (currentNode is ValueNode)
@@ -422,13 +420,11 @@ public class WorldMapGUI : MonoBehaviour
         // the slot of mCurrentLevel at the time it completes.
         yield return www;
 
-        // extract bonus from www
+        // extract the gold time from www
 
         string configstring = www.text;
 
-        List<Node> config_array = new List<Node>();
-
-        config_array = ConfigManager.getConfig(configstring);
+        List<Node> config_array = ConfigManager.getConfig(configstring);
 
         mGoldTime[mCurrentLevel] = ExtractGoldTime(config_array);
     }
@@ -439,7 +435,7 @@ public class WorldMapGUI : MonoBehaviour
         // the first map's 40 levels.
         if (EpisodesManager.Instance.SelectedContent.SaveGameIndex == 1)
         {
-            level += 40;
+            level += ConfigSwitcher.MaxLevel;
         }
         // getConfig writes into this slot, so it refers to the last level passed here.
         mCurrentLevel = level;
@@ -452,12 +448,12 @@ public class WorldMapGUI : MonoBehaviour
 
     private void InitText(float xOffset, float offset)
     {
-        GameObject todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        GameObject labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
         var labelLocalized = LocalizationManager.GetLocalizedText("WORLD_MAP_LEVEL_ID");
 
-        mLevelText = todDisplay.GetComponent<TextMesh>();
+        mLevelText = labelObject.GetComponent<TextMesh>();
         mLevelText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mLevelText.renderer.material.color = GUIConstant.BLACK;
         mLevelText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -465,12 +461,12 @@ public class WorldMapGUI : MonoBehaviour
         mLevelText.transform.localScale = Vector3.one * labelLocalized.FontScale();
         mLevelText.text = labelLocalized.str;
 
-        todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
         labelLocalized = LocalizationManager.GetLocalizedText("WORLD_MAP_GOLD_TIME");
 
-        mGoldTimeLabelText = todDisplay.GetComponent<TextMesh>();
+        mGoldTimeLabelText = labelObject.GetComponent<TextMesh>();
         mGoldTimeLabelText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mGoldTimeLabelText.renderer.material.color = GUIConstant.RED_GOLD_TIME;
         mGoldTimeLabelText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -478,12 +474,12 @@ public class WorldMapGUI : MonoBehaviour
         mGoldTimeLabelText.transform.localScale = Vector3.one * labelLocalized.FontScale();
         mGoldTimeLabelText.text = labelLocalized.str;
 
-        todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
         labelLocalized = LocalizationManager.GetLocalizedText("WORLD_MAP_BEST_TIME");
 
-        mBestTimeLabelText = todDisplay.GetComponent<TextMesh>();
+        mBestTimeLabelText = labelObject.GetComponent<TextMesh>();
         mBestTimeLabelText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mBestTimeLabelText.renderer.material.color = GUIConstant.RED_WORLDMAP;
         mBestTimeLabelText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -491,10 +487,10 @@ public class WorldMapGUI : MonoBehaviour
         mBestTimeLabelText.transform.localScale = Vector3.one * labelLocalized.FontScale();
         mBestTimeLabelText.text = labelLocalized.str;
 
-        todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
-        mGoldTimeText = todDisplay.GetComponent<TextMesh>();
+        mGoldTimeText = labelObject.GetComponent<TextMesh>();
         mGoldTimeText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mGoldTimeText.renderer.material.color = GUIConstant.BLACK;
         mGoldTimeText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -502,10 +498,10 @@ public class WorldMapGUI : MonoBehaviour
         mGoldTimeText.transform.localScale = Vector3.one * labelLocalized.FontScale();
         mGoldTimeText.text = "03'00";
 
-        todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
-        mBestTimeText = todDisplay.GetComponent<TextMesh>();
+        mBestTimeText = labelObject.GetComponent<TextMesh>();
         mBestTimeText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mBestTimeText.renderer.material.color = GUIConstant.BLACK;
         mBestTimeText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -513,12 +509,12 @@ public class WorldMapGUI : MonoBehaviour
         mBestTimeText.transform.localScale = Vector3.one * labelLocalized.FontScale();
         mBestTimeText.text = "04'27";
 
-        todDisplay = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
-        todDisplay.layer = LayerMask.NameToLayer("WorldmapMenu");
+        labelObject = (Instantiate(AssetLoader.Load<GameObject>("Prefabs/ButtonText")) as GameObject);
+        labelObject.layer = LayerMask.NameToLayer("WorldmapMenu");
 
         labelLocalized = LocalizationManager.GetLocalizedText("WORLD_MAP_CINEMATIQUE");
 
-        mCinematicText = todDisplay.GetComponent<TextMesh>();
+        mCinematicText = labelObject.GetComponent<TextMesh>();
         mCinematicText.renderer.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         mCinematicText.renderer.material.color = GUIConstant.RED_WORLDMAP;
         mCinematicText.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
@@ -540,7 +536,7 @@ public class WorldMapGUI : MonoBehaviour
         // data above is read before this shift.
         if (EpisodesManager.Instance.SelectedContent.SaveGameIndex == 1)
         {
-            level += 40;
+            level += ConfigSwitcher.MaxLevel;
         }
         mNoRecordPanel.hidden = validated;
         mRecordPanel.hidden = !validated;
@@ -612,13 +608,13 @@ public class WorldMapGUI : MonoBehaviour
             {
                 // The "gold" target points at the first level won with gold and selects it; if
                 // none exists, levelId stays empty and the lookup below finds no button.
-                for (int gold = 1; gold <= ProgressManager.HighestLevelPlayable; ++gold)
+                for (int level = 1; level <= ProgressManager.HighestLevelPlayable; ++level)
                 {
-                    if (ProgressManager.Progress.IsLevelWonWithGold(gold))
+                    if (ProgressManager.Progress.IsLevelWonWithGold(level))
                     {
-                        levelId = gold.ToString();
-                        var levelList = GameObject.Find("LevelButton" + levelId);
-                        levelList.GetComponent<LevelRadioButton>().SetSelected();
+                        levelId = level.ToString();
+                        var levelButton = GameObject.Find("LevelButton" + levelId);
+                        levelButton.GetComponent<LevelRadioButton>().SetSelected();
                         break;
                     }
                 }
@@ -669,8 +665,8 @@ public class WorldMapGUI : MonoBehaviour
         {
             if (simple.Action == "selectlastunlock")
             {
-                var atLevel = (GameObject.Find("LevelButton" + ProgressManager.HighestLevelPlayable));
-                atLevel.GetComponent<LevelRadioButton>().SetSelected();
+                var levelButton = (GameObject.Find("LevelButton" + ProgressManager.HighestLevelPlayable));
+                levelButton.GetComponent<LevelRadioButton>().SetSelected();
             }
         }
     }
@@ -728,10 +724,10 @@ public class WorldMapGUI : MonoBehaviour
             SetButtonEnable("GoToLevelButton", true);
         }
 
-        var level1 = unlock as ScenarioManager.ScenarioUnlocked.Level;
-        if (level1 != null)
+        var levelUnlock = unlock as ScenarioManager.ScenarioUnlocked.Level;
+        if (levelUnlock != null)
         {
-            var button = GameObject.Find("LevelButton" + level1.LevelId);
+            var button = GameObject.Find("LevelButton" + levelUnlock.LevelId);
             button.GetComponent<LevelRadioButton>().SetEnabled(true);
             button.GetComponent<RadioButton>().ButtonIsEnabled = true;
         }
@@ -992,7 +988,7 @@ public class WorldMapGUI : MonoBehaviour
             mouseInputZoneValid = false;
         }
 
-        var oldSpeed = 0f;
+        var targetSpeed = 0f;
         float applyAccel = 0f;
         // Only the outer 30 % on each side scrolls; e.g. mouse x 0.1 gives zoneRatio 1 - 0.1/0.3 ≈
         // 0.67.
@@ -1022,7 +1018,7 @@ public class WorldMapGUI : MonoBehaviour
             // The exponential ease keeps the speed cap low near the inner edge of the zone and
             // steep near the screen edge.
             float speedRatio = Equations.ChangeFloat(zoneRatio, 0f, 1f, 1f, Ease.EaseInExpo);
-            oldSpeed = Mathf.Clamp(mCurrentScrollingSpeed + applyAccel, -mScrollingMaxSpeed * speedRatio, mScrollingMaxSpeed * speedRatio);
+            targetSpeed = Mathf.Clamp(mCurrentScrollingSpeed + applyAccel, -mScrollingMaxSpeed * speedRatio, mScrollingMaxSpeed * speedRatio);
         }
         else
         {
@@ -1030,17 +1026,17 @@ public class WorldMapGUI : MonoBehaviour
             {
 
                 // Outside the zones speed moves toward zero without crossing it.
-                oldSpeed = Mathf.Clamp(mCurrentScrollingSpeed - mScrollingDecel, 0, mScrollingMaxSpeed);
+                targetSpeed = Mathf.Clamp(mCurrentScrollingSpeed - mScrollingDecel, 0, mScrollingMaxSpeed);
             }
             else
             {
-                oldSpeed = Mathf.Clamp(mCurrentScrollingSpeed + mScrollingDecel, -mScrollingMaxSpeed, 0);
+                targetSpeed = Mathf.Clamp(mCurrentScrollingSpeed + mScrollingDecel, -mScrollingMaxSpeed, 0);
             }
 
         }
 
         // Speed is blended toward the target; with a fixed step of 0.02 s the factor is 0.1.
-        mCurrentScrollingSpeed = Mathf.Lerp(mCurrentScrollingSpeed, oldSpeed, Mathf.Clamp01(Time.fixedDeltaTime * 5f));
+        mCurrentScrollingSpeed = Mathf.Lerp(mCurrentScrollingSpeed, targetSpeed, Mathf.Clamp01(Time.fixedDeltaTime * 5f));
 
         Camera camera = mainCameraObj.camera;
         float borderSpeedFactor = 1f;
@@ -1146,8 +1142,8 @@ public class WorldMapGUI : MonoBehaviour
     {
         // A short wait lets this frame's input finish before the scene changes.
         yield return new WaitForSeconds(0.05f);
-        ParamsObject obj = LoadLevelHelper.GetOrCreateParamObject();
-        obj.mMenuToLoad = "Main";
+        ParamsObject loadParams = LoadLevelHelper.GetOrCreateParamObject();
+        loadParams.mMenuToLoad = "Main";
         // Freemium or the old workflow returns to the main menu; otherwise the episode menu is
         // opened.
         if (ConfigSwitcher.WIP.IsNewWorkFlowDisabled || SaveGameGlobals.Instance.isFreemium == 1)
@@ -1156,7 +1152,7 @@ public class WorldMapGUI : MonoBehaviour
         }
         else
         {
-            obj.mMenuToLoad = "Episodes";
+            loadParams.mMenuToLoad = "Episodes";
             LoadLevelHelper.LoadLevel("Menu");
         }
     }
