@@ -23,7 +23,7 @@ public class RectangleScript : MonoBehaviour {
     private Vector3 initScale;
     private Vector3 initPosition;
     private Quaternion initRotation;
-    private GameObject obj;
+    private GameObject blackPadding;
 
     public void Awake()
     {
@@ -70,15 +70,15 @@ public class RectangleScript : MonoBehaviour {
 
         if (AddInGameBlackPadding)
         {
-            obj = Instantiate(AssetLoader.Load<Object>("BlackBorder")) as GameObject;
+            blackPadding = Instantiate(AssetLoader.Load<Object>("BlackBorder")) as GameObject;
 
-            obj.transform.localScale = new Vector3(1024, 1024, 1);
+            blackPadding.transform.localScale = new Vector3(1024, 1024, 1);
 
             if(transform.position.x < Screen.width/2)
             {
-                obj.transform.position = new Vector3(transform.position.x + transform.localScale.x * 2 / 3 - obj.transform.localScale.x / 2, -Screen.height / 2, transform.position.z);
+                blackPadding.transform.position = new Vector3(transform.position.x + transform.localScale.x * 2 / 3 - blackPadding.transform.localScale.x / 2, -Screen.height / 2, transform.position.z);
             } else {
-                obj.transform.position = new Vector3(transform.position.x + transform.localScale.x * 2 / 3 + obj.transform.localScale.x / 2, -Screen.height / 2, transform.position.z);
+                blackPadding.transform.position = new Vector3(transform.position.x + transform.localScale.x * 2 / 3 + blackPadding.transform.localScale.x / 2, -Screen.height / 2, transform.position.z);
             }
         }
     }
@@ -113,6 +113,6 @@ public class RectangleScript : MonoBehaviour {
     /// </summary>
     void OnDestroy()
     {
-        Destroy(obj);
+        Destroy(blackPadding);
     }
 }
