@@ -57,8 +57,7 @@ public class ExternalData
 	
 	public static WWW LoadAsyncWWW (string fileName)
 	{
-		WWW www = new WWW (ExternalWWWDataPath + '/' + fileName);
-		return www;
+		return new WWW (ExternalWWWDataPath + '/' + fileName);
 	}
 	
 	public static Texture LoadTextureFromExternalData (string fileName)
