@@ -360,7 +360,7 @@ public static class ProgressManager
         }
     }
 
-    public static int LastLevelCompleted
+    public static int LastLevelPlayed
     {
         get
         {

@@ -770,9 +770,9 @@ public class WorldMapGUI : MonoBehaviour
         else
             currentLevelButton = GameObject.Find("LevelButton" + ProgressManager.HighestLevelPlayable);
 
-        // During a scenario that follows completion of level 1, the cinematic panel is shown
+        // During a scenario while level 1 is the last level played, the cinematic panel is shown
         // instead of selecting a level.
-        if(!ScenarioManager.ScenarioActivated || (ScenarioManager.ScenarioActivated && ProgressManager.LastLevelCompleted != 1))
+        if(!ScenarioManager.ScenarioActivated || (ScenarioManager.ScenarioActivated && ProgressManager.LastLevelPlayed != 1))
         {
             currentLevelButton.GetComponent<LevelRadioButton>().SetSelected();
             if(EpisodesManager.Instance.SelectedContent.SaveGameIndex == 0)
