@@ -83,8 +83,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
 
     public void PositionGUI()
     {
-        AutoAdjustingCamera auto = AutoAdjustingCamera.LastInstance;
-        PositionGUI(auto.PlatformCamera);
+        PositionGUI(AutoAdjustingCamera.LastInstance.PlatformCamera);
     }
 
     public void PositionGUI(AutoAdjustingCamera.CameraType type)
@@ -160,7 +159,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
         mLevelID = levelText.GetComponent<TextMesh>();
 
         // Level numbers above 40 are shown minus 40, for example level 43 shows "3".
-        mLevelID.text = mLevelID.text.Replace("%%", LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad > 40 ? (LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad-40).ToString() : LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad.ToString());
+        mLevelID.text = mLevelID.text.Replace("%%", LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad > ConfigSwitcher.MaxLevel ? (LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad-ConfigSwitcher.MaxLevel).ToString() : LoadLevelHelper.GetOrCreateParamObject().mLevelToLoad.ToString());
         #endregion
 
         // Must run after the background sprites and all three text meshes exist, since it
@@ -265,11 +264,11 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
 		}
 		
 
-        ScenarioManager.ScenarioUnlocked.MenuRange menuR = unlock as ScenarioManager.ScenarioUnlocked.MenuRange;
-        if(menuR != null){
+        ScenarioManager.ScenarioUnlocked.MenuRange menuRange = unlock as ScenarioManager.ScenarioUnlocked.MenuRange;
+        if(menuRange != null){
 			// The range is inclusive. If Min is greater than Max, nothing is unlocked.
-			for(int f = menuR.Min; f <= menuR.Max; ++f){
-				mScenario_UnlockedMenu[f] = f;
+			for(int uid = menuRange.Min; uid <= menuRange.Max; ++uid){
+				mScenario_UnlockedMenu[uid] = uid;
 			}
 		}
 
@@ -490,7 +489,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
         GameObject textObject = LocalizationManager.CreateTextMeshFromLocale(menuItem.textID, menuItem.font);
         TextMesh text = textObject.GetComponent<TextMesh>();
         // Text meshes use negated Y, like the -674 and -704 used for the selection texts.
-        Vector2 posOffset = new Vector2((float)(1024 - (1024 - menuItem.positionX)), (float)-menuItem.positionY).Offset3_2(Vector2.up * 64);
+        Vector2 posOffset = new Vector2(1024 - (1024 - menuItem.positionX), -menuItem.positionY).Offset3_2(Vector2.up * 64);
         text.transform.position = posOffset;
 
         return text;
@@ -683,7 +682,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
     }
 
     /// <summary>
-    /// Selecting a building (or null to clear). The previous selection is kept in TheBuilding
+    /// Selecting a building (or null to clear). The previous selection is kept in previousBuilding
     /// before being overwritten. When the same build site stays selected while a house or special
     /// submenu is open, that submenu is kept. Otherwise the menu resets to the building's own menu.
     /// </summary>
@@ -697,7 +696,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
 
         mLevelID.renderer.enabled = false;
 
-        Building TheBuilding = mCurrentBuilding;
+        Building previousBuilding = mCurrentBuilding;
         mCurrentBuilding = building;
 
         FreeMenuElements();
@@ -707,7 +706,7 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
             if (mCurrentBuilding.GetMenuID() == (int)MenuUniqueID.MenuBuildSite)
             {
 
-                if ((mCurrentMenu == (int)MenuUniqueID.SubmenuHouse || mCurrentMenu == (int)MenuUniqueID.SubmenuSpecial) && TheBuilding == mCurrentBuilding)
+                if ((mCurrentMenu == (int)MenuUniqueID.SubmenuHouse || mCurrentMenu == (int)MenuUniqueID.SubmenuSpecial) && previousBuilding == mCurrentBuilding)
                 {
 
                 }
@@ -780,11 +779,11 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
 
             mSelectionDescription.text = mCurrentBuilding.InfoText;
 
-            MeshRenderer renderer = mSelectionDescription.gameObject.GetComponent<MeshRenderer>();
+            MeshRenderer descriptionRenderer = mSelectionDescription.gameObject.GetComponent<MeshRenderer>();
 
             // Extents are half sizes, so more than 15 means the text is more than 30 units tall.
             // The description is then raised from -704 to -686 to fit.
-            if (renderer.bounds.extents.y > 15.0f)
+            if (descriptionRenderer.bounds.extents.y > 15.0f)
             {
                 mSelectionDescription.transform.position = (new Vector3(120.0f, -686.0f, 0.0f) + new Vector3(0.0f, 0.0f, -630.0f)).Offset3_2(new Vector3(32, 64, 0));
             }
@@ -824,9 +823,9 @@ public class BottomMenuGUI : MonoBehaviour, IDisposable
             else
             {
                 mSelectionDescription.text = mCurrentBuilding.InfoText;
-                MeshRenderer renderer = mSelectionDescription.gameObject.GetComponent<MeshRenderer>();
+                MeshRenderer descriptionRenderer = mSelectionDescription.gameObject.GetComponent<MeshRenderer>();
 
-                if (renderer.bounds.extents.y > 15.0f)
+                if (descriptionRenderer.bounds.extents.y > 15.0f)
                 {
                     mSelectionDescription.transform.position = (new Vector3(120.0f, -686.0f, 0.0f) + new Vector3(0.0f, 0.0f, -630.0f)).Offset3_2(new Vector3(32, 64, 0));
                 }
