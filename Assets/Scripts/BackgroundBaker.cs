@@ -46,7 +46,7 @@ public class BackgroundBaker : MonoBehaviour
 				decorMeshGameObject.layer = LayerMask.NameToLayer("BackgroundAndDecor");
 				decorMeshGameObject.transform.parent = decorContainer.transform;
 
-                var pos = new Vector3((float)item.x, (float)-item.y, item.layer * -0.1f);
+                var pos = new Vector3(item.x, -item.y, item.layer * -0.1f);
                 if (!PlatformConfig.IsHiDef)
                 {
                     //These align the sprites in the background to the corners of the screen on 2x resolution 
@@ -199,7 +199,7 @@ public class BackgroundBaker : MonoBehaviour
 	}
 	
 	void AddDecorMesh(LevelElementFactory.DecorElement item, 
-		MeshRenderer meshRenderer, Mesh mesh, Transform transform) 
+		MeshRenderer meshRenderer, Mesh mesh, Transform decorTransform) 
 	{
 		Texture texture = meshRenderer.sharedMaterial.mainTexture;
 		
@@ -246,8 +246,8 @@ public class BackgroundBaker : MonoBehaviour
 	
 	Vector2 PixelSpaceToUVSpace(Texture texture, Vector2 xy)
 	{
-		float width = (float) texture.width;
-		float height = (float) texture.height;
+		float width = texture.width;
+		float height = texture.height;
 		
 		return new Vector2(xy.x / width, xy.y / height);
 	}
