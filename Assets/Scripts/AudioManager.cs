@@ -365,7 +365,7 @@ public class AudioManager
         }
     }
 
-	static void AddClipToParent(GameObject obj, bool nonDisposable)
+	static void AddClipToParent(GameObject soundGO, bool nonDisposable)
 	{
 		// Persistent clips go under "Audio", which survives scene loads; disposable ones go under
 		// "AudioDisposable", which is left to be destroyed with the scene.
@@ -383,17 +383,15 @@ public class AudioManager
 
 			parent.name = parentName;
 		}
-		obj.transform.parent = parent.transform;
+		soundGO.transform.parent = parent.transform;
 		// Places the clip at the first camera so its sound is heard at the listener's position.
-		obj.transform.position = Camera.allCameras[0].transform.position;
+		soundGO.transform.position = Camera.allCameras[0].transform.position;
 
 	}
 
 	public static void Preload(string name, bool loop, bool nonDisposable, bool music)
 	{
-        AudioClip audiocps = AssetLoader.Load< AudioClip >(name);
-       
-        Preload(audiocps, name, loop, nonDisposable, music);
+        Preload(AssetLoader.Load< AudioClip >(name), name, loop, nonDisposable, music);
 	}
 
 	public static void Preload(AudioClip clip, string name, bool loop, bool nonDisposable, bool music)
