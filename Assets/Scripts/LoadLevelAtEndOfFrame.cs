@@ -111,10 +111,7 @@ using System.Collections.Generic;
 			
 	        public void EnterState(LoadLevelAtEndOfFrame eh)
 	        {
-				string movie;
-				movie = movie_3_2;
-		
-				WSMovieBindings.PlayMovie( movie );
+				WSMovieBindings.PlayMovie( movie_3_2 );
 				// Advances right after PlayMovie returns.
 				eh.NextState ();
 	        }
