@@ -28,15 +28,15 @@ public class ProgressTracker : MonoBehaviour
     }
 	
 	void Update () {
-		float collectedstuff = mLoadingScreen.GetProgress();
+		float percent = mLoadingScreen.GetProgress();
 		nbframes++;
-		string progress = System.String.Format("{0:F2} %", collectedstuff);
-		guiText.text = nbframes.ToString() + "   " + progress.ToString();
+		string progress = System.String.Format("{0:F2} %", percent);
+		guiText.text = nbframes.ToString() + "   " + progress;
 		
 		// Red at zero or below, yellow while under 100, green at 100 or more.
-		if (collectedstuff <= 0.0f)
+		if (percent <= 0.0f)
 			guiText.material.color = Color.red;
-		else if (collectedstuff < 100.0f)
+		else if (percent < 100.0f)
 			guiText.material.color = Color.yellow;
 		else
 			guiText.material.color = Color.green; 
