@@ -72,18 +72,17 @@ public class SaveGameProfileEpisode : SavableData
 
     public int GetGoldCount()
     {
-        int tablength = Gold.Length;
-        int cpt = 0;
+        int goldCount = 0;
 
-        for (int i = 0; i < tablength; i++)
+        for (int i = 0; i < Gold.Length; i++)
         {
             if (Gold[i] == 1)
             {
-                cpt++;
+                goldCount++;
             }
         }
 
-        return cpt;
+        return goldCount;
     }
 
     /// <summary>
