@@ -31,7 +31,7 @@ public class ResourceGUI : MonoBehaviour
 
         Button.TextLabel label = new Button.TextLabel();
         label.characterSize = 26;
-        label.color = new Color(0.49019608f, 0.019607844f, 0f);
+        label.color = GUIConstant.RED_CONTINUE;
         label.font = AssetLoader.Load<Font>("GUI/LithosPro-Black");
         label.material = AssetLoader.Load<Material>("GUI/RedLithosFontBlack");
         label.textFromLocal = true;
@@ -63,9 +63,9 @@ public class ResourceGUI : MonoBehaviour
         mLevelTimeProgressBar = mLevelTimeProgressBarObject.GetComponent<ProgressBar>();
         mBeetleTimerSprite = SpriteSet.InstanciateSprite("Beetle_Timer");
 
-        Vector2 mLevelTimeBarPos = new Vector2(6, 338).Offset3_2(new Vector2(32, 64));
+        Vector2 levelTimeBarPos = new Vector2(6, 338).Offset3_2(new Vector2(32, 64));
 
-        mLevelTimeProgressBar.Init("timer_background", "timer_progress_bar", "timer_ornement", mLevelTimeBarPos,
+        mLevelTimeProgressBar.Init("timer_background", "timer_progress_bar", "timer_ornement", levelTimeBarPos,
             new Vector2(4.5f, 4), ProgressBar.Orientation.Horizontal, ProgressBar.Direction.Empty);
         // The bar reads its fill from ResourceManager.GetProgress each time, so the value needs no
         // pushing from here.
@@ -153,23 +153,23 @@ public class ResourceGUI : MonoBehaviour
 
             objective.textMesh = mesh;
 
-            var image1 = SpriteSet.InstanciateSprite("objective_checkbox");
-            image1.SetDrawLayer(2);
+            var checkbox = SpriteSet.InstanciateSprite("objective_checkbox");
+            checkbox.SetDrawLayer(2);
 
-            var image2 = SpriteSet.InstanciateSprite("objective_completed");
-            image2.SetDrawLayer(3);
-            image2.hidden = true;
+            var checkmark = SpriteSet.InstanciateSprite("objective_completed");
+            checkmark.SetDrawLayer(3);
+            checkmark.hidden = true;
 
             // The three Hashtables are keyed by the same Objective instances, so Update assumes
             // GetObjectives returns the objects seen here; a new objective would make the casts in
             // Update fail on a null entry.
-            mCheckboxs.Add(objective, image2);
+            mCheckmarks.Add(objective, checkmark);
 
-            image1.SetPosition(new Vector2(mObjectiveBackgroundSprite.GetPosition().x + 31, mObjectiveBackgroundSprite.GetPosition().y + 32 + (i * 22)));
-            image2.SetPosition(new Vector2(mObjectiveBackgroundSprite.GetPosition().x + 32, mObjectiveBackgroundSprite.GetPosition().y + 29 + (i * 22)));
+            checkbox.SetPosition(new Vector2(mObjectiveBackgroundSprite.GetPosition().x + 31, mObjectiveBackgroundSprite.GetPosition().y + 32 + (i * 22)));
+            checkmark.SetPosition(new Vector2(mObjectiveBackgroundSprite.GetPosition().x + 32, mObjectiveBackgroundSprite.GetPosition().y + 29 + (i * 22)));
 
-            image1.SetZ(-620);
-            image2.SetZ(-620);
+            checkbox.SetZ(-620);
+            checkmark.SetZ(-620);
 
             mObjectivesText.Add(objective, mesh);
             mObjectivesGlowSprite.Add(objective, InitObjectiveFeedback());
@@ -346,9 +346,9 @@ public class ResourceGUI : MonoBehaviour
             // The checkmark's hidden flag equals IsCompleted only when the two disagree with the
             // display, so this branch runs once per change of state; the glow and text bounce then
             // start once per completion, not every frame.
-            if (objective.IsCompleted() == ((Sprite)mCheckboxs[objective]).hidden)
+            if (objective.IsCompleted() == ((Sprite)mCheckmarks[objective]).hidden)
             {
-                ((Sprite)mCheckboxs[objective]).hidden = !objective.IsCompleted();
+                ((Sprite)mCheckmarks[objective]).hidden = !objective.IsCompleted();
                 if (objective.IsCompleted())
                 {
                     PlayObjectiveCompleteFeedback((TextMesh)mObjectivesText[objective], (Sprite)mObjectivesGlowSprite[objective]);
@@ -555,14 +555,14 @@ public class ResourceGUI : MonoBehaviour
         tween.enabled = true;
         tween.Start();
 
-        var spriteAlphaTween = text.gameObject.GetComponent<UnityTween>();
-        if (spriteAlphaTween == null)
+        var textTween = text.gameObject.GetComponent<UnityTween>();
+        if (textTween == null)
         {
-            spriteAlphaTween = text.gameObject.AddComponent<UnityTween>();
+            textTween = text.gameObject.AddComponent<UnityTween>();
         }
         // Replacing the arrays on a reused tween drops any earlier scale and position steps for
         // this text.
-        spriteAlphaTween.scales = new TweenScaleObject[2];
+        textTween.scales = new TweenScaleObject[2];
 
         var tweenObject = new TweenScaleObject();
         tweenObject.delay = 0.5f;
@@ -570,7 +570,7 @@ public class ResourceGUI : MonoBehaviour
         tweenObject.totalTime = 1f;
         tweenObject.tweenValue = new Vector3(text.transform.localScale.x * 1.1f, text.transform.localScale.y * 1.1f, text.transform.localScale.z * 1.1f);
 
-        spriteAlphaTween.scales[0] = tweenObject;
+        textTween.scales[0] = tweenObject;
 
         var tweenObject2 = new TweenScaleObject();
         tweenObject2.delay = 4f;
@@ -578,9 +578,9 @@ public class ResourceGUI : MonoBehaviour
         tweenObject2.totalTime = 1f;
         tweenObject2.tweenValue = text.transform.localScale;
 
-        spriteAlphaTween.scales[1] = tweenObject2;
+        textTween.scales[1] = tweenObject2;
 
-        spriteAlphaTween.positions = new TweenPositionObject[2];
+        textTween.positions = new TweenPositionObject[2];
 
         var tweenObjectPosition = new TweenPositionObject();
         tweenObjectPosition.delay = 0.5f;
@@ -589,7 +589,7 @@ public class ResourceGUI : MonoBehaviour
         tweenObjectPosition.tweenValue = new Vector3(text.transform.localPosition.x, text.transform.localPosition.y + 2,
                                                     text.transform.localPosition.z);
 
-        spriteAlphaTween.positions[0] = tweenObjectPosition;
+        textTween.positions[0] = tweenObjectPosition;
 
         var tweenObjectPosition2 = new TweenPositionObject();
         tweenObjectPosition2.delay = 4f;
@@ -597,7 +597,7 @@ public class ResourceGUI : MonoBehaviour
         tweenObjectPosition2.totalTime = 1f;
         tweenObjectPosition2.tweenValue = text.transform.localPosition;
 
-        spriteAlphaTween.positions[1] = tweenObjectPosition2;
+        textTween.positions[1] = tweenObjectPosition2;
     }
 
     private void UpdateResourceCount()
@@ -617,8 +617,7 @@ public class ResourceGUI : MonoBehaviour
     /// </summary>
     public void PositionGUI()
     {
-        AutoAdjustingCamera lastInstance = AutoAdjustingCamera.LastInstance;
-        PositionGUI(lastInstance.PlatformCamera);
+        PositionGUI(AutoAdjustingCamera.LastInstance.PlatformCamera);
     }
 
     /// <summary>
@@ -704,7 +703,7 @@ public class ResourceGUI : MonoBehaviour
     private TextMesh mObjectivesLabel = null;
     private bool mInitialized = false;
 
-    private Hashtable mCheckboxs = new Hashtable();
+    private Hashtable mCheckmarks = new Hashtable();
     private Hashtable mObjectivesText = new Hashtable();
     private Hashtable mObjectivesGlowSprite = new Hashtable();
 
