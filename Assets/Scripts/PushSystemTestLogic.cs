@@ -18,7 +18,7 @@ public class PushSystemTestLogic : MonoBehaviour {
 
 	void OnGUI() {
 		// Caps each button at the full screen size.
-		GUILayoutOption[] Options = { GUILayout.MaxWidth((float)Screen.width), GUILayout.MaxHeight((float)Screen.height) };
+		GUILayoutOption[] Options = { GUILayout.MaxWidth(Screen.width), GUILayout.MaxHeight(Screen.height) };
 		
 		GUILayout.BeginArea(new Rect(0, 0, Screen.width, Screen.height));
 		
