@@ -47,8 +47,7 @@ public class ThiefCharacter : Character
 
 	protected override void InitSpecific()
 	{
-		Sprite sprite = null;
-		sprite = SpriteSet.InstanciateAnimatedSprite("Thief");
+		Sprite sprite = SpriteSet.InstanciateAnimatedSprite("Thief");
 		sprite.hidden = true;
 		this.mAnimationArr["Idle"] = sprite;
 		this.mAnimationArr["StepOutLeft"] = sprite;
@@ -88,8 +87,7 @@ public class ThiefCharacter : Character
 		{
 			return false;
 		}
-		RouteEngine.Location other = Character.GetBuildingLocation(sourceBuildingID);
-		RouteEngine.Location location = other;
+		RouteEngine.Location sourceLocation = Character.GetBuildingLocation(sourceBuildingID);
 		// This skips the first control point so that the walk starts from the step-out position.
 		this.mNextControlPoint++;
 		this.UpdateCharacterSkin();
@@ -97,7 +95,7 @@ public class ThiefCharacter : Character
 		Vector3 position = this.mSource.GetPosition();
 		// The step-out side and the offset depend on which way the first path point lies.
 		// Superstores and the other building type shown use their own door offsets.
-		if (this.mPath[this.mNextControlPoint].GridPosX < location.GridPosX)
+		if (this.mPath[this.mNextControlPoint].GridPosX < sourceLocation.GridPosX)
 		{
 			BuildingTypeID buildingTypeID = this.mSource.GetBuildingInfo().buildingTypeID;
 			if (buildingTypeID >= BuildingTypeID.SUPERSTORE01 && buildingTypeID <= BuildingTypeID.SUPERSTORE20)
@@ -116,12 +114,12 @@ public class ThiefCharacter : Character
 		}
 		else
 		{
-			BuildingTypeID buildingTypeID2 = this.mSource.GetBuildingInfo().buildingTypeID;
-			if (buildingTypeID2 >= BuildingTypeID.SUPERSTORE01 && buildingTypeID2 <= BuildingTypeID.SUPERSTORE20)
+			BuildingTypeID buildingTypeID = this.mSource.GetBuildingInfo().buildingTypeID;
+			if (buildingTypeID >= BuildingTypeID.SUPERSTORE01 && buildingTypeID <= BuildingTypeID.SUPERSTORE20)
 			{
 				this.Position = new Vector2(position.x + 49f, position.y);
 			}
-			else if (buildingTypeID2 >= BuildingTypeID.DEARSANTAS01 && buildingTypeID2 <= BuildingTypeID.DEARSANTAS20)
+			else if (buildingTypeID >= BuildingTypeID.DEARSANTAS01 && buildingTypeID <= BuildingTypeID.DEARSANTAS20)
 			{
 				this.Position = new Vector2(position.x + 39f, position.y);
 			}
@@ -133,7 +131,7 @@ public class ThiefCharacter : Character
 		}
 		this.mSprite.SetAnimCompleteDelegate(new Sprite.AnimCompleteDelegate(this.StepOutComplete));
 		// Forcing the timer to 5 seconds lets the first near-character idle check pass at once.
-		this.mCharacterTimer.forceTime(5f);
+		this.mCharacterTimer.forceTime(THIEF_IDLE_MINIMUM_INTERVAL);
 		this.mCharacterTimer.startTime();
 		this.State = new ThiefCharacter.CharacterStateStepOut();
 		return true;
@@ -220,7 +218,7 @@ public class ThiefCharacter : Character
 			this.Payload.Destroy();
 			this.mSprite.hidden = false;
 			// A MaximumGoldStolen of 0 means no cap, and the thief takes everything available.
-			int num = (this.mSource.GetBuildingInfo() as ThiefBuildingInfo).MaximumGoldStolen;
+			int maxGoldStolen = (this.mSource.GetBuildingInfo() as ThiefBuildingInfo).MaximumGoldStolen;
 			this.mPath = base.CalculatePathToDestination(this.mDestinationLocation, BuildingManager.Instance().GetRandomBuildingOfType(this.mSource.GetBuildingInfo().buildingType, true).GetLocation());
 			// The path starts from the thief's current spot rather than a building, so the walk
 			// home begins where it stands.
@@ -228,18 +226,18 @@ public class ThiefCharacter : Character
 			if (this.mDestination.GetBuildingInfo().buildingTypeID == BuildingTypeID.Temple)
 			{
 				// The amount stolen is capped by the temple's own total, not the player's gold.
-				if (num != 0 && this.mDestination.GetTempleGoldTotal() > num)
+				if (maxGoldStolen != 0 && this.mDestination.GetTempleGoldTotal() > maxGoldStolen)
 				{
-					this.Payload = new TempleExpensePayload(this.mDestination, num, 0);
+					this.Payload = new TempleExpensePayload(this.mDestination, maxGoldStolen, 0);
 				}
 				else
 				{
 					this.Payload = new TempleExpensePayload(this.mDestination, this.mDestination.GetTempleGoldTotal(), 0);
 				}
 			}
-			else if (num != 0 && ResourceManager.Instance().GetGold() > num)
+			else if (maxGoldStolen != 0 && ResourceManager.Instance().GetGold() > maxGoldStolen)
 			{
-				this.Payload = new ExpensePayload(num, 0);
+				this.Payload = new ExpensePayload(maxGoldStolen, 0);
 			}
 			else
 			{
@@ -283,7 +281,7 @@ public class ThiefCharacter : Character
 		this.mCharacterTimer.Update();
 		// The thief idles and whistles at most once every 5 seconds, and only near another
 		// character (within a squared distance of 10000).
-		if (this.mCharacterTimer.getTime() >= 5f && CharacterManager.Instance().IsPositionNearAnyCharacter(this.CenterPosition, 10000f) && !(base.State is Character.CharacterStateIdle))
+		if (this.mCharacterTimer.getTime() >= THIEF_IDLE_MINIMUM_INTERVAL && CharacterManager.Instance().IsPositionNearAnyCharacter(this.CenterPosition, THIEF_IDLE_RADIUS) && !(base.State is Character.CharacterStateIdle))
 		{
 			this.mCharacterTimer.resetTime();
 			this.mCharacterTimer.startTime();
@@ -496,7 +494,7 @@ public class ThiefCharacter : Character
 		// The alpha tween is removed so that a later ThiefDisapear adds a fresh one. The colour is
 		// reset because the tween faded the sprite out.
 		UnityEngine.Object.Destroy(this.mSprite.GetGameObject().GetComponent<UnityTween>());
-		this.mSprite.SetColor(new Color(1f, 1f, 1f, 1f));
+		this.mSprite.SetColor(Color.white);
 		this.StopAnimation();
 		this.mSprite.hidden = true;
 		if (this.mAmountBack > 0)
@@ -511,8 +509,8 @@ public class ThiefCharacter : Character
 	private static Vector2 GetMouseToScreenPosition()
 	{
 		Camera camera = Camera.allCameras[0];
-		Vector2 vector = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
-		return new Vector2(vector.x, -vector.y);
+		Vector2 worldPoint = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, camera.nearClipPlane));
+		return new Vector2(worldPoint.x, -worldPoint.y);
 	}
 
 	/// <summary>
@@ -526,14 +524,13 @@ public class ThiefCharacter : Character
 		{
 			return true;
 		}
-		Vector2 vector = this.mPreviousReferencedPosition - this.mReferencedPosition;
-		Vector2 vector2 = this.CenterPosition - this.mReferencedPosition;
+		Vector2 previousSwing = this.mPreviousReferencedPosition - this.mReferencedPosition;
+		Vector2 currentSwing = this.CenterPosition - this.mReferencedPosition;
 		// If either vector is zero, normalized returns zero, the dot product is 0 and Acos gives
 		// 90 degrees, so the shake is not counted.
-		float num = Vector2.Dot(vector.normalized, vector2.normalized);
-		float num2 = Mathf.Acos(num);
-		// 57.29578 converts radians to degrees.
-		return 57.29578f * num2 < 60f;
+		float cosAngle = Vector2.Dot(previousSwing.normalized, currentSwing.normalized);
+		float angle = Mathf.Acos(cosAngle);
+		return Mathf.Rad2Deg * angle < 60f;
 	}
 
 	public override void Restore()
@@ -628,14 +625,14 @@ public class ThiefCharacter : Character
 		{
 			float x = sender.Position.x;
 			float y = sender.Position.y;
-			float num = 0f;
-			float num2 = 100f;
+			float minX = 0f;
+			float minY = 100f;
 			// Keeps the dragged thief inside the play area, clear of the GUI strips. The bounds
 			// are adjusted by the Offset3_2 helpers.
-			float num3 = Extensions.Offset3_2X(1024f - sender.mSprite.width, -64f);
-			float num4 = Extensions.Offset3_2Y(658f - sender.mSprite.height, -128f);
-			x = Mathf.Clamp(x, num, num3);
-			y = Mathf.Clamp(y, num2, num4);
+			float maxX = Extensions.Offset3_2X(1024f - sender.mSprite.width, -64f);
+			float maxY = Extensions.Offset3_2Y(658f - sender.mSprite.height, -128f);
+			x = Mathf.Clamp(x, minX, maxX);
+			y = Mathf.Clamp(y, minY, maxY);
 			sender.Position = new Vector2(x, y);
 		}
 
@@ -664,7 +661,7 @@ public class ThiefCharacter : Character
 				// Before the theft the payload is the IncomePayload set at dispatch, and after it
 				// the payload is an ExpensePayload. Exactly one of the two casts is expected to
 				// succeed, and the other is null.
-				int num = (incomePayload == null) ? expensePayload.Gold : incomePayload.Gold;
+				int carriedGold = (incomePayload == null) ? expensePayload.Gold : incomePayload.Gold;
 				if (!Input.GetMouseButtonUp(0))
 				{
 					thiefCharacter.CenterPosition = ThiefCharacter.GetMouseToScreenPosition();
@@ -691,12 +688,12 @@ public class ThiefCharacter : Character
 				}
 				if (thiefCharacter.mShakeCount < 5)
 				{
-					float sqrMagnitude = (thiefCharacter.mReferencedPosition - thiefCharacter.CenterPosition).sqrMagnitude;
+					float sqrDistance = (thiefCharacter.mReferencedPosition - thiefCharacter.CenterPosition).sqrMagnitude;
 					// A swing counts as a shake when it is at least 200 units from the last
 					// reference point (40000 squared), or at least 35 units (1225 squared) and
 					// roughly reversing direction. Smaller moves of at least 10 units (100
 					// squared) only play the shake animation.
-					if (sqrMagnitude >= 40000f || (sqrMagnitude >= 1225f && thiefCharacter.IsShakingOppositDirection()))
+					if (sqrDistance >= 40000f || (sqrDistance >= 1225f && thiefCharacter.IsShakingOppositDirection()))
 					{
 						if (thiefCharacter.mShakeCount == 0)
 						{
@@ -710,16 +707,16 @@ public class ThiefCharacter : Character
 						// Each shake returns a fifth of the carried gold, using integer division,
 						// so five shakes return at most the full amount. For example, 23 gold
 						// gives 4 per shake and 20 in total, and under 5 gold gives nothing back.
-						IncomePayload incomePayload2 = new IncomePayload(num / 5, 0);
-						thiefCharacter.mAmountBack += incomePayload2.Gold;
+						IncomePayload returnedPayload = new IncomePayload(carriedGold / 5, 0);
+						thiefCharacter.mAmountBack += returnedPayload.Gold;
 						if (incomePayload != null)
 						{
-							AchievementManager.Instance().EventOnThiefMoneyTaken(num / 5);
+							AchievementManager.Instance().EventOnThiefMoneyTaken(carriedGold / 5);
 						}
-						incomePayload2.Apply();
+						returnedPayload.Apply();
 						thiefCharacter.mShakeCount++;
 					}
-					else if (sqrMagnitude >= 100f)
+					else if (sqrDistance >= 100f)
 					{
 						thiefCharacter.mSprite.PlayAnim("Shake", true);
 					}
@@ -728,8 +725,8 @@ public class ThiefCharacter : Character
 				{
 					AudioManager.PlaySFX("06_money_gained");
 					ResourceAddedFeedback.CreateFeedback(thiefCharacter.CenterPosition, "gold_resource_icon", string.Empty);
-					IncomePayload incomePayload3 = new IncomePayload(num / 5, 0);
-					incomePayload3.Apply();
+					IncomePayload returnedPayload = new IncomePayload(carriedGold / 5, 0);
+					returnedPayload.Apply();
 				}
 			}
 		}
@@ -745,7 +742,7 @@ public class ThiefCharacter : Character
 		{
 			ThiefCharacter thiefCharacter = sender as ThiefCharacter;
 			thiefCharacter.mCharacterTimer.Update();
-			if (thiefCharacter.mCharacterTimer.getTime() >= 2f)
+			if (thiefCharacter.mCharacterTimer.getTime() >= THIEF_IDLE_MINIMUM_TIME)
 			{
 				// After 2 seconds of idling, the thief resumes the state it was interrupted in.
 				thiefCharacter.State = thiefCharacter.PreviousState;
@@ -768,7 +765,7 @@ public class ThiefCharacter : Character
 			thiefCharacter.mSprite.Transform();
 			// This falls back to starting the tornado after a one-second delay when the state was
 			// set without going through ThiefDisapear, for example after NoLuck.
-			if (!thiefCharacter.mThiefFadeoutAnimationTriggered && thiefCharacter.mDelayTimer.getTime() > 1f)
+			if (!thiefCharacter.mThiefFadeoutAnimationTriggered && thiefCharacter.mDelayTimer.getTime() > TIME_BEFORE_FADEOUT_ANIMATION)
 			{
 				thiefCharacter.ThiefDisapear();
 			}
