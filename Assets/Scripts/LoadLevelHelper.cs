@@ -76,15 +76,15 @@ public class LoadLevelHelper
     {
         // Reuses an object named "ParamObject" if one exists. If it lacks a ParamsObject, null is
         // returned.
-        GameObject obj = GameObject.Find("ParamObject");
+        GameObject paramObject = GameObject.Find("ParamObject");
 
-        if (obj == null)
+        if (paramObject == null)
         {
-            obj = new GameObject("ParamObject");
-            obj.AddComponent<ParamsObject>();
+            paramObject = new GameObject("ParamObject");
+            paramObject.AddComponent<ParamsObject>();
         }
 
-        return obj.GetComponent<ParamsObject>();
+        return paramObject.GetComponent<ParamsObject>();
     }
 
     /// <summary>
@@ -93,9 +93,9 @@ public class LoadLevelHelper
     public static LoadingScreenParams CreateLoadingScreenParam()
     {
         // Creates a new object on every call and never reuses an earlier one.
-        GameObject obj = new GameObject("LoadingScreenParams");
+        GameObject paramsObject = new GameObject("LoadingScreenParams");
 
-        return obj.AddComponent<LoadingScreenParams>();
+        return paramsObject.AddComponent<LoadingScreenParams>();
     }
 	
 	public static void LoadWorldMap()
@@ -120,7 +120,7 @@ public class LoadLevelHelper
         param.cinematicIndex = cinematic;
         param.AttachToName = "Camera_globale";
 
-        string[] strings = new string[]{
+        string[] textureNames = new string[]{
                                         "Cinematics/Cinematique1",
                                         "Cinematics/Cinematique2",
                                         "Cinematics/Cinematique3",
@@ -128,7 +128,7 @@ public class LoadLevelHelper
                                         "Cinematics/Cinematique5",
         };
         // The index is 1-based: 1 gives Cinematique1. 0 or anything above 5 throws.
-        string textureName = strings[cinematic - 1];
+        string textureName = textureNames[cinematic - 1];
         string subtitleName = "Cinematics/Subtitles/" + cinematic;
         string audioName = "PR_cine-" + cinematic;
         // If the prefab fails to load, the first cinematic's texture, subtitles and sound are
