@@ -24,7 +24,7 @@ public class Button : MonoBehaviour
     public int mSubMenuID;
 
     /// <summary>
-    /// Whether the over sprite may show. The stand-in's mouse never hovers, so it never does.
+    /// Whether the over sprite may show. The button does not track hovering, so it never does.
     /// </summary>
     public bool OverEnabled = true;
 
