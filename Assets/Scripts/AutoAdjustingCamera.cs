@@ -95,7 +95,7 @@ public class AutoAdjustingCamera : MonoBehaviour
             // NOTE: HACK, there is no definite way to scale with the iphone camera, so I am just using 
             // height here for now...
             float wf = Mathf.Max(h, w) - MAX_HEIGHT;
-            float d = wf / (float)(DIFF_HEIGHT);
+            float d = wf / DIFF_HEIGHT;
             myCamera.fieldOfView = baseFov + (10.0f * d);
         }
     }

@@ -103,7 +103,7 @@ public class TapjoyWrapperTestLogic : MonoBehaviour
 		// These options are set before any button can create a banner or show a video.
 		TapjoyWrapper.VideoCacheCount = 4;
 		TapjoyWrapper.TransitionEffect = 1;
-		TapjoyWrapper.UserDefinedColor = (Color32)Color.magenta;
+		TapjoyWrapper.UserDefinedColor = Color.magenta;
 		TapjoyWrapper.AdContentSize = TapjoyAdContentSize.Size_320x50;
 		TapjoyWrapper.AdPlacement = TapjoyAdPlacement.Right;
 		
