@@ -6,8 +6,8 @@ namespace UnityEngine
     public struct Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
+        public const float Deg2Rad = PI * 2F / 360F;
+        public const float Rad2Deg = 1F / Deg2Rad;
 
         public static float Acos(float f) { return (float)Math.Acos(f); }
         public static int Abs(int value) { return Math.Abs(value); }
